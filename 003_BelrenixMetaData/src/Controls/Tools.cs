@@ -1,0 +1,26 @@
+using System.Globalization;
+
+namespace Belrenix.MetaData.Controls
+{
+    public static class Tools
+    {
+        /// <summary>
+        /// Returns maximal key among all keys that can be parsed to Integer
+        /// </summary>
+        public static int GetMaxDictionaryKey(IMetaDictionary dic)
+        {
+            int res = int.MinValue;
+            int tmp;
+            foreach (string key in dic.Keys)
+            {
+                if (int.TryParse(key, NumberStyles.Integer, CultureInfo.InvariantCulture, out tmp)
+                        && tmp > res)
+                {
+                    res = tmp;
+                }
+            }
+            return res;
+        }
+        
+    }
+}

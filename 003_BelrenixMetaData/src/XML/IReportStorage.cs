@@ -1,0 +1,35 @@
+namespace Belrenix.MetaData.XML
+{
+    public interface IReportStorage
+	{
+		UserData GetPreviousReport();
+	}
+    /// <summary>
+    /// Reasons an uploaded report XML can fail to load, each naming the missing or malformed
+    /// element.
+    /// </summary>
+    public enum XmlLoadErrorType
+    {
+        NotReport,
+        NoFormCode,
+        NoYear,
+        WrongFormatYear,
+        NoAttrName,
+        NoAttrValue,
+        NoSectionsContainer,
+        NoSectionCode,
+        WrongFormatSectionCode,
+        NoSection,
+        NoRowCode,
+        WrongFormatRowCode,
+        NoRow,
+        SingleRowHasSpecifics,
+        MultipfyRowHasNoSpecifics,
+        WrongCountSpecifics,
+        ConstRowHasData,
+        NoColumnCode,
+        WrongFormatColumnCode,
+        NoColumn,
+        ConstColumnHasData,
+    }
+}

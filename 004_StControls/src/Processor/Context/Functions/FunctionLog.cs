@@ -1,0 +1,62 @@
+using System;
+using St.Controls.Processor.Visitor;
+
+namespace St.Controls.Processor.Context.Functions
+{
+	/// <summary>
+	/// Provides functionality for log sql function
+	/// </summary>
+	internal sealed class FunctionLog : IFunctionDescription
+	{
+		/// <summary>
+		/// Gets function prefix
+		/// </summary>
+		public string Prefix
+		{
+			get
+			{
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// Gets function type
+		/// </summary>
+		public bool IsAggregate
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Gets function name
+		/// </summary>
+		public string Name
+		{
+			get
+			{
+				return "log";
+			}
+		}
+
+		/// <summary>
+		/// Invokes function
+		/// </summary>
+		/// <param name="arguments">Function arguments</param>
+		/// <returns>Function return value</returns>
+		public double? Invoke(params double?[] arguments)
+		{
+			// Any call with other than exactly one argument yields null rather than an error.
+			if (arguments == null || arguments.Length != 1)
+				return null;
+			double? v = arguments[0];
+			if (v == null)
+				return null;
+			// This is the natural logarithm; zero gives negative infinity and negative inputs give
+			// NaN.
+			return Math.Log(v.Value);
+		}
+	}
+}

@@ -1,0 +1,225 @@
+using System;
+
+using Belrenix.Windows.Forms;
+using Belrenix.MetaData;
+
+namespace Belrenix.Windows.Forms
+{
+	/// <summary>
+	/// Dockable panel that lists the messages of a MetaInputException; closing it hides it rather
+	/// than disposing it.
+	/// </summary>
+	public class ErrorWindow : WeifenLuo.WinFormsUI.Docking.DockContent
+	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.ListView details;
+        private System.Windows.Forms.ColumnHeader columnHeader1;
+
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.details = new System.Windows.Forms.ListView();
+            this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
+            this.SuspendLayout();
+            // 
+            // details
+            // 
+            this.details.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.columnHeader1});
+            this.details.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.details.FullRowSelect = true;
+            this.details.Location = new System.Drawing.Point(0, 0);
+            this.details.Name = "details";
+            this.details.Size = new System.Drawing.Size(587, 151);
+            this.details.TabIndex = 0;
+            this.details.UseCompatibleStateImageBehavior = false;
+            this.details.View = System.Windows.Forms.View.Details;
+            this.details.Resize += new System.EventHandler(this.details_Resize);
+            // 
+            // columnHeader1
+            // 
+            this.columnHeader1.Text = "Сообщение";
+            this.columnHeader1.Width = 337;
+            // 
+            // ErrorWindow
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(587, 151);
+            this.Controls.Add(this.details);
+            this.DockAreas = ((WeifenLuo.WinFormsUI.Docking.DockAreas)(25));
+            this.HideOnClose = true;
+            this.Name = "ErrorWindow";
+            this.TabText = "Ошибка заполнения формы";
+            this.Text = "Ошибка заполнения формы";
+            this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		
+		private string GetCoordString(string s1, string s2)
+		{
+			if (s1 == s2)
+				return s1;
+			return s1 + "," + s2;
+		}
+	
+
+		public void ShowError(MetaInputException error)
+		{
+			// One list item is added per coordinate set in Info, each with the same message; an
+			// empty Info array still gets a single item.
+			details.SuspendLayout();			
+			details.Items.Clear();
+		
+			foreach (MetaInputDetailInfo erin in error)
+			{
+				// The item is added before its sub-items are filled, so the cells appear in the
+				// list even though they are appended afterwards.
+				System.Windows.Forms.ListViewItem detin = new System.Windows.Forms.ListViewItem(erin.Message);
+				string[][][] coord = erin.Info;
+				if (null != coord)
+				{
+					if (coord.Length > 0)
+					{
+						for (int i = 0; i < coord.Length; i++)
+						{
+							details.Items.Add(detin);
+							
+							string[][] st = coord[i];
+
+							// A two-part coordinate is a range: the first three columns are left
+							// blank and only positions from index 3 on are shown, paired by
+							// GetCoordString and limited by the shorter part.
+							if (st.Length == 2)
+							{
+								int lx = st[0].Length;
+								int ly = st[1].Length;
+								if (lx >= 1 && ly >= 1)
+								{
+									detin.SubItems.Add("");	
+									if (lx >= 2 && ly >= 2)
+									{
+										detin.SubItems.Add("");
+										if (lx >= 3 && ly >= 3)
+										{
+											detin.SubItems.Add("");
+											if (lx >= 4 && ly >= 4)
+											{
+												string str = "";
+												// With st[0] = {a,b,c,"1","2"} and st[1] =
+												// {a,b,c,"1","3"} the text is "1, 1,3".
+												for (int j = 3; j < lx && j < ly; j++)
+												{
+													string str2 = ", ";
+													if (str.Length == 0)
+													{
+														str2 = "";
+													}
+													str = str + str2 + GetCoordString(st[0][j], st[1][j]);
+												}
+												detin.SubItems.Add(str);
+											}
+										}
+									}
+									
+									
+								}
+							}
+							else if (st.Length == 1)
+							{
+								int lx = st[0].Length;
+								if (lx >= 1)
+								{
+									detin.SubItems.Add(st[0][0]);
+									if (lx >= 2)
+									{
+										detin.SubItems.Add(st[0][1]);
+										if (lx >= 3)
+										{
+											detin.SubItems.Add(st[0][2]);
+											if (lx >= 4)
+											{
+												string str = "";
+												// This column text begins with ", " because no
+												// separator check is made here, unlike the two-part
+												// branch.
+												for (int j = 3; j < lx; j++)
+												{
+													str= str + ", " + st[0][j];
+												}
+												detin.SubItems.Add(str);
+											}
+										}
+									}
+								}
+							}
+							// A fresh item is needed for the next coordinate set, because a
+							// ListViewItem cannot belong to the list twice.
+							detin = new System.Windows.Forms.ListViewItem(erin.Message);
+						}
+					}
+					else
+					{
+						details.Items.Add(detin);			
+					}
+				}
+				else if (erin.IsDetailed)
+				{
+					details.Items.Add(detin);			
+					detin.Text += "  (Раздел: " + erin.Section;
+					detin.Text += "  Строка: " + erin.Row;
+					detin.Text += "  Графа: " + erin.Column;
+					// Index is zero-based and is shown to the user counting from 1.
+					detin.Text += "  Индекс строки: " + (erin.Index + 1) + ")";						
+				}
+				else
+				{
+					details.Items.Add(detin);							
+				}
+			}
+			details.ResumeLayout(false);
+		}
+
+
+		public ErrorWindow(MetaInputException error)
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+			ShowError(error);
+		}
+
+		private void details_Resize(object sender, System.EventArgs e)
+		{
+            // Only the first column follows the width of the panel; any further columns keep their
+            // width.
+            details.Columns[0].Width = details.ClientSize.Width;
+		}
+	}
+}
