@@ -211,12 +211,12 @@ namespace Belrenix.Common.DB.API
                     }
                 }
                 
-                // fieldupd sends a byte 1 or 0 showing whether the mapped member was changed,
+                // fieldupd sends a tinyint 1 or 0 showing whether the mapped member was changed,
                 // overwriting any type and value set above.
                 attr = paramNode.Attributes.GetNamedItem("fieldupd");
                 if (attr != null && obj is IDBObject)
                 {
-                    SetDBType(par, "byte");
+                    SetDBType(par, "TinyInt");
                     par.Value = (byte)
                         (((IDBObject)obj).IsFieldUpdated(_definition.GetMemberName(attr.Value))? 1: 0);
                 }

@@ -135,6 +135,7 @@ namespace Belrenix.Common.DB.API.MSSQL
                     // DBNull.
                     command.Parameters.AddWithValue(name, GetFieldValue(obj, mapDefinition.Member));
                 }
+                builder.Append(')');
             } else
             {
                 int c = 0;
