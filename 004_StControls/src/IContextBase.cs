@@ -3,7 +3,10 @@ namespace St.Controls
     public enum ColumnType
     {
         Str,
-        Num
+        Num,
+        // The names MetaData's form info uses for the same two kinds.
+        text = Str,
+        number = Num
     }
 }
 namespace St.Controls

@@ -1,39 +1,71 @@
 using System.Collections.Generic;
+using System.Text;
+using System.Collections.ObjectModel;
+using St.Controls.Processor.Visitor;
 
-namespace St.Controls.Expressions {
+namespace St.Controls.Expressions
+{
 	/// <summary>
-	/// main IN (list); the list is kept as passed, not copied.
+	/// Provides functionality for in expression
 	/// </summary>
-	public sealed class InExpression : LogicalExpression {
-		#region Параметры
-
-		private IList<ScalarExpression> _list;
+	public sealed class InExpression : LogicalExpression
+	{
 		private ScalarExpression _main;
+		private ReadOnlyCollection<ScalarExpression> _list;
 
-		#endregion
-
-		internal InExpression(ScalarExpression main, IList<ScalarExpression> list) {
+		internal InExpression(ScalarExpression main, IList<ScalarExpression> list)
+		{
 			_main = main;
-			_list = list;
+			// The wrapper shares the caller's list rather than copying it, so later changes to
+			// that list show through List.
+			_list = new ReadOnlyCollection<ScalarExpression>(list);
 		}
 
-		public IList<ScalarExpression> List {
-			get { return _list; }
-		}
-
-		public ScalarExpression Main {
-			get { return _main; }
-		}
-
-		public override string ToString() {
-			// Items are joined with commas and no spaces; an empty list prints "IN ()".
-			var str = "";
-			for (int i = 0; i < _list.Count; i++) {
-				if (0 < i)
-					str += ",";
-				str += _list[i];
+		/// <summary>
+		/// Gets main expression
+		/// </summary>
+		public ScalarExpression Main
+		{
+			get
+			{
+				return _main;
 			}
-			return string.Format("{0} IN ({1})", _main, str);
+		}
+
+		/// <summary>
+		/// Expression list
+		/// </summary>
+		public IList<ScalarExpression> List
+		{
+			get
+			{
+				return _list;
+			}
+		}
+
+		/// <summary>
+		/// See base class
+		/// </summary>
+		public override string ToString()
+		{
+			StringBuilder str = new StringBuilder();
+			str.Append(_main);
+			str.Append(" in (");
+			// Items are joined with a comma and space, so a value with list 1, 2 prints as "x in
+			// (1, 2)".
+			for (int i = 0; i < _list.Count; i++)
+			{
+				if (i > 0)
+					str.Append(", ");
+				str.Append(_list[i]);
+			}
+			str.Append(")");
+			return str.ToString();
+		}
+
+		internal override void Accept(IVisitor v)
+		{
+			v.Visit(this);
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace St.Controls.Parser {
             ScalarExpression ret = null;
             // The token index where the rule began is the key under which Memoize records the
             // outcome in the finally block, so it must be read before anything is consumed.
-            int macro_StartIndex = input.Index();
+            int macro_StartIndex = input.Index;
         
             IToken id = null;
         
@@ -85,7 +85,7 @@ namespace St.Controls.Parser {
             // over that span.
             StControlsParser.specifica_return retval = new StControlsParser.specifica_return();
             retval.Start = input.LT(1);
-            int specifica_StartIndex = input.Index();
+            int specifica_StartIndex = input.Index;
         
             try {
                 if ( (state.backtracking > 0) && AlreadyParsedRule(input, 2) ) 
@@ -135,7 +135,7 @@ namespace St.Controls.Parser {
             // Reads one NUM token and converts its text with Tool.ParseLong. The conversion runs
             // only outside speculation, so a speculative call or memo hit returns 0.
             long id = default(long);
-            int item_ref_StartIndex = input.Index();
+            int item_ref_StartIndex = input.Index;
         
             IToken i = null;
         
@@ -176,7 +176,7 @@ namespace St.Controls.Parser {
             // 9 then 2 come back as start 9 and end 2.
             StControlsParser.range_ref_return retval = new StControlsParser.range_ref_return();
             retval.Start = input.LT(1);
-            int range_ref_StartIndex = input.Index();
+            int range_ref_StartIndex = input.Index;
         
             long v0 = default(long);
         
@@ -192,14 +192,14 @@ namespace St.Controls.Parser {
                 // before the failure test so the stack stays balanced either way.
                 PushFollow(FOLLOW_item_ref_in_range_ref341);
                 v0 = item_ref();
-                state.followingStackPointer--;
+                state._fsp--;
                 if (state.failed) return retval;
                 // unary_operator reads the same token type 20 as OP_MINUS, so whether it acts as a
                 // separator depends on which rule is consuming it.
                 Match(input,20,FOLLOW_20_in_range_ref343); if (state.failed) return retval;
                 PushFollow(FOLLOW_item_ref_in_range_ref347);
                 v1 = item_ref();
-                state.followingStackPointer--;
+                state._fsp--;
                 if (state.failed) return retval;
                 if ( state.backtracking == 0 )
                 {
@@ -233,7 +233,7 @@ namespace St.Controls.Parser {
             // rather than numbers, because a specifier may be any token type from NUM to SPEC.
             StControlsParser.range_specifica_return retval = new StControlsParser.range_specifica_return();
             retval.Start = input.LT(1);
-            int range_specifica_StartIndex = input.Index();
+            int range_specifica_StartIndex = input.Index;
         
             StControlsParser.specifica_return v0 = default(StControlsParser.specifica_return);
         
@@ -246,12 +246,12 @@ namespace St.Controls.Parser {
                 }
                 PushFollow(FOLLOW_specifica_in_range_specifica361);
                 v0 = specifica();
-                state.followingStackPointer--;
+                state._fsp--;
                 if (state.failed) return retval;
                 Match(input,20,FOLLOW_20_in_range_specifica363); if (state.failed) return retval;
                 PushFollow(FOLLOW_specifica_in_range_specifica367);
                 v1 = specifica();
-                state.followingStackPointer--;
+                state._fsp--;
                 if (state.failed) return retval;
                 if ( state.backtracking == 0 )
                 {
@@ -284,7 +284,7 @@ namespace St.Controls.Parser {
         public void any() {
             // Matches the single token of type 21 that stands for the wildcard inside brackets. It
             // builds nothing, and callers substitute RefAny.Value for it.
-            int any_StartIndex = input.Index();
+            int any_StartIndex = input.Index;
         
             try {
                 if ( (state.backtracking > 0) && AlreadyParsedRule(input, 6) ) 
@@ -318,7 +318,7 @@ namespace St.Controls.Parser {
             // The bracket holds either the wildcard, which returns the shared RefAny.Value, or a
             // list of single items and ranges separated by token 23, collected into a new Ref.
             St.Controls.References.Ref reference = null;
-            int reference_StartIndex = input.Index();
+            int reference_StartIndex = input.Index;
         
             long v = default(long);
         
@@ -363,7 +363,7 @@ namespace St.Controls.Parser {
                         {
                         	PushFollow(FOLLOW_any_in_reference391);
                         	any();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return reference;
                         	if ( state.backtracking == 0 )
                         	{
@@ -425,7 +425,7 @@ namespace St.Controls.Parser {
                         	        {
                         	        	PushFollow(FOLLOW_item_ref_in_reference408);
                         	        	v = item_ref();
-                        	        	state.followingStackPointer--;
+                        	        	state._fsp--;
                         	        	if (state.failed) return reference;
                         	        	if ( state.backtracking == 0 )
                         	        	{
@@ -440,7 +440,7 @@ namespace St.Controls.Parser {
                         	        {
                         	        	PushFollow(FOLLOW_range_ref_in_reference418);
                         	        	range = range_ref();
-                        	        	state.followingStackPointer--;
+                        	        	state._fsp--;
                         	        	if (state.failed) return reference;
                         	        	if ( state.backtracking == 0 )
                         	        	{
@@ -513,7 +513,7 @@ namespace St.Controls.Parser {
                         	            {
                         	            	PushFollow(FOLLOW_item_ref_in_reference440);
                         	            	v = item_ref();
-                        	            	state.followingStackPointer--;
+                        	            	state._fsp--;
                         	            	if (state.failed) return reference;
                         	            	if ( state.backtracking == 0 )
                         	            	{
@@ -526,7 +526,7 @@ namespace St.Controls.Parser {
                         	            {
                         	            	PushFollow(FOLLOW_range_ref_in_reference451);
                         	            	range = range_ref();
-                        	            	state.followingStackPointer--;
+                        	            	state._fsp--;
                         	            	if (state.failed) return reference;
                         	            	if ( state.backtracking == 0 )
                         	            	{
@@ -571,7 +571,7 @@ namespace St.Controls.Parser {
             // separator tokens. Its elements are any token from NUM to SPEC and are stored as text
             // through Add of string rather than as numbers.
             St.Controls.References.Ref reference = null;
-            int specifica_ref_StartIndex = input.Index();
+            int specifica_ref_StartIndex = input.Index;
         
             StControlsParser.specifica_return v = default(StControlsParser.specifica_return);
         
@@ -611,7 +611,7 @@ namespace St.Controls.Parser {
                         {
                         	PushFollow(FOLLOW_any_in_specifica_ref480);
                         	any();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return reference;
                         	if ( state.backtracking == 0 )
                         	{
@@ -670,7 +670,7 @@ namespace St.Controls.Parser {
                         	        {
                         	        	PushFollow(FOLLOW_specifica_in_specifica_ref496);
                         	        	v = specifica();
-                        	        	state.followingStackPointer--;
+                        	        	state._fsp--;
                         	        	if (state.failed) return reference;
                         	        	if ( state.backtracking == 0 )
                         	        	{
@@ -685,7 +685,7 @@ namespace St.Controls.Parser {
                         	        {
                         	        	PushFollow(FOLLOW_range_specifica_in_specifica_ref506);
                         	        	range = range_specifica();
-                        	        	state.followingStackPointer--;
+                        	        	state._fsp--;
                         	        	if (state.failed) return reference;
                         	        	if ( state.backtracking == 0 )
                         	        	{
@@ -753,7 +753,7 @@ namespace St.Controls.Parser {
                         	            {
                         	            	PushFollow(FOLLOW_specifica_in_specifica_ref525);
                         	            	v = specifica();
-                        	            	state.followingStackPointer--;
+                        	            	state._fsp--;
                         	            	if (state.failed) return reference;
                         	            	if ( state.backtracking == 0 )
                         	            	{
@@ -766,7 +766,7 @@ namespace St.Controls.Parser {
                         	            {
                         	            	PushFollow(FOLLOW_range_specifica_in_specifica_ref536);
                         	            	range = range_specifica();
-                        	            	state.followingStackPointer--;
+                        	            	state._fsp--;
                         	            	if (state.failed) return reference;
                         	            	if ( state.backtracking == 0 )
                         	            	{
@@ -809,7 +809,7 @@ namespace St.Controls.Parser {
             // token. It hands the parts to ScalarExpression.Address, with a first argument of 1
             // for the form opened by 25 and 0 for the form opened by 27.
             St.Controls.Expressions.ScalarExpression value = null;
-            int address_StartIndex = input.Index();
+            int address_StartIndex = input.Index;
         
             St.Controls.References.Ref p = null;
         
@@ -859,22 +859,22 @@ namespace St.Controls.Parser {
                         	// does not match.
                         	PushFollow(FOLLOW_reference_in_address568);
                         	p = reference();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return value;
                         	PushFollow(FOLLOW_reference_in_address572);
                         	b = reference();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return value;
                         	PushFollow(FOLLOW_reference_in_address576);
                         	c = reference();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return value;
                         	// Every bracket after the third goes to specifica_list, which reads as
                         	// many as appear, including none. Position alone decides whether a
                         	// bracket is read as numbers or as specifiers.
                         	PushFollow(FOLLOW_specifica_list_in_address578);
                         	f = specifica_list();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return value;
                         	// When an earlier reference recovered from an error, its null or
                         	// partial Ref is still passed to Address below, because recovery
@@ -895,19 +895,19 @@ namespace St.Controls.Parser {
                         	Match(input,27,FOLLOW_27_in_address587); if (state.failed) return value;
                         	PushFollow(FOLLOW_reference_in_address591);
                         	p = reference();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return value;
                         	PushFollow(FOLLOW_reference_in_address595);
                         	b = reference();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return value;
                         	PushFollow(FOLLOW_reference_in_address599);
                         	c = reference();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return value;
                         	PushFollow(FOLLOW_specifica_list_in_address601);
                         	f = specifica_list();
-                        	state.followingStackPointer--;
+                        	state._fsp--;
                         	if (state.failed) return value;
                         	Match(input,28,FOLLOW_28_in_address603); if (state.failed) return value;
                         	if ( state.backtracking == 0 )
@@ -944,7 +944,7 @@ namespace St.Controls.Parser {
             // Collects bracketed specifier references for as long as the next token is 22, and
             // returns them in input order.
             System.Collections.Generic.IList<St.Controls.References.Ref> list = null;
-            int specifica_list_StartIndex = input.Index();
+            int specifica_list_StartIndex = input.Index;
         
             St.Controls.References.Ref r = null;
         
@@ -978,7 +978,7 @@ namespace St.Controls.Parser {
                 
                     PushFollow(FOLLOW_specifica_ref_in_specifica_list623);
                     r = specifica_ref();
-                    state.followingStackPointer--;
+                    state._fsp--;
                     // A speculative failure inside a bracket returns the list collected so far,
                     // which is empty because adds are skipped while speculating.
                     if (state.failed) return list;
@@ -1013,7 +1013,7 @@ namespace St.Controls.Parser {
             // back during speculation, on a memo hit, or when neither token is present and
             // recovery runs.
             St.Controls.Expressions.Operator op = St.Controls.Expressions.Operator.OP_NONE;
-            int unary_operator_StartIndex = input.Index();
+            int unary_operator_StartIndex = input.Index;
         
             try {
                 // Memoized under the index named THEN, which also serves as the decision number in

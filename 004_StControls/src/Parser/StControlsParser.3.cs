@@ -40,7 +40,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
         Operator op = Operator.OP_NONE;
         // Start position of this rule in the token stream; the finally block stores the outcome
         // against it so repeated speculative attempts at the same position are not parsed again.
-        int summ_operator_StartIndex = input.Index();
+        int summ_operator_StartIndex = input.Index;
 
             try 
     	    {
@@ -134,7 +134,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
         Operator op = Operator.OP_NONE;
         // Start position used by the finally block to store this rule's outcome while
         // backtracking.
-        int multiply_operator_StartIndex = input.Index();
+        int multiply_operator_StartIndex = input.Index;
 
             try 
     	    {
@@ -238,7 +238,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
         // Several spellings share one code below: '=' and '==' both give DIF_EUAL, and '!=' and
         // '<>' both give DIF_NOTEUAL.
         Operator op = Operator.OP_NONE;
-        int comparison_operator_StartIndex = input.Index();
+        int comparison_operator_StartIndex = input.Index;
 
             try 
     	    {
@@ -464,7 +464,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
         // Stays null unless a real parse succeeds; callers receive null after an error or while
         // backtracking.
         ScalarExpression val = null;
-        int constant_StartIndex = input.Index();
+        int constant_StartIndex = input.Index;
         // Holds the matched token whether it was NUM or FLOAT, so one conversion step below serves
         // both alternatives.
         IToken NUM2 = null;
@@ -550,7 +550,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
     public St.Controls.Expressions.ScalarExpression scalar_function() // throws RecognitionException [1]
     {   
         ScalarExpression val = null;
-        int scalar_function_StartIndex = input.Index();
+        int scalar_function_StartIndex = input.Index;
         // Set only when the name is qualified, e.g. to "Math" in "Math.Round(x)"; for "Round(x)"
         // it stays null and that null is passed to ScalarExpression.Function.
         IToken prefix = null;
@@ -629,7 +629,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
                     	// stay paired or later recovery uses the wrong follow set.
                     	PushFollow(FOLLOW_argument_expression_list_in_scalar_function846);
                     	args = argument_expression_list();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return val;
                     	// The closing parenthesis is type 43; a missing ')' fails here after the
                     	// arguments were already parsed.
@@ -651,7 +651,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
                     	// a one-element list so Function receives the same argument shape as a
                     	// one-argument call.
                     	addressExpression = address();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return val;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -690,7 +690,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
     		// including the early memoized return.
     		logical_in_stack.Push(new logical_in_scope());
         LogicalExpression val = null;
-        int logical_in_StartIndex = input.Index();
+        int logical_in_StartIndex = input.Index;
         ScalarExpression e1 = default(ScalarExpression);
         ScalarExpression e2 = default(ScalarExpression);
 
@@ -708,7 +708,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	PushFollow(FOLLOW_scalar_expression_in_logical_in883);
             	// The tested value comes first, e.g. x in "x IN (1, 2, 3)".
             	e1 = scalar_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return val;
             	// Token 7 is IN and token 42 is '(', so the tested value must be followed directly
             	// by IN and an opening parenthesis.
@@ -718,7 +718,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	// At least one list element is required; "x IN ()" fails here because ')' cannot
             	// start a scalar expression.
             	e2 = scalar_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return val;
             	// Elements are collected only in a real parse, so a speculative pass leaves the
             	// scope list empty.
@@ -748,7 +748,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	    Match(input,23,FOLLOW_23_in_logical_in896); if (state.failed) return val;
             	    PushFollow(FOLLOW_scalar_expression_in_logical_in900);
             	    e2 = scalar_expression();
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return val;
             	    if ( state.backtracking == 0 ) 
             	    {
@@ -796,7 +796,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
     {   
         // Stays null unless all three operands and both keywords are matched in a real parse.
         LogicalExpression val = null;
-        int logical_between_StartIndex = input.Index();
+        int logical_between_StartIndex = input.Index;
         ScalarExpression e1 = default(ScalarExpression);
         ScalarExpression e2 = default(ScalarExpression);
         ScalarExpression e3 = default(ScalarExpression);
@@ -815,19 +815,19 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	// 1 and e3 = 10, passed to Between in that order.
             	PushFollow(FOLLOW_scalar_expression_in_logical_between926);
             	e1 = scalar_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return val;
             	// Token 6 is BETWEEN and token 4 is AND; both are required, so "a BETWEEN 1" alone
             	// fails at the AND match.
             	Match(input,6,FOLLOW_BETWEEN_in_logical_between928); if (state.failed) return val;
             	PushFollow(FOLLOW_scalar_expression_in_logical_between932);
             	e2 = scalar_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return val;
             	Match(input,4,FOLLOW_AND_in_logical_between934); if (state.failed) return val;
             	PushFollow(FOLLOW_scalar_expression_in_logical_between938);
             	e3 = scalar_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return val;
             	if ( state.backtracking == 0 ) 
             	{
@@ -860,7 +860,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
     public System.Collections.Generic.List<St.Controls.Expressions.SimpleWhenExpression> simple_when_list() // throws RecognitionException [1]
     {   
         List<SimpleWhenExpression> list = null;
-        int simple_when_list_StartIndex = input.Index();
+        int simple_when_list_StartIndex = input.Index;
         ScalarExpression e1 = default(ScalarExpression);
         ScalarExpression e2 = default(ScalarExpression);
 
@@ -906,13 +906,13 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	    // subject, unlike searched_when_list which parses a logical condition at this
             	    // point.
             	    e1 = scalar_expression();
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return list;
             	    // THEN is required between the compared value and the result value.
             	    Match(input,THEN,FOLLOW_THEN_in_simple_when_list966); if (state.failed) return list;
             	    PushFollow(FOLLOW_scalar_expression_in_simple_when_list970);
             	    e2 = scalar_expression();
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return list;
             	    if ( state.backtracking == 0 ) 
             	    {
@@ -949,7 +949,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
     {   
         // Stays null unless the whole CASE ... END form is matched in a real parse.
         CaseExpression val = null;
-        int simple_case_epxression_StartIndex = input.Index();
+        int simple_case_epxression_StartIndex = input.Index;
         ScalarExpression e1 = default(ScalarExpression);
         System.Collections.Generic.List<St.Controls.Expressions.SimpleWhenExpression> list = default(System.Collections.Generic.List<St.Controls.Expressions.SimpleWhenExpression>);
         ScalarExpression e2 = default(ScalarExpression);
@@ -967,13 +967,13 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	Match(input,9,FOLLOW_CASE_in_simple_case_epxression987); if (state.failed) return val;
             	PushFollow(FOLLOW_scalar_expression_in_simple_case_epxression991);
             	e1 = scalar_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return val;
             	PushFollow(FOLLOW_simple_when_list_in_simple_case_epxression995);
             	// At least one WHEN pair must follow the subject, as simple_when_list fails on an
             	// empty list.
             	list = simple_when_list();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return val;
             	// StControls.g:792:3: ( ELSE e2= scalar_expression )?
             	int alt28 = 2;
@@ -993,7 +993,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	        	Match(input,ELSE,FOLLOW_ELSE_in_simple_case_epxression998); if (state.failed) return val;
             	        	PushFollow(FOLLOW_scalar_expression_in_simple_case_epxression1002);
             	        	e2 = scalar_expression();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return val;
 
             	        }
@@ -1036,7 +1036,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
         // Created at declaration, so an early, failed or speculative return still yields an empty
         // list rather than null.
         List<SearchedWhenExpression> list =  new List<SearchedWhenExpression>();
-        int searched_when_list_StartIndex = input.Index();
+        int searched_when_list_StartIndex = input.Index;
         LogicalExpression e1 = default(LogicalExpression);
         ScalarExpression e2 = default(ScalarExpression);
 
@@ -1077,12 +1077,12 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	    // Each WHEN condition is a full logical expression, e.g. "a > 5", rather than
             	    // a value compared with a subject.
             	    e1 = logical_expression();
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return list;
             	    Match(input,THEN,FOLLOW_THEN_in_searched_when_list1032); if (state.failed) return list;
             	    PushFollow(FOLLOW_scalar_expression_in_searched_when_list1036);
             	    e2 = scalar_expression();
-            	    state.followingStackPointer--;
+            	    state._fsp--;
             	    if (state.failed) return list;
             	    if ( state.backtracking == 0 ) 
             	    {
@@ -1119,7 +1119,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
     {   
         // Stays null unless CASE, the WHEN list and END are all matched in a real parse.
         CaseExpression val = null;
-        int searched_case_expression_StartIndex = input.Index();
+        int searched_case_expression_StartIndex = input.Index;
         System.Collections.Generic.List<St.Controls.Expressions.SearchedWhenExpression> list = default(System.Collections.Generic.List<St.Controls.Expressions.SearchedWhenExpression>);
         ScalarExpression e2 = default(ScalarExpression);
 
@@ -1136,7 +1136,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	Match(input,9,FOLLOW_CASE_in_searched_case_expression1053); if (state.failed) return val;
             	PushFollow(FOLLOW_searched_when_list_in_searched_case_expression1057);
             	list = searched_when_list();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return val;
             	// StControls.g:856:32: ( ELSE e2= scalar_expression )?
             	int alt30 = 2;
@@ -1156,7 +1156,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser
             	        	Match(input,ELSE,FOLLOW_ELSE_in_searched_case_expression1060); if (state.failed) return val;
             	        	PushFollow(FOLLOW_scalar_expression_in_searched_case_expression1064);
             	        	e2 = scalar_expression();
-            	        	state.followingStackPointer--;
+            	        	state._fsp--;
             	        	if (state.failed) return val;
 
             	        }

@@ -4,7 +4,7 @@
  * Each fragment method runs its rule calls in order and stops at the first failure. Each public
  * predicate wraps its fragment: it raises the backtracking depth, marks the input, runs the
  * fragment, reads state.failed, then rewinds and restores the state. InitializeCyclicDFAs builds
- * the decision tables that the parser consults.
+ * the decision predictors that the parser consults.
  */
 using System;
 using Antlr.Runtime;
@@ -18,23 +18,23 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
 	public void synpred42_StControls_fragment() {
 		PushFollow(FOLLOW_scalar_expression_in_synpred42_StControls1180);
 		scalar_expression();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_comparison_operator_in_synpred42_StControls1186);
 		comparison_operator();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_scalar_expression_in_synpred42_StControls1192);
 		scalar_expression();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_comparison_operator_in_synpred42_StControls1198);
 		comparison_operator();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_scalar_expression_in_synpred42_StControls1204);
 		scalar_expression();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 	}
 	/// <summary>
@@ -45,15 +45,15 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
 	public void synpred43_StControls_fragment() {
 		PushFollow(FOLLOW_scalar_expression_in_synpred43_StControls1215);
 		scalar_expression();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_comparison_operator_in_synpred43_StControls1218);
 		comparison_operator();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_scalar_expression_in_synpred43_StControls1223);
 		scalar_expression();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 	}
 	/// <summary>
@@ -62,13 +62,13 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
 	public void synpred44_StControls_fragment() {
 		PushFollow(FOLLOW_logical_in_in_synpred44_StControls1231);
 		logical_in();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 	}
 	public void synpred45_StControls_fragment() {
 		PushFollow(FOLLOW_logical_between_in_synpred45_StControls1238);
 		logical_between();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 	}
 	/// <summary>
@@ -77,23 +77,23 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
 	public void synpred53_StControls_fragment() {
 		PushFollow(FOLLOW_scalar_expression_in_synpred53_StControls1537);
 		scalar_expression();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_comparison_operator_in_synpred53_StControls1541);
 		comparison_operator();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_scalar_expression_in_synpred53_StControls1545);
 		scalar_expression();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_comparison_operator_in_synpred53_StControls1549);
 		comparison_operator();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 		PushFollow(FOLLOW_scalar_expression_in_synpred53_StControls1553);
 		scalar_expression();
-		state.followingStackPointer--;
+		state._fsp--;
 		if (state.failed) return;
 	}
 
@@ -207,10 +207,6 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
     	this.dfa32 = new DFA32(this);
     	this.dfa33 = new DFA33(this);
     	this.dfa35 = new DFA35(this);
-	    // Only these two tables have states whose transition is chosen by a handler method rather
-	    // than by the table alone.
-	    this.dfa27.specialStateTransitionHandler = new DFA.SpecialStateTransitionHandler(DFA27_SpecialStateTransition);
-	    this.dfa35.specialStateTransitionHandler = new DFA.SpecialStateTransitionHandler(DFA35_SpecialStateTransition);
 	}
 
 }

@@ -71,7 +71,7 @@ public partial class StControlsParser : Parser
         : base(input, state)
     {
         InitializeCyclicDFAs();
-        this.state.ruleMemo = new Hashtable[87];
+        this.state.ruleMemo = new System.Collections.Generic.Dictionary<int, int>[87];
     }
     
     public override string[] TokenNames {
@@ -100,84 +100,24 @@ public partial class StControlsParser : Parser
 
     protected DFA14 dfa14;
 
-    const string DFA14_eotS =
-        "\n\uffff";
-    const string DFA14_eofS =
-        "\n\uffff";
-    const string DFA14_minS =
-        "\x01 \t\uffff";
-    const string DFA14_maxS =
-        "\x01(\t\uffff";
-    const string DFA14_acceptS =
-        "";
-    const string DFA14_specialS =
-        "\n\uffff}>";
-    static readonly string[] DFA14_transitionS = {
-            "\x01\x02\x04\uffff\x01\x04\x01\x06\x01\uffff\x01\x06\x01\uffff"+
-            "\x01\x07\x01\uffff\x01\x06\x03\uffff\x01\x03\x03\uffff\x01\x0"+
-            "5\x01\x07\x01\x07",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            ""
-    };
-
-    static readonly short[] DFA14_eot = DFA.UnpackEncodedString(DFA14_eotS);
-    static readonly short[] DFA14_eof = DFA.UnpackEncodedString(DFA14_eofS);
-    static readonly char[] DFA14_min = DFA.UnpackEncodedStringToUnsignedChars(DFA14_minS);
-    static readonly char[] DFA14_max = DFA.UnpackEncodedStringToUnsignedChars(DFA14_maxS);
-    static readonly short[] DFA14_accept = DFA.UnpackEncodedString(DFA14_acceptS);
-    static readonly short[] DFA14_special = DFA.UnpackEncodedString(DFA14_specialS);
-    static readonly short[][] DFA14_transition = DFA.UnpackEncodedStringArray(DFA14_transitionS);
-
     protected class DFA14 : DFA
     {
         public DFA14(BaseRecognizer recognizer)
         {
             this.recognizer = recognizer;
             this.decisionNumber = 14;
-            this.eot = DFA14_eot;
-            this.eof = DFA14_eof;
-            this.min = DFA14_min;
-            this.max = DFA14_max;
-            this.accept = DFA14_accept;
-            this.special = DFA14_special;
-            this.transition = DFA14_transition;
         }
 
+        // Optional '|' (T__32) before the comparison operator.
+        public override int Predict(IIntStream input)
+        {
+            return input.LA(1) == T__32 ? 1 : 2;
+        }
     }
     #endregion
     #region DFA 16
 
     protected DFA16 dfa16;
-
-    const string DFA16_eotS =
-        "\x0c\uffff";
-    const string DFA16_eofS =
-        "\x0c\uffff";
-    const string DFA16_minS =
-        "\x01\t\x0b\uffff";
-    const string DFA16_maxS =
-        "\x01*\x0b\uffff";
-    const string DFA16_acceptS =
-        "";
-    const string DFA16_specialS =
-        "\x0c\uffff}>";
-    static readonly string[] DFA16_transitionS = {
-            "\x01\x01\x04\uffff\x02\n\x08\uffff\x02\x05\x01\n" };
-    
-    static readonly short[] DFA16_eot = DFA.UnpackEncodedString(DFA16_eotS);
-    static readonly short[] DFA16_eof = DFA.UnpackEncodedString(DFA16_eofS);
-    static readonly char[] DFA16_min = DFA.UnpackEncodedStringToUnsignedChars(DFA16_minS);
-    static readonly char[] DFA16_max = DFA.UnpackEncodedStringToUnsignedChars(DFA16_maxS);
-    static readonly short[] DFA16_accept = DFA.UnpackEncodedString(DFA16_acceptS);
-    static readonly short[] DFA16_special = DFA.UnpackEncodedString(DFA16_specialS);
-    static readonly short[][] DFA16_transition = DFA.UnpackEncodedStringArray(DFA16_transitionS);
 
     protected class DFA16 : DFA
     {
@@ -185,58 +125,18 @@ public partial class StControlsParser : Parser
         {
             this.recognizer = recognizer;
             this.decisionNumber = 16;
-            this.eot = DFA16_eot;
-            this.eof = DFA16_eof;
-            this.min = DFA16_min;
-            this.max = DFA16_max;
-            this.accept = DFA16_accept;
-            this.special = DFA16_special;
-            this.transition = DFA16_transition;
         }
 
+        // Optional '|' (T__32) after the comparison operator.
+        public override int Predict(IIntStream input)
+        {
+            return input.LA(1) == T__32 ? 1 : 2;
+        }
     }
     #endregion
     #region DFA 19
 
     protected DFA19 dfa19;
-    const string DFA19_eotS =
-        "\x0f\uffff";
-    const string DFA19_eofS =
-        "\x0f\uffff";
-    const string DFA19_minS =
-        "";
-    const string DFA19_maxS =
-        "";
-    const string DFA19_acceptS =
-        "";
-    const string DFA19_specialS =
-        "\x0f\uffff}>";
-    static readonly string[] DFA19_transitionS = {
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "\x03\x01\x07\uffff\x01\x01\x0a\uffff\x06\x01",
-            "",
-            "",
-            "",
-            ""
-    };
-
-    static readonly short[] DFA19_eot = DFA.UnpackEncodedString(DFA19_eotS);
-    static readonly short[] DFA19_eof = DFA.UnpackEncodedString(DFA19_eofS);
-    static readonly char[] DFA19_min = DFA.UnpackEncodedStringToUnsignedChars(DFA19_minS);
-    static readonly char[] DFA19_max = DFA.UnpackEncodedStringToUnsignedChars(DFA19_maxS);
-    static readonly short[] DFA19_accept = DFA.UnpackEncodedString(DFA19_acceptS);
-    static readonly short[] DFA19_special = DFA.UnpackEncodedString(DFA19_specialS);
-    static readonly short[][] DFA19_transition = DFA.UnpackEncodedStringArray(DFA19_transitionS);
 
     protected class DFA19 : DFA
     {
@@ -244,55 +144,20 @@ public partial class StControlsParser : Parser
         {
             this.recognizer = recognizer;
             this.decisionNumber = 19;
-            this.eot = DFA19_eot;
-            this.eof = DFA19_eof;
-            this.min = DFA19_min;
-            this.max = DFA19_max;
-            this.accept = DFA19_accept;
-            this.special = DFA19_special;
-            this.transition = DFA19_transition;
         }
 
+        // '(' ')' is alternative 1, '(' with arguments 2, an address (no '(') 3.
+        public override int Predict(IIntStream input)
+        {
+            if (input.LA(1) != T__42)
+                return 3;
+            return input.LA(2) == T__43 ? 1 : 2;
+        }
     }
     #endregion
     #region DFA 25
 
     protected DFA25 dfa25;
-
-    const string DFA25_eotS =
-        "\x0d\uffff";
-    const string DFA25_eofS =
-        "\x0d\uffff";
-    const string DFA25_minS =
-        "\x02\t\x0b\uffff";
-    const string DFA25_maxS =
-        "";
-    const string DFA25_acceptS =
-        "";
-    const string DFA25_specialS =
-        "\x0d\uffff}>";
-    static readonly string[] DFA25_transitionS = {
-            "\x03\x02\x01\x01\x02\x02\x04\uffff\x01\x02\x02\uffff\x09\x02",
-            "\x03\x02\x04\uffff\x01\x02\x02\uffff\x09\x02",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            ""
-    };
-
-    static readonly short[] DFA25_eot = DFA.UnpackEncodedString(DFA25_eotS);
-    static readonly short[] DFA25_eof = DFA.UnpackEncodedString(DFA25_eofS);
-    static readonly char[] DFA25_min = DFA.UnpackEncodedStringToUnsignedChars(DFA25_minS);
-    static readonly char[] DFA25_max = DFA.UnpackEncodedStringToUnsignedChars(DFA25_maxS);
-    static readonly short[] DFA25_accept = DFA.UnpackEncodedString(DFA25_acceptS);
-    static readonly short[] DFA25_special = DFA.UnpackEncodedString(DFA25_specialS);
-    static readonly short[][] DFA25_transition = DFA.UnpackEncodedStringArray(DFA25_transitionS);
 
     protected class DFA25 : DFA
     {
@@ -300,13 +165,12 @@ public partial class StControlsParser : Parser
         {
             this.recognizer = recognizer;
             this.decisionNumber = 25;
-            this.eot = DFA25_eot;
-            this.eof = DFA25_eof;
-            this.min = DFA25_min;
-            this.max = DFA25_max;
-            this.accept = DFA25_accept;
-            this.special = DFA25_special;
-            this.transition = DFA25_transition;
+        }
+
+        // CASE WHEN ... is the searched form (2); CASE with an operand is the simple form (1).
+        public override int Predict(IIntStream input)
+        {
+            return input.LA(2) == WHEN ? 2 : 1;
         }
     }
     #endregion
@@ -314,81 +178,34 @@ public partial class StControlsParser : Parser
 
     protected DFA27 dfa27;
 
-    const string DFA27_eotS =
-        "\x5e\uffff";
-    const string DFA27_eofS =
-        "\x5e\uffff";
-    const string DFA27_minS =
-        "";
-    const string DFA27_maxS =
-        "";
-    const string DFA27_acceptS =
-        "";
-    const string DFA27_specialS =
-        "";
-    static readonly string[] DFA27_transitionS;
-    
-    static readonly short[] DFA27_eot = DFA.UnpackEncodedString(DFA27_eotS);
-    static readonly short[] DFA27_eof = DFA.UnpackEncodedString(DFA27_eofS);
-    static readonly char[] DFA27_min = DFA.UnpackEncodedStringToUnsignedChars(DFA27_minS);
-    static readonly char[] DFA27_max = DFA.UnpackEncodedStringToUnsignedChars(DFA27_maxS);
-    static readonly short[] DFA27_accept = DFA.UnpackEncodedString(DFA27_acceptS);
-    static readonly short[] DFA27_special = DFA.UnpackEncodedString(DFA27_specialS);
-    static readonly short[][] DFA27_transition;
-
     protected class DFA27 : DFA
     {
         public DFA27(BaseRecognizer recognizer)
         {
             this.recognizer = recognizer;
             this.decisionNumber = 27;
-            this.eot = DFA27_eot;
-            this.eof = DFA27_eof;
-            this.min = DFA27_min;
-            this.max = DFA27_max;
-            this.accept = DFA27_accept;
-            this.special = DFA27_special;
-            this.transition = DFA27_transition;
+        }
+
+        // Tries the syntactic predicates in priority order: three-operand comparison, comparison,
+        // IN, BETWEEN; otherwise '(' logical_expression ')'.
+        public override int Predict(IIntStream input)
+        {
+            StControlsParser parser = (StControlsParser)recognizer;
+            if (parser.synpred42_StControls())
+                return 1;
+            if (parser.synpred43_StControls())
+                return 2;
+            if (parser.synpred44_StControls())
+                return 3;
+            if (parser.synpred45_StControls())
+                return 4;
+            return 5;
         }
     }
     #endregion
     #region DFA 28
 
     protected DFA28 dfa28;
-    const string DFA28_eotS =
-        "\x0c\uffff";
-    const string DFA28_eofS =
-        "\x0c\uffff";
-    const string DFA28_minS =
-        "";
-    const string DFA28_maxS =
-        "\x01*\x0b\uffff";
-    const string DFA28_acceptS =
-        "";
-    const string DFA28_specialS =
-        "\x0c\uffff}>";
-    static readonly string[] DFA28_transitionS = {
-            "\x01\x01\x04\uffff\x02\n\x08\uffff\x03\n",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            ""
-    };
-
-    static readonly short[] DFA28_eot = DFA.UnpackEncodedString(DFA28_eotS);
-    static readonly short[] DFA28_eof = DFA.UnpackEncodedString(DFA28_eofS);
-    static readonly char[] DFA28_min = DFA.UnpackEncodedStringToUnsignedChars(DFA28_minS);
-    static readonly char[] DFA28_max = DFA.UnpackEncodedStringToUnsignedChars(DFA28_maxS);
-    static readonly short[] DFA28_accept = DFA.UnpackEncodedString(DFA28_acceptS);
-    static readonly short[] DFA28_special = DFA.UnpackEncodedString(DFA28_specialS);
-    static readonly short[][] DFA28_transition = DFA.UnpackEncodedStringArray(DFA28_transitionS);
 
     protected class DFA28 : DFA
     {
@@ -396,13 +213,12 @@ public partial class StControlsParser : Parser
         {
             this.recognizer = recognizer;
             this.decisionNumber = 28;
-            this.eot = DFA28_eot;
-            this.eof = DFA28_eof;
-            this.min = DFA28_min;
-            this.max = DFA28_max;
-            this.accept = DFA28_accept;
-            this.special = DFA28_special;
-            this.transition = DFA28_transition;
+        }
+
+        // Optional NOT.
+        public override int Predict(IIntStream input)
+        {
+            return input.LA(1) == NOT ? 1 : 2;
         }
     }
     #endregion
@@ -410,68 +226,25 @@ public partial class StControlsParser : Parser
 
     protected DFA31 dfa31;
 
-    const string DFA31_eotS =
-        "\x17\uffff";
-    const string DFA31_eofS =
-        "";
-    const string DFA31_minS =
-        "";
-    const string DFA31_maxS =
-        "";
-    const string DFA31_acceptS =
-        "";
-    const string DFA31_specialS =
-        "\x17\uffff}>";
-    static readonly string[] DFA31_transitionS;
-
-    static readonly short[] DFA31_eot = DFA.UnpackEncodedString(DFA31_eotS);
-    static readonly short[] DFA31_eof = DFA.UnpackEncodedString(DFA31_eofS);
-    static readonly char[] DFA31_min = DFA.UnpackEncodedStringToUnsignedChars(DFA31_minS);
-    static readonly char[] DFA31_max = DFA.UnpackEncodedStringToUnsignedChars(DFA31_maxS);
-    static readonly short[] DFA31_accept = DFA.UnpackEncodedString(DFA31_acceptS);
-    static readonly short[] DFA31_special = DFA.UnpackEncodedString(DFA31_specialS);
-    static readonly short[][] DFA31_transition;
-
     protected class DFA31 : DFA
     {
         public DFA31(BaseRecognizer recognizer)
         {
             this.recognizer = recognizer;
             this.decisionNumber = 31;
-            this.eot = DFA31_eot;
-            this.eof = DFA31_eof;
-            this.min = DFA31_min;
-            this.max = DFA31_max;
-            this.accept = DFA31_accept;
-            this.special = DFA31_special;
-            this.transition = DFA31_transition;
+        }
+
+        // Another '+' or '-' term continues the sum.
+        public override int Predict(IIntStream input)
+        {
+            int la = input.LA(1);
+            return la == T__29 || la == T__20 ? 1 : 2;
         }
     }
     #endregion
     #region DFA 32
 
     protected DFA32 dfa32;
-    const string DFA32_eotS =
-        "\x1a\uffff";
-    const string DFA32_eofS =
-        "";
-    const string DFA32_minS =
-        "";
-    const string DFA32_maxS =
-        "";
-    const string DFA32_acceptS =
-        "";
-    const string DFA32_specialS =
-        "\x1a\uffff}>";
-    static readonly string[] DFA32_transitionS;
-    
-    static readonly short[] DFA32_eot = DFA.UnpackEncodedString(DFA32_eotS);
-    static readonly short[] DFA32_eof = DFA.UnpackEncodedString(DFA32_eofS);
-    static readonly char[] DFA32_min = DFA.UnpackEncodedStringToUnsignedChars(DFA32_minS);
-    static readonly char[] DFA32_max = DFA.UnpackEncodedStringToUnsignedChars(DFA32_maxS);
-    static readonly short[] DFA32_accept = DFA.UnpackEncodedString(DFA32_acceptS);
-    static readonly short[] DFA32_special = DFA.UnpackEncodedString(DFA32_specialS);
-    static readonly short[][] DFA32_transition;
 
     protected class DFA32 : DFA
     {
@@ -479,13 +252,13 @@ public partial class StControlsParser : Parser
         {
             this.recognizer = recognizer;
             this.decisionNumber = 32;
-            this.eot = DFA32_eot;
-            this.eof = DFA32_eof;
-            this.min = DFA32_min;
-            this.max = DFA32_max;
-            this.accept = DFA32_accept;
-            this.special = DFA32_special;
-            this.transition = DFA32_transition;
+        }
+
+        // Another '*', '/' or '%' factor continues the product.
+        public override int Predict(IIntStream input)
+        {
+            int la = input.LA(1);
+            return la == T__21 || la == T__30 || la == T__31 ? 1 : 2;
         }
     }
     #endregion
@@ -493,53 +266,19 @@ public partial class StControlsParser : Parser
 
     protected DFA33 dfa33;
 
-    const string DFA33_eotS =
-        "\x0b\uffff";
-    const string DFA33_eofS =
-        "\x0b\uffff";
-    const string DFA33_minS =
-        "\x01\t\n\uffff";
-    const string DFA33_maxS =
-        "\x01*\n\uffff";
-    const string DFA33_acceptS =
-        "";
-    const string DFA33_specialS =
-        "\x0b\uffff}>";
-    static readonly string[] DFA33_transitionS = {
-            "\x01\x01\x04\uffff\x02\x09\x08\uffff\x01\x09\x02\uffff\x06\x09",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            ""
-    };
-
-    static readonly short[] DFA33_eot = DFA.UnpackEncodedString(DFA33_eotS);
-    static readonly short[] DFA33_eof = DFA.UnpackEncodedString(DFA33_eofS);
-    static readonly char[] DFA33_min = DFA.UnpackEncodedStringToUnsignedChars(DFA33_minS);
-    static readonly char[] DFA33_max = DFA.UnpackEncodedStringToUnsignedChars(DFA33_maxS);
-    static readonly short[] DFA33_accept = DFA.UnpackEncodedString(DFA33_acceptS);
-    static readonly short[] DFA33_special = DFA.UnpackEncodedString(DFA33_specialS);
-    static readonly short[][] DFA33_transition = DFA.UnpackEncodedStringArray(DFA33_transitionS);
-
     protected class DFA33 : DFA
     {
         public DFA33(BaseRecognizer recognizer)
         {
             this.recognizer = recognizer;
             this.decisionNumber = 33;
-            this.eot = DFA33_eot;
-            this.eof = DFA33_eof;
-            this.min = DFA33_min;
-            this.max = DFA33_max;
-            this.accept = DFA33_accept;
-            this.special = DFA33_special;
-            this.transition = DFA33_transition;
+        }
+
+        // A leading '+' or '-' is a unary operator (2); anything else is a primary expression (1).
+        public override int Predict(IIntStream input)
+        {
+            int la = input.LA(1);
+            return la == T__29 || la == T__20 ? 2 : 1;
         }
     }
     #endregion
@@ -547,44 +286,20 @@ public partial class StControlsParser : Parser
 
     protected DFA35 dfa35;
 
-    const string DFA35_eotS =
-        "Y\uffff";
-    const string DFA35_eofS =
-        "Y\uffff";
-    const string DFA35_minS =
-        "";
-    const string DFA35_maxS =
-        "";
-    const string DFA35_acceptS =
-        "";
-    const string DFA35_specialS =
-        "";
-    static readonly string[] DFA35_transitionS;
-    
-    static readonly short[] DFA35_eot = DFA.UnpackEncodedString(DFA35_eotS);
-    static readonly short[] DFA35_eof = DFA.UnpackEncodedString(DFA35_eofS);
-    static readonly char[] DFA35_min = DFA.UnpackEncodedStringToUnsignedChars(DFA35_minS);
-    static readonly char[] DFA35_max = DFA.UnpackEncodedStringToUnsignedChars(DFA35_maxS);
-    static readonly short[] DFA35_accept = DFA.UnpackEncodedString(DFA35_acceptS);
-    static readonly short[] DFA35_special = DFA.UnpackEncodedString(DFA35_specialS);
-    static readonly short[][] DFA35_transition;
-
     protected class DFA35 : DFA
     {
         public DFA35(BaseRecognizer recognizer)
         {
             this.recognizer = recognizer;
             this.decisionNumber = 35;
-            this.eot = DFA35_eot;
-            this.eof = DFA35_eof;
-            this.min = DFA35_min;
-            this.max = DFA35_max;
-            this.accept = DFA35_accept;
-            this.special = DFA35_special;
-            this.transition = DFA35_transition;
+        }
+
+        // Three-operand rule when its predicate matches, else the two-operand rule.
+        public override int Predict(IIntStream input)
+        {
+            return ((StControlsParser)recognizer).synpred53_StControls() ? 1 : 2;
         }
     }
-
     #endregion
 
     #region Follow sets

@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using St.Controls.Expressions;
-using St.Controls.Processor.Tools;
 using St.Controls.Processor.Visitor;
 using St.Controls.Rules;
 
 namespace St.Controls.Processor
 {
+	using St.Controls.Processor.Tools;
+
 	public class Analyzer : IVisitor
 	{
 		private ExecutionPlan _plan;

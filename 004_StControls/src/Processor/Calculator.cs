@@ -212,7 +212,7 @@ namespace St.Controls.Processor {
 
         public void Visit(BetweenExpression expression) {
             _isNull = false;
-            expression.Accept(this);
+            expression.Main.Accept(this);
             if (_isNull) return;
             double mainValue = _scalarValue;
             expression.Left.Accept(this);

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using St.Controls.References;
-using St.Controls.Processor.Tools;
 using St.Controls.Processor.Visitor;
 
 namespace St.Controls.Processor
 {
+    using St.Controls.Processor.Tools;
+
     /// <summary>
     /// Uses double dispatch: GetList stores the full list, and Accept calls back the Visit overload
     /// for the reference's concrete type.

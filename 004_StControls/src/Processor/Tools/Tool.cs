@@ -20,7 +20,7 @@ namespace St.Controls.Processor.Tools
             }
         }
 
-        public static IEnumerable<R> Convert<T, R>(IEnumerable<T> source, Func<T, R> converter)
+        public static IEnumerable<R> Convert<T, R>(this IEnumerable<T> source, Func<T, R> converter)
         {
             foreach (T item in source)
             {
@@ -48,7 +48,7 @@ namespace St.Controls.Processor.Tools
         /// caller's array. A List is copied with ToArray. Any other ICollection is copied once with
         /// CopyTo.
         /// </summary>
-        public static R[] ToArray<R>(IEnumerable<R> source)
+        public static R[] ToArray<R>(this IEnumerable<R> source)
         {
             R[] array = source as R[];
             if (array != null)
@@ -71,7 +71,7 @@ namespace St.Controls.Processor.Tools
             return list.ToArray();
         }
 
-        public static string ToString<T>(IEnumerable<T> source, string separator)
+        public static string ToString<T>(this IEnumerable<T> source, string separator)
         {
             return ToString(source, separator, null);
         }
@@ -81,7 +81,7 @@ namespace St.Controls.Processor.Tools
         /// NullReferenceException. The separator goes only between items, so { 1, 2, 3 } with ", "
         /// gives "1, 2, 3". An empty source gives "".
         /// </summary>
-        public static string ToString<T>(IEnumerable<T> source, string sepataror, Func<T, string> converter)
+        public static string ToString<T>(this IEnumerable<T> source, string sepataror, Func<T, string> converter)
         {
             IEnumerable<string> stringSource = converter == null ? Convert(source, delegate(T c) { return c.ToString(); }) : Convert(source, converter);
 
@@ -144,7 +144,7 @@ namespace St.Controls.Processor.Tools
             return new List<T>(source);
         }
 
-        public static IEnumerable<T> Where<T>(IEnumerable<T> source, Func<T, bool> predicate)
+        public static IEnumerable<T> Where<T>(this IEnumerable<T> source, Func<T, bool> predicate)
         {
             foreach (T item in source)
             {
@@ -155,7 +155,7 @@ namespace St.Controls.Processor.Tools
             }
         }
 
-        public static IEnumerable<TResult> Select<TSource, TResult>(IEnumerable<TSource> source, Func<TSource, TResult> selector)
+        public static IEnumerable<TResult> Select<TSource, TResult>(this IEnumerable<TSource> source, Func<TSource, TResult> selector)
         {
             foreach (TSource item in source)
             {
@@ -167,7 +167,7 @@ namespace St.Controls.Processor.Tools
         /// Lazy, so the action runs only as the result is enumerated, and it runs again on every
         /// enumeration.
         /// </summary>
-        public static IEnumerable<T> ForEach<T>(IEnumerable<T> source, Action<T> action)
+        public static IEnumerable<T> ForEach<T>(this IEnumerable<T> source, Action<T> action)
         {
             foreach (T item in source)
             {
@@ -181,7 +181,7 @@ namespace St.Controls.Processor.Tools
         /// Groups keep the order of first appearance. A null key throws NullReferenceException in
         /// Equals.
         /// </summary>
-        public static IEnumerable<IGrouping<TKey, TSource>> GroupBy<TSource, TKey>(IEnumerable<TSource> source, Func<TSource, TKey> keySelector)
+        public static IEnumerable<IGrouping<TKey, TSource>> GroupBy<TSource, TKey>(this IEnumerable<TSource> source, Func<TSource, TKey> keySelector)
         {
             List<IGrouping<TKey, TSource>> items = new List<IGrouping<TKey, TSource>>();
             
@@ -282,7 +282,7 @@ namespace St.Controls.Processor.Tools
         /// Inner is grouped when enumeration starts. Outer items with no matching key yield
         /// nothing, as in an inner join. Matches come out in outer order, then in inner order.
         /// </summary>
-        public static IEnumerable<TResult> Join<TOuter, TInner, TKey, TResult>(IEnumerable<TOuter> outer, IEnumerable<TInner> inner, Func<TOuter, TKey> outerKeySelector, Func<TInner, TKey> innerKeySelector, Func<TOuter, TInner, TResult> resultSelector)
+        public static IEnumerable<TResult> Join<TOuter, TInner, TKey, TResult>(this IEnumerable<TOuter> outer, IEnumerable<TInner> inner, Func<TOuter, TKey> outerKeySelector, Func<TInner, TKey> innerKeySelector, Func<TOuter, TInner, TResult> resultSelector)
         {
 
             List<IGrouping<TKey, TInner>> items = ToList(GroupBy(inner, innerKeySelector));

@@ -20,10 +20,10 @@ using Stack = Antlr.Runtime.Collections.StackList;
 using IDictionary = System.Collections.IDictionary;
 using Hashtable = System.Collections.Hashtable;
 
-using Melrero.Controls.Expressions;
-using Melrero.Controls.Rules;
+using St.Controls.Expressions;
+using St.Controls.Rules;
 using IEnumerable = System.Collections.IEnumerable;
-namespace Melrero.Controls.Parser {
+namespace St.Controls.Parser {
 public partial class StControlsParser : Antlr.Runtime.Parser {
     // $ANTLR start "case_expression"
     // StControlsParser.g:192:1: case_expression returns [CaseExpression obj] : ( simple_case_epxression | searched_case_expression );
@@ -36,7 +36,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
         CaseExpression obj = null;
         	// The position where the rule starts is kept so the finally block can memoize this
         	// attempt under that position.
-        	int case_expression_StartIndex = input.Index();
+        	int case_expression_StartIndex = input.Index;
 
         CaseExpression simple_case_epxression1 = default(CaseExpression);
 
@@ -67,7 +67,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     	// removes it again, so every call must keep this pair balanced.
                     	PushFollow(FOLLOW_simple_case_epxression_in_case_expression1085);
                     	simple_case_epxression1 = simple_case_epxression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	// While backtracking, a mismatch is signalled through state.failed rather
                     	// than an exception. Every call is therefore checked and the method
                     	// unwinds at once, and the finally block still memoizes the failure.
@@ -86,7 +86,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_searched_case_expression_in_case_expression1094);
                     	searched_case_expression2 = searched_case_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -128,7 +128,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
 
         // Null when backtracking, when no alternative matches, or when an error is recovered from.
         ScalarExpression obj = null;
-        	int primary_expression_StartIndex = input.Index();
+        	int primary_expression_StartIndex = input.Index;
 
         ScalarExpression case_expression5 = default(ScalarExpression);
 
@@ -210,7 +210,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_case_expression_in_primary_expression1112);
                     	case_expression5 = case_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -224,7 +224,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_scalar_function_in_primary_expression1121);
                     	scalar_function6 = scalar_function();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -238,7 +238,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_address_in_primary_expression1130);
                     	address7 = address();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -252,7 +252,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_constant_in_primary_expression1139);
                     	constant8 = constant();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -266,7 +266,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_macro_in_primary_expression1148);
                     	macro9 = macro();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -284,7 +284,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     	Match(input,42,FOLLOW_42_in_primary_expression1155); if (state.failed) return obj;
                     	PushFollow(FOLLOW_scalar_expression_in_primary_expression1159);
                     	scalar_expression10 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	Match(input,43,FOLLOW_43_in_primary_expression1161); if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
@@ -327,7 +327,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
 
         // Remains null during backtracking or after a recovered error.
         LogicalExpression obj = null;
-        	int logical_comparison_StartIndex = input.Index();
+        	int logical_comparison_StartIndex = input.Index;
 
         ScalarExpression scalar_expression11 = default(ScalarExpression);
 
@@ -376,23 +376,23 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     	// order must match the operand order.
                     	PushFollow(FOLLOW_scalar_expression_in_logical_comparison1180);
                     	scalar_expression11 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	PushFollow(FOLLOW_comparison_operator_in_logical_comparison1186);
                     	comparison_operator12 = comparison_operator();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	PushFollow(FOLLOW_scalar_expression_in_logical_comparison1192);
                     	scalar_expression13 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	PushFollow(FOLLOW_comparison_operator_in_logical_comparison1198);
                     	comparison_operator14 = comparison_operator();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	PushFollow(FOLLOW_scalar_expression_in_logical_comparison1204);
                     	scalar_expression15 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -410,15 +410,15 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     	// The two-operand form, such as x = 5, becomes Difference(x, =, 5). The
                     	// same factory is called with a shorter argument list.
                     	scalar_expression16 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	PushFollow(FOLLOW_comparison_operator_in_logical_comparison1218);
                     	comparison_operator17 = comparison_operator();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	PushFollow(FOLLOW_scalar_expression_in_logical_comparison1223);
                     	scalar_expression18 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -434,7 +434,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     	// objects and are passed through unchanged.
                     	PushFollow(FOLLOW_logical_in_in_logical_comparison1231);
                     	logical_in19 = logical_in();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -448,7 +448,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_logical_between_in_logical_comparison1238);
                     	logical_between20 = logical_between();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -466,7 +466,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     	Match(input,42,FOLLOW_42_in_logical_comparison1245); if (state.failed) return obj;
                     	PushFollow(FOLLOW_logical_expression_in_logical_comparison1247);
                     	logical_expression21 = logical_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	Match(input,43,FOLLOW_43_in_logical_comparison1249); if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
@@ -508,7 +508,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
     /// logical_not again before the outer call finishes, for example NOT (a = 1 AND NOT b = 2), and
     /// the stack keeps the inner NOT flag from overwriting the outer one.
     /// </summary>
-    protected Stack logical_not_stack = new Stack();
+    // logical_not_stack is declared with the other scope stacks in Parser/StControlsParser.cs.
 
     // $ANTLR start "logical_not"
     // StControlsParser.g:218:1: logical_not returns [LogicalExpression obj] : ( NOT )? logical_comparison ;
@@ -518,7 +518,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
     	// it, even when the memo check returns early.
     	logical_not_stack.Push(new logical_not_scope());
         LogicalExpression obj = null;
-        	int logical_not_StartIndex = input.Index();
+        	int logical_not_StartIndex = input.Index;
 
         LogicalExpression logical_comparison22 = default(LogicalExpression);
 
@@ -559,7 +559,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
 
             	PushFollow(FOLLOW_logical_comparison_in_logical_not1279);
             	logical_comparison22 = logical_comparison();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return obj;
             	if ( state.backtracking == 0 ) 
             	{
@@ -595,13 +595,13 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
         /// Collects the operands of the current AND chain, each tagged with the operator that joins
         /// it to the previous one.
         /// </summary>
-        public  LogicalExpression bin;
+        public  BinaryLogicalExpression bin;
     }
     /// <summary>
     /// One scope per active call, so nested AND chains inside parentheses each build their own
     /// list.
     /// </summary>
-    protected Stack logical_and_expression_stack = new Stack();
+    // logical_and_expression_stack is declared with the other scope stacks in Parser/StControlsParser.cs.
 
     // $ANTLR start "logical_and_expression"
     // StControlsParser.g:224:1: logical_and_expression returns [LogicalExpression obj] : f= logical_not ( AND g= logical_not )* ;
@@ -612,7 +612,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
     	// discarded.
     	logical_and_expression_stack.Push(new logical_and_expression_scope());
         LogicalExpression obj = null;
-        	int logical_and_expression_StartIndex = input.Index();
+        	int logical_and_expression_StartIndex = input.Index;
 
         // f is kept apart from the list so a chain with a single operand can be returned without a
         // wrapper.
@@ -636,7 +636,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             {
             	PushFollow(FOLLOW_logical_not_in_logical_and_expression1306);
             	f = logical_not();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return obj;
             	// The first operand is stored with OP_NONE because no operator precedes it. Each
             	// later operand carries the operator that links it to its left neighbour.
@@ -666,7 +666,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             	    	Match(input,4,FOLLOW_AND_in_logical_and_expression1314); if (state.failed) return obj;
             	    	PushFollow(FOLLOW_logical_not_in_logical_and_expression1318);
             	    	g = logical_not();
-            	    	state.followingStackPointer--;
+            	    	state._fsp--;
             	    	if (state.failed) return obj;
             	    	if ( state.backtracking == 0 ) 
             	    	{
@@ -709,13 +709,13 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
         /// <summary>
         /// Collects the AND chains joined by OR in the current call.
         /// </summary>
-        public  LogicalExpression bin;
+        public  BinaryLogicalExpression bin;
     }
     /// <summary>
     /// Separate scopes keep an outer OR list and the OR list of a parenthesised sub-expression
     /// apart.
     /// </summary>
-    protected Stack logical_expression_stack = new Stack();
+    // logical_expression_stack is declared with the other scope stacks in Parser/StControlsParser.cs.
 
     // $ANTLR start "logical_expression"
     // StControlsParser.g:230:1: logical_expression returns [LogicalExpression obj] : f= logical_and_expression ( OR g= logical_and_expression )* ;
@@ -724,7 +724,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
     	// Pushed before the try block so the matching Pop in finally runs on every exit path.
     	logical_expression_stack.Push(new logical_expression_scope());
         LogicalExpression obj = null;
-        	int logical_expression_StartIndex = input.Index();
+        	int logical_expression_StartIndex = input.Index;
 
         LogicalExpression f = default(LogicalExpression);
 
@@ -747,7 +747,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             {
             	PushFollow(FOLLOW_logical_and_expression_in_logical_expression1348);
             	f = logical_and_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return obj;
             	// Each OR operand is a whole AND chain, which makes AND bind tighter than OR.
             	if ( state.backtracking == 0 ) 
@@ -774,7 +774,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             	    	Match(input,5,FOLLOW_OR_in_logical_expression1356); if (state.failed) return obj;
             	    	PushFollow(FOLLOW_logical_and_expression_in_logical_expression1360);
             	    	g = logical_and_expression();
-            	    	state.followingStackPointer--;
+            	    	state._fsp--;
             	    	if (state.failed) return obj;
             	    	if ( state.backtracking == 0 ) 
             	    	{
@@ -816,13 +816,13 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
         /// <summary>
         /// Collects the products joined by additive operators in the current call.
         /// </summary>
-        public  ScalarExpression bin;
+        public  BinaryExpression bin;
     }
     /// <summary>
     /// Scalar expressions nest through parentheses and function arguments, so each active call
     /// needs its own list.
     /// </summary>
-    protected Stack scalar_expression_stack = new Stack();
+    // scalar_expression_stack is declared with the other scope stacks in Parser/StControlsParser.cs.
 
     // $ANTLR start "scalar_expression"
     // StControlsParser.g:236:1: scalar_expression returns [ScalarExpression obj] : a= multiplicative_expression ( summ_operator b= multiplicative_expression )* ;
@@ -831,7 +831,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
     	// Pushed before the try so the Pop in finally stays balanced on every exit.
     	scalar_expression_stack.Push(new scalar_expression_scope());
         ScalarExpression obj = null;
-        	int scalar_expression_StartIndex = input.Index();
+        	int scalar_expression_StartIndex = input.Index;
 
         ScalarExpression a = default(ScalarExpression);
 
@@ -855,7 +855,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             {
             	PushFollow(FOLLOW_multiplicative_expression_in_scalar_expression1392);
             	a = multiplicative_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return obj;
             	// The first product is tagged OP_NONE. Later products carry the operator returned
             	// by summ_operator.
@@ -877,11 +877,11 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             	    {
             	    	PushFollow(FOLLOW_summ_operator_in_scalar_expression1401);
             	    	summ_operator23 = summ_operator();
-            	    	state.followingStackPointer--;
+            	    	state._fsp--;
             	    	if (state.failed) return obj;
             	    	PushFollow(FOLLOW_multiplicative_expression_in_scalar_expression1405);
             	    	b = multiplicative_expression();
-            	    	state.followingStackPointer--;
+            	    	state._fsp--;
             	    	if (state.failed) return obj;
             	    	// Each product is stored with its own operator, so mixed chains such as a
             	    	// + b - c keep the sign of each term.
@@ -926,9 +926,9 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
         /// <summary>
         /// Collects the unary operands joined by multiplicative operators in the current call.
         /// </summary>
-        public  ScalarExpression bin;
+        public  BinaryExpression bin;
     }
-    protected Stack multiplicative_expression_stack = new Stack();
+    // multiplicative_expression_stack is declared with the other scope stacks in Parser/StControlsParser.cs.
 
     // $ANTLR start "multiplicative_expression"
     // StControlsParser.g:242:1: multiplicative_expression returns [ScalarExpression obj] : a= unary_expression ( multiply_operator b= unary_expression )* ;
@@ -937,7 +937,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
     	// Pushed before the try block so the finally Pop always matches it.
     	multiplicative_expression_stack.Push(new multiplicative_expression_scope());
         ScalarExpression obj = null;
-        	int multiplicative_expression_StartIndex = input.Index();
+        	int multiplicative_expression_StartIndex = input.Index;
 
         ScalarExpression a = default(ScalarExpression);
 
@@ -961,7 +961,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             {
             	PushFollow(FOLLOW_unary_expression_in_multiplicative_expression1434);
             	a = unary_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return obj;
             	// Each operand of a sum is one call to this method, which makes products group
             	// before sums. For example, 2 + 3 * 4 gives the outer list [(OP_NONE, 2), (+,
@@ -983,11 +983,11 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             	    {
             	    	PushFollow(FOLLOW_multiply_operator_in_multiplicative_expression1443);
             	    	multiply_operator24 = multiply_operator();
-            	    	state.followingStackPointer--;
+            	    	state._fsp--;
             	    	if (state.failed) return obj;
             	    	PushFollow(FOLLOW_unary_expression_in_multiplicative_expression1447);
             	    	b = unary_expression();
-            	    	state.followingStackPointer--;
+            	    	state._fsp--;
             	    	if (state.failed) return obj;
             	    	// The operand is stored with the operator returned by multiply_operator.
             	    	if ( state.backtracking == 0 ) 
@@ -1033,7 +1033,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
 
         // Null while backtracking or after a recovered error.
         ScalarExpression obj = null;
-        	int unary_expression_StartIndex = input.Index();
+        	int unary_expression_StartIndex = input.Index;
 
         ScalarExpression primary_expression25 = default(ScalarExpression);
 
@@ -1059,7 +1059,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_primary_expression_in_unary_expression1468);
                     	primary_expression25 = primary_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -1073,7 +1073,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_unary_operator_in_unary_expression1475);
                     	unary_operator26 = unary_operator();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	PushFollow(FOLLOW_unary_expression_in_unary_expression1479);
                     	// The method calls itself for the operand, so repeated prefix operators
@@ -1081,7 +1081,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     	// Because multiplicative_expression calls this method for each factor,
                     	// unary operators bind tighter than multiplication.
                     	a = unary_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return obj;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -1119,7 +1119,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
         // receives a non-null list. It is empty while backtracking, because the Add calls are
         // actions.
         IList<ScalarExpression> obj = null;
-        	int argument_expression_list_StartIndex = input.Index();
+        	int argument_expression_list_StartIndex = input.Index;
 
         ScalarExpression a = default(ScalarExpression);
 
@@ -1137,7 +1137,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             {
             	PushFollow(FOLLOW_scalar_expression_in_argument_expression_list1505);
             	a = scalar_expression();
-            	state.followingStackPointer--;
+            	state._fsp--;
             	if (state.failed) return obj;
             	if ( state.backtracking == 0 ) 
             	{
@@ -1166,7 +1166,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
             	    	Match(input,23,FOLLOW_23_in_argument_expression_list1514); if (state.failed) return obj;
             	    	PushFollow(FOLLOW_scalar_expression_in_argument_expression_list1518);
             	    	a = scalar_expression();
-            	    	state.followingStackPointer--;
+            	    	state._fsp--;
             	    	if (state.failed) return obj;
             	    	if ( state.backtracking == 0 ) 
             	    	{
@@ -1204,7 +1204,7 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
 
         // Stays null unless an alternative completes while backtracking is zero.
         Rule r = null;
-        	int rule_StartIndex = input.Index();
+        	int rule_StartIndex = input.Index;
 
         ScalarExpression scalar_expression27 = default(ScalarExpression);
 
@@ -1242,23 +1242,23 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_scalar_expression_in_rule1537);
                     	scalar_expression27 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return r;
                     	PushFollow(FOLLOW_comparison_operator_in_rule1541);
                     	comparison_operator28 = comparison_operator();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return r;
                     	PushFollow(FOLLOW_scalar_expression_in_rule1545);
                     	scalar_expression29 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return r;
                     	PushFollow(FOLLOW_comparison_operator_in_rule1549);
                     	comparison_operator30 = comparison_operator();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return r;
                     	PushFollow(FOLLOW_scalar_expression_in_rule1553);
                     	scalar_expression31 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return r;
                     	if ( state.backtracking == 0 ) 
                     	{
@@ -1274,15 +1274,15 @@ public partial class StControlsParser : Antlr.Runtime.Parser {
                     {
                     	PushFollow(FOLLOW_scalar_expression_in_rule1562);
                     	scalar_expression32 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return r;
                     	PushFollow(FOLLOW_comparison_operator_in_rule1564);
                     	comparison_operator33 = comparison_operator();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return r;
                     	PushFollow(FOLLOW_scalar_expression_in_rule1568);
                     	scalar_expression34 = scalar_expression();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return r;
                     	if ( state.backtracking == 0 ) 
                     	{
