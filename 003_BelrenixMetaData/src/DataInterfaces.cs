@@ -25,7 +25,9 @@ namespace Belrenix.MetaData
         /// <summary>
         /// Не выполняется
         /// </summary>
-        Skip
+        Skip,
+        Draft = Skip,
+        Check = Prompt
     }
     public enum MetaControlExceptionStatus
     {

@@ -25,6 +25,12 @@ namespace Belrenix.MetaData
 
     }
     /// <summary>
+    /// The dictionaries a form carries, in file order.
+    /// </summary>
+    public interface IMetaDictionaryCollection : ICollection<IMetaDictionary>
+    {
+    }
+    /// <summary>
     /// AddField is null when the dictionary has no extra columns.
     /// </summary>
     public interface IMetaLinkDictionary : IMetaDictionary

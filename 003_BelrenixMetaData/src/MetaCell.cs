@@ -11,6 +11,7 @@ namespace Belrenix.MetaData
 	/// </summary>
 	public class MetaCell
 	{
+		public enum ValidateType { References = 1, Strict = 4, SemiStrict = 5 }
 		#region Fields
 
 

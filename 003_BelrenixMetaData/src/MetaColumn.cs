@@ -8,7 +8,7 @@ namespace Belrenix.MetaData {
 	/// constructor and never null afterwards.
 	/// </summary>
 	public class MetaColumn {
-		public enum ColumnType { Value, Specification, Unknown };
+		public enum ColumnType { Value, Specification, Unknown, Column = Value, Fix = Value };
 
 		private MetaForm _form;
 		private MetaCell _defaultCell;

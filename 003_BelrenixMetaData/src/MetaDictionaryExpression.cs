@@ -80,11 +80,11 @@ namespace Belrenix.MetaData
                     break;
             }
 
-            if (parts[1].StartsWith("#"))
+            if (parts[1].Trim().StartsWith("#"))
             {
                 return new MetaDicExpressionCell(form, field, op, value);
             }
-            else if (parts[1].StartsWith("@"))
+            else if (parts[1].Trim().StartsWith("@"))
             {
                 return new MetaDicExpressionTitle(form, field, op, value);
             }

@@ -352,10 +352,15 @@ namespace Belrenix.MetaData
 		
         /// <summary>
         /// Prepares every control on a low-priority background thread and sets _compiled only at
-        /// the end, so calls made before it finishes can start more threads.
+        /// the end, so calls made before it finishes can start more threads; these wait on the
+        /// lock and find the rules prepared.
         /// </summary>
         void BackGroundCompileRules()
         {
+          lock (_controls)
+          {
+			if (_compiled)
+				return;
 			Int32 count = _controls.Count;
 			Engine engine = new Engine(St.Controls.Processor.Context.UserContext.BaseContext);
 			MetaFormInfo info = new MetaFormInfo(this);
@@ -366,6 +371,7 @@ namespace Belrenix.MetaData
 			}
 
 			_compiled = true;
+          }
         }
 
         /// <summary>
@@ -388,6 +394,9 @@ namespace Belrenix.MetaData
             // Clear stays false unless every rule passes; it is set to true only after the
             // protocol shows no error.
             data.Clear = false;
+            // The rules must be prepared before they run: this waits for the background
+            // compilation, or prepares them here when it has not started.
+            BackGroundCompileRules();
             Engine engine = new Engine(St.Controls.Processor.Context.UserContext.BaseContext);
             ControlContext econtext = new ControlContext(data, context);
     		St.Controls.Processor.Protocol protocol = new St.Controls.Processor.Protocol();

@@ -728,7 +728,12 @@ namespace Belrenix.MetaData
 
 		public enum RowType
 		{
-			Multy=0,Fix=1,Const=2,Unknown=3
+			Multy=0,Fix=1,Const=2,Unknown=3,
+			Many=Multy,Optimize=Multy,Input=Multy,Grv=Multy,Normal=Multy
+		}
+		public static class MetaRowType
+		{
+			public const RowType Data = RowType.Multy;
 		}
 		#endregion
 
@@ -788,5 +793,15 @@ namespace Belrenix.MetaData
 			}
 		}
 		#endregion
+	}
+
+	/// <summary>
+	/// The row kinds that MetaCell and MetaFormRowText name without their class: both are the
+	/// multi-line row, whose specification cells take input and whose row text follows them.
+	/// </summary>
+	internal static class RowType
+	{
+		public const MetaRow.RowType Input = MetaRow.RowType.Multy;
+		public const MetaRow.RowType Grv = MetaRow.RowType.Multy;
 	}
 }

@@ -40,11 +40,13 @@ namespace Belrenix.MetaData
 		private static readonly string _firstTitleString = "Федеральное статистическое наблюдение";
 
 		/// <summary>
-		/// Takes the parent of the system directory, so C:\Windows\System32 gives C:\Windows.
+		/// Takes the parent of the system directory, so C:\Windows\System32 gives C:\Windows;
+		/// where the system directory names no folder (Mono), the WINDIR variable names it.
 		/// </summary>
 		private static string GetWindowsDirectory() {
 			string systemDirectory = System.Environment.SystemDirectory;
 			int separatorIndex = systemDirectory.LastIndexOf('\\');
+			if (separatorIndex < 0) return System.Environment.GetEnvironmentVariable("WINDIR");
 			return systemDirectory.Substring(0, separatorIndex);
 		}
 
@@ -384,7 +386,7 @@ namespace Belrenix.MetaData
 
 		public void Generate(Stream stream, XmlDocument xdoc) {
 			//PDF COMPRESSION
-			Document.Compress = true;
+			// Document.Compress is fixed to true in this iTextSharp.
 			Document doc = new Document(_size);
 			DocWriter writer = this.GetDocWiter(doc, stream);
 			// Closing the document must leave the caller's stream open.
@@ -452,22 +454,22 @@ namespace Belrenix.MetaData
 					cell.AddElement(iText);
 					string tmp = "          ";
 					iText = CreateChunk(tmp, FontStyle.Underline);
-					iText.Attributes = new System.Collections.Hashtable();
+					iText.Attributes = new System.util.NullValueDictionary<string, object>();
 					cell.AddElement(iText);
 					iText = CreateChunk("»");
 					cell.AddElement(iText);
 					iText = CreateChunk(tmp + tmp + tmp, FontStyle.Underline);
-					iText.Attributes = new System.Collections.Hashtable();
+					iText.Attributes = new System.util.NullValueDictionary<string, object>();
 					cell.AddElement(iText);
 					iText = CreateChunk("20");
 					cell.AddElement(iText);
 					iText = CreateChunk("     ", FontStyle.Underline);
-					iText.Attributes = new System.Collections.Hashtable();
+					iText.Attributes = new System.util.NullValueDictionary<string, object>();
 					cell.AddElement(iText);
 				}
 				else {
 					Chunk iText = CreateChunk(tab, FontStyle.Underline);
-					iText.Attributes = new System.Collections.Hashtable();
+					iText.Attributes = new System.util.NullValueDictionary<string, object>();
 					cell.AddElement(iText);
 				}
 				signTable.AddCell(cell);

@@ -39,6 +39,8 @@ namespace Belrenix.MetaData
         pdf = 0,
         rtf = 1,
         html = 2,
-        xml = 3
+        xml = 3,
+        PDF = pdf,
+        DOC = rtf
     }
 }

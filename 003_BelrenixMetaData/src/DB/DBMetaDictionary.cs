@@ -45,6 +45,10 @@ namespace Belrenix.MetaData.DB
             _id = table;
             _addFields = null;
         }
+        public DBMetaDictionary(IDBContext context, string table, MetaDicExpression expr, string val)
+            : this(context, table, expr, val, null)
+        {
+        }
         /// <summary>
         /// Filtered dictionary with no parent; the expression and value become a parameterised
         /// condition when Init runs.

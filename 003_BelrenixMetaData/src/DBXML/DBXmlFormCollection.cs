@@ -38,17 +38,17 @@ namespace Belrenix.MetaData.DBXML
         #region IFormCollection Members
 
         /// <summary>
-        /// Add, Contains and Remove call themselves: overload resolution picks the same
-        /// IFormDescription overload, so each recurses until the stack overflows.
+        /// Add, Contains and Remove pass the item on as a DBXmlFormDescription; any other
+        /// implementation throws InvalidCastException.
         /// </summary>
         public void Add(IFormDescription item)
         {
-            Add(item);
+            Add((DBXmlFormDescription)item);
         }
 
         public bool Contains(IFormDescription item)
         {
-            return Contains(item);
+            return Contains((DBXmlFormDescription)item);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Belrenix.MetaData.DBXML
 
         public bool Remove(IFormDescription item)
         {
-            return Remove(item);
+            return Remove((DBXmlFormDescription)item);
         }
 
         #endregion

@@ -90,6 +90,10 @@ namespace Belrenix.MetaData.XML
             // the layout every later check uses.
             SetForm(MetaDataEngine.GetFormCode(context,kod.Value));
             m_FormReaded = true;
+            // Values and title items of a report read earlier into this object are dropped, so the
+            // file read now replaces them instead of clashing with them.
+            ClearFormData();
+            Footer.Clear();
 
             //считывание атрибутов шапки из формы
             XmlNodeList items = report.SelectNodes("title/item");

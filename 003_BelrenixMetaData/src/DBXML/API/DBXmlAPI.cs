@@ -1,0 +1,17 @@
+using Belrenix.Common.DB.API;
+
+namespace Belrenix.MetaData.DBXML.API
+{
+	/// <summary>
+	/// Storage APIs of the stored form and report descriptions.
+	/// </summary>
+	[API(typeof(DBXmlFormDescription))]
+	public interface IDBXmlFormDecriptionAPI : IDBListAPI<DBXmlFormDescription>
+	{
+	}
+
+	[API(typeof(DBXmlReportDescription))]
+	public interface IDBXmlReportDescriptionAPI : IDBListAPI<DBXmlReportDescription>
+	{
+	}
+}
