@@ -54,6 +54,7 @@ namespace Belrenix.Windows.Forms
       metaHeader.Session = session;
       _form = (MetaForm)MetaDataEngine.GetMetaControl("MetaForm", Context);
       Text = _form.Name;
+      TabText = Text;
 
       // Before the title page renders, the year and period are passed in from the session's
       // UserData. If either Params or UserData is null, nothing is added.

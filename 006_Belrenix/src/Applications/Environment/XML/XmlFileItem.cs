@@ -109,9 +109,10 @@ namespace Belrenix.Applications.Environment.XML
 		{
 			get
 			{
-				// Only one reader exists per item: its constructor stores itself in _reader, and
-				// later calls return that same instance.
-				return _reader ?? (XmlReader)new XmlFileReader(this);
+				// Every call hands out a new reader over the file from its start, so the file can be
+				// read again; the item keeps only the last one to close it on Dispose.
+				_file.Position = 0;
+				return new XmlFileReader(this);
 			}
 		}
 
