@@ -96,6 +96,15 @@ namespace Mono.WebKit
             LoadHtml("");
         }
 
+        /// <summary>
+        /// WebBrowser.Refresh, which Mono also calls whenever the control is enabled or disabled
+        /// (as around a modal dialog): the page is parsed again from its text, with the load events.
+        /// </summary>
+        public void Reload(ReloadOption option)
+        {
+            LoadHtml(_document.Text);
+        }
+
         bool IWebBrowser.Initialized { get { throw new NotSupportedException(); } }
         IWindow IWebBrowser.Window { get { throw new NotSupportedException(); } }
         bool IWebBrowser.Offline { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
@@ -122,7 +131,6 @@ namespace Mono.WebKit
         bool INavigation.Forward() { throw new NotSupportedException(); }
         void INavigation.Home() { throw new NotSupportedException(); }
         void INavigation.Reload() { throw new NotSupportedException(); }
-        void INavigation.Reload(ReloadOption option) { throw new NotSupportedException(); }
         void INavigation.Stop() { throw new NotSupportedException(); }
         void INavigation.Go(int index) { throw new NotSupportedException(); }
         void INavigation.Go(int index, bool relative) { throw new NotSupportedException(); }
