@@ -21,6 +21,13 @@ namespace Belrenix.Windows.Forms
         public MainWindow2()
         {
             InitializeComponent();
+            // The dock panel sizes the MDI client to its document area; under Mono it also draws
+            // over it, so the client goes in front.
+            foreach (Control control in Controls)
+            {
+                if (control is MdiClient)
+                    control.BringToFront();
+            }
         }
 
         /// <summary>
@@ -41,6 +48,8 @@ namespace Belrenix.Windows.Forms
             else
                 _errorWindow.ShowError(error);
             _errorWindow.Show(dockPanel, DockState.DockBottom);
+            // Under Mono the panel's auto-hide strip would draw over the docked window.
+            dockPanel.DockWindows[DockState.DockBottom].BringToFront();
         }
 
         public void HideError()
