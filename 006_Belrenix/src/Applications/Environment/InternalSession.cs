@@ -12,7 +12,7 @@ namespace Belrenix.Applications.Environment
     /// Per-environment session: a keyed object cache plus a lazily created default context and an
     /// optional open stream.
     /// </summary>
-    public class InternalSession : ISession
+    public class InternalSession : ISession, IDisposable
     {
         private InternalEnvironment _environment;
         private Dictionary<string, object> _cache;

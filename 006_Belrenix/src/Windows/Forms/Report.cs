@@ -646,7 +646,9 @@ namespace Belrenix.Windows.Forms
     private void Report_Deactivate(object sender, EventArgs e)
     {
       ToolStripManager.RevertMerge(((MainWindow2)MdiParent).ToolStrip, toolStrip1);
-      MainWindow2 form = (MainWindow2)TopLevelControl;
+      // Mono raises Deactivate once the closed window has left the MDI client, where
+      // TopLevelControl is null; MdiParent still names the main window.
+      MainWindow2 form = (MainWindow2)MdiParent;
       form.HideError();
     }
 
