@@ -187,7 +187,9 @@ public partial class StControlsParser : Parser
         }
 
         // Tries the syntactic predicates in priority order: three-operand comparison, comparison,
-        // IN, BETWEEN; otherwise '(' logical_expression ')'.
+        // IN, BETWEEN; otherwise '(' logical_expression ')' when a '(' comes next. With no '('
+        // nothing fits: the error is raised here, since matching a missing '(' would recover by
+        // inserting one and enter this rule again at the same token, without end.
         public override int Predict(IIntStream input)
         {
             StControlsParser parser = (StControlsParser)recognizer;
@@ -199,7 +201,10 @@ public partial class StControlsParser : Parser
                 return 3;
             if (parser.synpred45_StControls())
                 return 4;
-            return 5;
+            if (input.LA(1) == T__42)
+                return 5;
+            NoViableAlt(0, input);
+            return 0;
         }
     }
     #endregion
