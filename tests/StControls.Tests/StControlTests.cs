@@ -109,6 +109,7 @@ public class StControlTests
     [Theory]
     [InlineData("0<{[1][20][1]}<=10", "0|<|{[1][20][1]}|<=|10")]
     [InlineData("{[1][10][1]}|>=|{{[1][10-30,2][*]}}", "{[1][10][1]}|>=|{{[1][10-30, 2][*]}}")]
+    [InlineData("{[1][10][1][РБ,a1-b2][*]} > 0", "{[1][10][1][рб, a1-b2][*]}|>|0")]
     [InlineData("DBO.MES() - -2.5 * 4 % 3 == 1", "(dbo.mes()-(-2.5*4%3))|=|1")]
     public void FormulaParsesToItsStructure(string rule, string text)
     {

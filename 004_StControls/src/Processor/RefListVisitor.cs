@@ -28,7 +28,7 @@ namespace St.Controls.Processor
         }
 
         /// <summary>
-        /// The result is a HashSet, so duplicates are dropped and the original order is not kept.
+        /// The result is a HashSet, so duplicates are dropped; the original order is kept.
         /// </summary>
         public void Visit(RefCommon reference)
         {
