@@ -147,9 +147,8 @@ namespace Mono.WebKit
 
         /// <summary>
         /// An attribute as the form fields report it: "checked" and "selected" as "True" or "False",
-        /// an INPUT's "type" in lower case ("text" when absent), the current "value" of a TEXTAREA
-        /// (its text), of an OPTION (its text when it has no value) and of a checkbox or radio ("on"
-        /// when absent). Entities are decoded; a missing attribute gives "".
+        /// an INPUT's "type" in lower case ("text" when absent), a TEXTAREA's "value" as its text.
+        /// Entities are decoded; a missing attribute gives "".
         /// </summary>
         public string GetAttribute(string name)
         {
@@ -157,9 +156,8 @@ namespace Mono.WebKit
             switch (attr)
             {
                 case "checked":
-                    return _node.Attributes["checked"] != null ? "True" : "False";
                 case "selected":
-                    return IsSelected() ? "True" : "False";
+                    return _node.Attributes[attr] != null ? "True" : "False";
                 case "type":
                     if (_node.Name == "input")
                         return Attribute("type", "text").ToLowerInvariant();
@@ -167,14 +165,6 @@ namespace Mono.WebKit
                 case "value":
                     if (_node.Name == "textarea")
                         return HtmlEntity.DeEntitize(_node.InnerHtml);
-                    if (_node.Name == "option" && _node.Attributes["value"] == null)
-                        return HtmlEntity.DeEntitize(_node.InnerText).Trim();
-                    if (_node.Name == "input")
-                    {
-                        string type = GetAttribute("type");
-                        if (type == "checkbox" || type == "radio")
-                            return Attribute("value", "on");
-                    }
                     break;
             }
             return Attribute(attr, "");
@@ -200,20 +190,6 @@ namespace Mono.WebKit
             return attribute == null ? missing : HtmlEntity.DeEntitize(attribute.Value);
         }
 
-        /// <summary>
-        /// An OPTION is selected when it has the attribute, or when it is the first option of a
-        /// single-choice SELECT in which no option has it.
-        /// </summary>
-        private bool IsSelected()
-        {
-            if (_node.Attributes["selected"] != null)
-                return true;
-            HtmlNode select = _node.Ancestors("select").FirstOrDefault();
-            if (_node.Name != "option" || select == null || select.Attributes["multiple"] != null)
-                return false;
-            List<HtmlNode> options = select.Descendants("option").ToList();
-            return options[0] == _node && options.All(o => o.Attributes["selected"] == null);
-        }
 
         IElementCollection IElement.All { get { throw new NotSupportedException(); } }
         IElementCollection IElement.Children { get { throw new NotSupportedException(); } }
