@@ -3,8 +3,12 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Xml;
+using Belrenix.Applications.Environment;
+using Belrenix.Applications.Environment.XML;
+using Belrenix.Common;
 using Belrenix.MetaData;
 using Xunit;
 
@@ -12,7 +16,40 @@ namespace MetaData.Tests
 {
     public class MetaDataTests
     {
-        static readonly string Report = XmlHost.Text("report.xml");
+        static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
+        static readonly string Report = File.ReadAllText(Path.Combine(Dir, "report.xml"));
+        static readonly InternalEnvironment Env = new InternalEnvironment();
+
+        static MetaDataTests()
+        {
+            // The program's environment, its forms read from the data folder beside the tests (the
+            // test host's StartupPath is not the program's).
+            typeof(InternalEnvironment).GetField("_metaFileManager", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(Env, new XmlFileManager(Path.Combine(Dir, "data"), "*.xml", "metaForm"));
+        }
+
+        // A new session's context, with the report opened in it as the program opens a file.
+        static InternalXmlContext Open(string report)
+        {
+            var context = (InternalXmlContext)new InternalSession(Env).DefaultContext;
+            if (report != null)
+                context.Open(new MemoryStream(Encoding.UTF8.GetBytes(report)));
+            return context;
+        }
+
+        static UserData Data(IContext context)
+        {
+            return (UserData)context.Session["UserData"];
+        }
+
+        // Saves the session's data through the context into a stream of the test's own.
+        static byte[] Save(InternalXmlContext context)
+        {
+            var file = new MemoryStream();
+            context.SetFile(file);
+            Data(context).SaveData(context, null);
+            return file.ToArray();
+        }
 
         static NameValueCollection Post(params string[] pairs)
         {
@@ -25,8 +62,8 @@ namespace MetaData.Tests
         [Fact]
         public void FormLoadsWithSectionsRowsColumnsTitleAndDictionaries()
         {
-            var host = new XmlHost();
-            MetaForm form = MetaDataEngine.GetFormCode(host, "1001");
+            var context = Open(null);
+            MetaForm form = MetaDataEngine.GetFormCode(context, "1002");
 
             Assert.Equal("Тестовая форма", form.Name);
             Assert.Equal(FormValidationType.Always, form.ValidationType);
@@ -37,7 +74,7 @@ namespace MetaData.Tests
             Assert.Equal(MetaRow.RowType.Multy, section.Rows[30].Type);
             Assert.Equal(new[] { "okpo", "name" }, form.Title.Select(t => t.Field));
             // The dictionary of row 10, column 2, as the report window asks for it by input name.
-            IMetaDictionary dic = form.GetDictionary(host, section.Rows[10].Cells["2"].GetRenderedName());
+            IMetaDictionary dic = form.GetDictionary(context, section.Rows[10].Cells["2"].GetRenderedName());
             Assert.Equal("s_prod", dic.ID);
             Assert.Equal(new[] { "01", "02" }, dic.Keys);
             Assert.Equal("Молоко", dic["02"].Value);
@@ -46,23 +83,23 @@ namespace MetaData.Tests
         [Fact]
         public void DependentDictionaryIsFilteredByTheValueOfItsCell()
         {
-            var host = new XmlHost();
-            MetaForm form = MetaDataEngine.GetFormCode(host, "1001");
+            var context = Open(null);
+            MetaForm form = MetaDataEngine.GetFormCode(context, "1002");
             MetaCell cell = form.Sections[1].Rows[20].Cells["2"];
-            Assert.Equal(new[] { "1" }, form.GetDictionary(host, cell, "01").GetCodes());
+            Assert.Equal(new[] { "1" }, form.GetDictionary(context, cell, "01").GetCodes());
         }
 
         [Fact]
         public void ReportIsReadAndWrittenBackWithTheSameValues()
         {
-            var host = new XmlHost(Report);
-            Assert.Equal(12345678, host.Data.Obj);
-            host.Data.SaveData(host, null);
+            var context = Open(Report);
+            Assert.Equal(12345678, Data(context).Obj);
+            byte[] file = Save(context);
             var saved = new XmlDocument();
-            saved.Load(new MemoryStream(host.Saved.ToArray()));
+            saved.Load(new MemoryStream(file));
 
             Func<string, string> at = path => saved.SelectSingleNode(path).InnerText;
-            Assert.Equal("1001", at("*/@code"));
+            Assert.Equal("1002", at("*/@code"));
             Assert.Equal("3", at("*/@period"));
             Assert.Equal("12345678", at("*/title/item[@name='okpo']/@value"));
             Assert.Equal("ООО Ромашка", at("*/title/item[@name='name']/@value"));
@@ -72,40 +109,37 @@ namespace MetaData.Tests
             Assert.Equal("7", at("*/sections/section[@code='1']/row[@code='30'][@c1='02']/col[@code='1']"));
 
             // A second file read into the same data replaces the first one.
-            host.SetFile(new MemoryStream(host.Saved.ToArray()));
-            host.Data.ReadData(host);
-            host.Data.SaveData(host, null);
-            Assert.Equal(saved.OuterXml, Encoding.UTF8.GetString(host.Saved.ToArray()).TrimStart('\uFEFF'));
+            context.Open(new MemoryStream(file));
+            Assert.Equal(file, Save(context));
         }
 
         [Fact]
         public void CheckPassesOnDataThatKeepTheControl()
         {
-            var host = new XmlHost(Report);
-            MetaForm form = host.Data.Form;
-            Assert.True(form.ParsePostBack(Post("noupdatereport", "1", "check", "1"), host));
-            Assert.True(host.Data.Clear);
+            var context = Open(Report);
+            Assert.True(Data(context).Form.ParsePostBack(Post("noupdatereport", "1", "check", "1"), context));
+            Assert.True(Data(context).Clear);
         }
 
         [Fact]
         public void CheckNamesTheControlThatTheDataBreak()
         {
-            var host = new XmlHost(Report.Replace(">50.5<", ">150.5<"));
+            var context = Open(Report.Replace(">50.5<", ">150.5<"));
             var ex = Assert.Throws<MetaInputException>(
-                () => host.Data.Form.ParsePostBack(Post("noupdatereport", "1", "check", "1"), host));
+                () => Data(context).Form.ParsePostBack(Post("noupdatereport", "1", "check", "1"), context));
             Assert.True(ex.IsLogicError);
             Assert.Contains("Стр.20 не больше стр.10 по гр.1", ex.Select(i => i.Message));
-            Assert.False(host.Data.Clear);
+            Assert.False(Data(context).Clear);
         }
 
         [Fact]
         public void PostedInvalidValueIsReportedOnItsCell()
         {
-            var host = new XmlHost(Report);
-            MetaSection section = host.Data.Form.Sections[1];
+            var context = Open(Report);
+            MetaSection section = Data(context).Form.Sections[1];
             Func<int, string, string> name = (row, col) => section.Rows[row].Cells[col].GetRenderedName();
-            var ex = Assert.Throws<MetaInputException>(() => host.Data.Form.ParsePostBack(
-                Post(name(10, "1"), "12x", name(20, "1"), "5", name(30, "3"), "01", name(30, "1"), "3"), host));
+            var ex = Assert.Throws<MetaInputException>(() => Data(context).Form.ParsePostBack(
+                Post(name(10, "1"), "12x", name(20, "1"), "5", name(30, "3"), "01", name(30, "1"), "3"), context));
             string message;
             Assert.True(ex.CheckCell("1", "10", "1", out message));
             Assert.False(ex.CheckCell("1", "20", "1", out message));
@@ -116,9 +150,9 @@ namespace MetaData.Tests
         [InlineData(ReportType.DOC)]
         public void ExportHoldsTheFormNameAndAReportValue(ReportType type)
         {
-            var host = new XmlHost(Report);
+            var context = Open(Report);
             var stream = new MemoryStream();
-            MetaDataEngine.GetReportGenerator("report", type).Generate(stream, host);
+            MetaDataEngine.GetReportGenerator("report", type).Generate(stream, context);
             string text = type == ReportType.PDF ? TextOf.Pdf(stream.ToArray()) : TextOf.Rtf(stream.ToArray());
             Assert.Contains("Тестовая форма", text);
             Assert.Contains("12345678", text);
