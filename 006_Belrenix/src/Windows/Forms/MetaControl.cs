@@ -291,11 +291,10 @@ namespace Belrenix.Windows.Forms
                     writer.WriteLine(_css);
 
                     // Only the RGB part of the system control colour is kept, so the page
-                    // background matches the form; for example 0xFFF0F0F0 becomes "F0F0F0".
-                    // ToString("X") does not pad with zeros, so a dark colour such as 0x00000F
-                    // gives "F".
+                    // background matches the form; for example 0xFFF0F0F0 becomes "F0F0F0", and a
+                    // dark colour such as 0x00000F is padded to "00000F".
                     writer.WriteLine("body{ background-color:#" + ((System.Drawing.SystemColors.Control.ToArgb() 
-                        & 0xffffff).ToString("X")) + "}");
+                        & 0xffffff).ToString("X6")) + "}");
                   
                     writer.WriteLine("</style>");
 
