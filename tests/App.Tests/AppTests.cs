@@ -114,6 +114,22 @@ namespace ProgramTests
         }
 
         [Fact]
+        public void OpenReportMergesItsFileItemsIntoTheMainMenu()
+        {
+            // The report's enabled items replace the main window's disabled placeholders.
+            Env();
+            using (MainWindow2 mw = new MainWindow2())
+            {
+                mw.Show();
+                mw.OpenReport(Copy(Report1001));
+
+                ToolStripMenuItem file = (ToolStripMenuItem)mw.MainMenuStrip.Items[0];
+                Assert.Equal(new[] { "&Новый отчет ...", "&Открыть отчет ...", "&Сохранить", "Со&хранить как ...", "Печать в PDF ...", "Печать в Word ...", "В&ыход" },
+                    file.DropDownItems.Cast<ToolStripItem>().Where(i => i.Enabled && i.Text != "").Select(i => i.Text));
+            }
+        }
+
+        [Fact]
         public void SecondReportOfTheSameFormOpens()
         {
             // The form file is parsed again for each report.

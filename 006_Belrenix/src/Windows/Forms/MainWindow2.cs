@@ -135,6 +135,15 @@ namespace Belrenix.Windows.Forms
             Close();
         }
 
+        private void mainMenu_Layout(object sender, LayoutEventArgs e)
+        {
+            // Mono reverts a report's menu (on each activation, and when the last report closes) but
+            // leaves the File drop-down merged with its placeholders hidden, so the next merge skips
+            // it. Once "Действие" is back the report's menu is out: revert the File drop-down too.
+            if (mainMenu.Items.Contains(actionMenu) && !fileMenu.DropDownItems.Contains(saveMenuItem))
+                ToolStripManager.RevertMerge(fileMenu.DropDown);
+        }
+
         #region Windows Form Designer generated code
 
         private void InitializeComponent()
@@ -172,6 +181,7 @@ namespace Belrenix.Windows.Forms
             this.windowsMenu});
             this.mainMenu.MdiWindowListItem = this.windowsMenu;
             this.mainMenu.Name = "mainMenu";
+            this.mainMenu.Layout += new System.Windows.Forms.LayoutEventHandler(this.mainMenu_Layout);
             // 
             // fileMenu: a report replaces the save and print items and inserts a separator at 5
             // 
