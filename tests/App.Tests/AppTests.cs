@@ -31,7 +31,7 @@ namespace ProgramTests
         /// The environment as Program.Main creates it, its forms read from the sample data copied
         /// beside the tests (the test host's StartupPath is not the program's).
         /// </summary>
-        static void Env()
+        internal static void Env()
         {
             if (App.Environment != null && App.Environment.FileManager.GetList("metaForm").Any())
                 return;

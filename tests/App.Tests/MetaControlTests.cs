@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Specialized;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Xml;
 using Belrenix.Applications;
 using Belrenix.Applications.Environment;
-using Belrenix.Applications.Environment.XML;
 using Belrenix.MetaData;
 using Belrenix.Windows.Forms;
 using Xunit;
@@ -33,13 +30,7 @@ namespace ProgramTests
         /// </summary>
         static InternalSession OpenReport(out string data)
         {
-            if (App.Environment == null || !App.Environment.FileManager.GetList("metaForm").Any())
-            {
-                InternalEnvironment env = new InternalEnvironment();
-                typeof(InternalEnvironment).GetField("_metaFileManager", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .SetValue(env, new XmlFileManager(Path.Combine(Dir, "data"), "*.xml", "metaForm"));
-                typeof(App).GetField("_env", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, env);
-            }
+            AppTests.Env();
             InternalSession session = new InternalSession(App.Environment);
             ((InternalXmlContext)session.DefaultContext).Open(new MemoryStream(File.ReadAllBytes(Path.Combine(Dir, "report1001.xml"))));
             data = Data(session);

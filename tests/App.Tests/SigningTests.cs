@@ -1,13 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Xml;
+using Belrenix.Applications;
 using Belrenix.Applications.Environment;
-using Belrenix.Applications.Environment.XML;
 using Belrenix.Environment.Certificates;
 using Belrenix.MetaData;
 using St.Signature;
@@ -54,13 +53,11 @@ namespace ProgramTests
             return new X509Certificate2(Path.Combine(Dir, name + ".cer"));
         }
 
-        /// <summary>The report file opened as the program opens it, in an environment of its own.</summary>
+        /// <summary>The report file opened as the program opens it.</summary>
         static UserData Open(string text)
         {
-            InternalEnvironment env = new InternalEnvironment();
-            typeof(InternalEnvironment).GetField("_metaFileManager", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(env, new XmlFileManager(Path.Combine(Dir, "data"), "*.xml", "metaForm"));
-            InternalSession session = new InternalSession(env);
+            AppTests.Env();
+            InternalSession session = new InternalSession(App.Environment);
             ((InternalXmlContext)session.DefaultContext).Open(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(text)));
             return (UserData)session["UserData"];
         }
