@@ -357,8 +357,8 @@ namespace Belrenix.MetaData
         /// </summary>
         void BackGroundCompileRules()
         {
-          lock (_controls)
-          {
+		lock (_controls)
+		{
 			if (_compiled)
 				return;
 			Int32 count = _controls.Count;
@@ -371,7 +371,7 @@ namespace Belrenix.MetaData
 			}
 
 			_compiled = true;
-          }
+		}
         }
 
         /// <summary>

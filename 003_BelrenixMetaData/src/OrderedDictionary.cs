@@ -199,12 +199,12 @@ namespace Belrenix.MetaData
 
         ICollection IDictionary.Keys
         {
-            get { return _keys.ToArray(); }
+            get { return (ICollection)Keys; }
         }
 
         ICollection IDictionary.Values
         {
-            get { return _keys.ConvertAll(k => _dict[k]); }
+            get { return (ICollection)Values; }
         }
 
         void ICollection.CopyTo(Array array, int index)

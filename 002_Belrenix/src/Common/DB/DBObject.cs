@@ -64,6 +64,14 @@ namespace Belrenix.Common.DB
                     fieldInfo.SetValue(this, value);
             }
 
+            Snapshot();
+        }
+
+        /// <summary>
+        /// Remembers the stored values, against which IsFieldUpdated and GetOldValue tell changes.
+        /// </summary>
+        void Snapshot()
+        {
             foreach (FieldInfo fieldInfo in BindFields)
                 _oldValues[fieldInfo.Name] = fieldInfo.GetValue(this);
         }
@@ -93,8 +101,7 @@ namespace Belrenix.Common.DB
                 API.Update(_context, this);
 
             _isNew = false;
-            foreach (FieldInfo fieldInfo in BindFields)
-                _oldValues[fieldInfo.Name] = fieldInfo.GetValue(this);
+            Snapshot();
         }
 
         public bool IsFieldUpdated(string member)

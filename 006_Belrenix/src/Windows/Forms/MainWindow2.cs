@@ -120,11 +120,7 @@ namespace Belrenix.Windows.Forms
             {
                 OpenReport(openFileDialog.FileName);
             }
-            catch (UserDataException ex)
-            {
-                MessageBox.Show(string.Format("Не удалось открыть файл. Ошибка:\r\n{0}", ex.Message), "Ошибка");
-            }
-            catch (XmlException ex)
+            catch (Exception ex) when (ex is UserDataException || ex is XmlException)
             {
                 MessageBox.Show(string.Format("Не удалось открыть файл. Ошибка:\r\n{0}", ex.Message), "Ошибка");
             }
