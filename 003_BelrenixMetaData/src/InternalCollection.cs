@@ -246,8 +246,7 @@ namespace Belrenix.MetaData
 				int ind = _list.IndexOf(item.Value);
 				if (ind < 0)
 					return false;
-				_list.RemoveAt(ind);
-				AfterRemove(ind);
+				RemoveAt(ind);
 			}
 			else
 			{

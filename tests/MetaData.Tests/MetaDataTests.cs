@@ -157,5 +157,15 @@ namespace MetaData.Tests
             Assert.Contains("Тестовая форма", text);
             Assert.Contains("12345678", text);
         }
+
+        [Fact]
+        public void CellRemovedByValueAloneLeavesTheOtherCellsUnderTheirColumns()
+        {
+            MetaCellCollection cells = MetaDataEngine.GetFormCode(Open(null), "1002").Sections[1].Rows[10].Cells;
+            MetaCell second = cells["2"];
+            Assert.True(((ICollection<KeyValuePair<string, MetaCell>>)cells).Remove(new KeyValuePair<string, MetaCell>(null, cells["1"])));
+            Assert.Null(cells["1"]);
+            Assert.Same(second, cells["2"]);
+        }
     }
 }
