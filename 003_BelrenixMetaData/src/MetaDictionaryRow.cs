@@ -55,5 +55,13 @@ namespace Belrenix.MetaData
 
             return false;
         }
+
+        /// <summary>
+        /// From the key alone, which equal rows share.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return _key == null ? 0 : _key.GetHashCode();
+        }
     }
 }

@@ -167,5 +167,15 @@ namespace MetaData.Tests
             Assert.Null(cells["1"]);
             Assert.Same(second, cells["2"]);
         }
+
+        [Fact]
+        public void TheSameTermOfTwoLoadsOfTheFormIsOneInASet()
+        {
+            var context = Open(null);
+            Func<MetaForm, MetaDictionaryRow> term = form => form.GetDictionary(context, form.Sections[1].Rows[10].Cells["2"].GetRenderedName())["02"];
+            MetaDictionaryRow first = term(MetaDataEngine.GetFormCode(context, "1002")), again = term(MetaDataEngine.GetFormCode(context, "1002"));
+            Assert.NotSame(first, again);
+            Assert.Contains(again, new HashSet<MetaDictionaryRow> { first });
+        }
     }
 }
