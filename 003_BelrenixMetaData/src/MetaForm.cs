@@ -28,9 +28,11 @@ namespace Belrenix.MetaData
                 return 0;
 
             Int32 res;
-            // This first read takes no lock while another thread may be adding under it, so
-            // Dictionary gives no guarantee here.
-            if (!_objectCodes.TryGetValue(obj, out res))
+            // This first read takes the lock too, as another thread may be adding under it.
+            bool known;
+            lock (_syncObject)
+                known = _objectCodes.TryGetValue(obj, out res);
+            if (!known)
             {
                 lock (_syncObject)
                 {

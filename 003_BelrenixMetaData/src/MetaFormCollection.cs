@@ -144,7 +144,7 @@ namespace Belrenix.MetaData
         /// <summary>
         /// Объект с данными коллекции.
         /// </summary>
-        private IMetaFormStorage _internalCollection;
+        private volatile IMetaFormStorage _internalCollection;
 
         private SSOLevel _level;
 
@@ -269,10 +269,16 @@ namespace Belrenix.MetaData
                     {
                         lock (_syncRoot)
                         {
+                            // Readers take no lock, so the forms are added to a copy, which replaces
+                            // the stored collection only when complete.
+                            c = new InternalMetaFormCachedCollection();
+                            foreach (KeyValuePair<string, IFormDescription> item in (InternalMetaFormCachedCollection)_internalCollection)
+                                c.Add(item.Key, item.Value);
                             foreach (IFormDescription item in collection)
                             {
                                 c.Add(item.FormCode.ToString(), item);
                             }
+                            _internalCollection = c;
                         }
                     }
                 }
