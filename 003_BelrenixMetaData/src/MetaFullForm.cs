@@ -41,6 +41,7 @@ namespace Belrenix.MetaData
             foreach (IMetaControl section in _form.Sections)
                 section.RenderHTML(param, writer, context, error);
 
+            writer.WriteEndElement();
         }
 
         public bool ParsePostBack(NameValueCollection post, IContext context)

@@ -177,5 +177,21 @@ namespace MetaData.Tests
             Assert.NotSame(first, again);
             Assert.Contains(again, new HashSet<MetaDictionaryRow> { first });
         }
+
+        [Fact]
+        public void FullFormClosesItsElement()
+        {
+            var context = Open(Report);
+            var text = new StringWriter();
+            using (var writer = new XmlTextWriter(text))
+            {
+                writer.WriteStartElement("page");
+                MetaDataEngine.GetMetaControl("fullForm", context).RenderHTML(new NameValueCollection(), writer, context, null);
+                writer.WriteElementString("end", "");
+            }
+            var page = new XmlDocument();
+            page.LoadXml(text.ToString());
+            Assert.NotNull(page.SelectSingleNode("page/end"));
+        }
     }
 }
