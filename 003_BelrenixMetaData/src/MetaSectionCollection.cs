@@ -45,9 +45,9 @@ namespace Belrenix.MetaData
             get
             {
                 int index = 0;
-                // When no section is visible, index reaches Count and GetIndexKey is called out of
-                // range.
-                while (index < Count && !GetIndexValue(index).Visible)
+                // Stops at the last index without testing it, so the last section is returned when
+                // none are visible.
+                while (index < Count - 1 && !GetIndexValue(index).Visible)
                     index++;
 
                 return GetIndexKey(index);
