@@ -320,13 +320,17 @@ namespace Belrenix.MetaData
                     hasError = true;
                 }
 
-                // -9999 marks "not posted". TryParse sets 0 on failure, so the != -9999 checks
-                // below are true for any year or period that was posted.
+                // -9999 marks "not posted"; TryParse sets 0 on failure, so a value that does not
+                // parse gets the marker back.
                 int intYear = -9999, intPeriod = -9999;
                 bool newYear = false, newMonth = false;
 
                 bool yearChanged = Int32.TryParse(year, NumberStyles.Integer, CultureInfo.InvariantCulture, out intYear);
                 bool periodChanged = Int32.TryParse(month, NumberStyles.Integer, CultureInfo.InvariantCulture, out intPeriod);
+                if (!yearChanged)
+                    intYear = -9999;
+                if (!periodChanged)
+                    intPeriod = -9999;
 
                 if (!hasError && (yearChanged || periodChanged))
                 {
@@ -362,8 +366,8 @@ namespace Belrenix.MetaData
 
                         // newYear and newMonth are set even when a checker failed. This is
                         // harmless only because the exception is thrown before they are applied.
-                        newYear = true;
-                        newMonth = true;
+                        newYear = intYear != -9999;
+                        newMonth = intPeriod != -9999;
                     }
                     else
                     {

@@ -193,5 +193,14 @@ namespace MetaData.Tests
             page.LoadXml(text.ToString());
             Assert.NotNull(page.SelectSingleNode("page/end"));
         }
+
+        [Fact]
+        public void TitlePostedWithThePeriodAloneKeepsTheYear()
+        {
+            var context = Open(Report);
+            Assert.True(Data(context).Form.Title.ParsePostBack(Post("okpo", "12345678", "name", "ООО Ромашка", "period", "2"), context));
+            Assert.Equal(2024, Data(context).Year);
+            Assert.Equal(2, Data(context).Period);
+        }
     }
 }
