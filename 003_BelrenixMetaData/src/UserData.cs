@@ -682,8 +682,8 @@ namespace Belrenix.MetaData
             XmlElement title = xdoc.CreateElement("title");
             root.AppendChild(title);
 
-            // m_footer is iterated directly; the Footer getter creates it when none has been set.
-            foreach (KeyValuePair<string, string> s in m_footer)
+            // Through the Footer getter, which creates the footer when none has been set.
+            foreach (KeyValuePair<string, string> s in Footer)
             {
                 XmlElement item = xdoc.CreateElement("item");
 

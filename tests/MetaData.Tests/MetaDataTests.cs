@@ -202,5 +202,16 @@ namespace MetaData.Tests
             Assert.Equal(2024, Data(context).Year);
             Assert.Equal(2, Data(context).Period);
         }
+
+        [Fact]
+        public void NewReportIsSavedBeforeItsPagesAreShown()
+        {
+            var context = Open(null);
+            Assert.True(MetaDataEngine.GetMetaControl("MetaFormCollection", context).ParsePostBack(Post("selform", "1002"), context));
+            Data(context).ReadData(context);
+            var saved = new XmlDocument();
+            saved.Load(new MemoryStream(Save(context)));
+            Assert.Equal("1002", saved.SelectSingleNode("*/@code").Value);
+        }
     }
 }
