@@ -462,6 +462,8 @@ namespace Belrenix.MetaData
 						if (val.Length > MaxLen)
 							return false;
 						return true;
+					case CellType.Date:
+						return DateTime.TryParse(val, out DateTime date);
 					default:
 						return false;
 				}

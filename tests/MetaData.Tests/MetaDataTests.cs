@@ -213,5 +213,15 @@ namespace MetaData.Tests
             saved.Load(new MemoryStream(Save(context)));
             Assert.Equal("1002", saved.SelectSingleNode("*/@code").Value);
         }
+
+        [Fact]
+        public void DateCellTakesADate()
+        {
+            var context = Open(Report);
+            MetaSection section = Data(context).Form.Sections[1];
+            Assert.True(Data(context).Form.ParsePostBack(Post(section.Rows[20].Cells["1"].GetRenderedName(), "5",
+                section.Rows[40].Cells["1"].GetRenderedName(), "2024-03-25"), context));
+            Assert.Equal("2024-03-25", ((UserData.SimplyValue)Data(context).Get(1, 40, 1)).Value);
+        }
     }
 }
