@@ -293,6 +293,13 @@ namespace Belrenix.MetaData
                 Update(keys, val, data, false);
             }
 
+            internal MultyValue Copy(MetaRow row)
+            {
+                MultyValue copy = new MultyValue(row);
+                copy._items = new Dictionary<MultyKey, string>(_items);
+                return copy;
+            }
+
             public IEnumerator<string> GetEnumerator()
             {
                 return _items.Values.GetEnumerator();
@@ -339,6 +346,13 @@ namespace Belrenix.MetaData
             }
 
 
+
+            internal Token Copy()
+            {
+                Token copy = new Token(m_dimen);
+                copy.keys.AddRange(keys);
+                return copy;
+            }
 
             internal MultyKey GetKeys(int index)
             {
@@ -1152,18 +1166,36 @@ namespace Belrenix.MetaData
             // report.
             if (Previous.m_Data.Keys.Count > 0)
             {
-                // Values and Tokens are copied by reference, so later edits to the current report
-                // also change the previous report's objects.
+                // Values and Tokens are copied, so later edits to the current report leave the
+                // previous report's objects as they were.
                 m_Data.Clear();
                 foreach (object k in Previous.m_Data.Keys)
-                    m_Data.Add(k, Previous.m_Data[k]);
+                    m_Data.Add(k, Copy((IValue)Previous.m_Data[k]));
             }
             if (Previous.m_tokens.Keys.Count > 0)
             {
                 m_tokens.Clear();
                 foreach (object k in Previous.m_tokens.Keys)
-                    m_tokens.Add(k, Previous.m_tokens[k]);
+                    m_tokens.Add(Row((MetaRow)k), ((Token)Previous.m_tokens[k]).Copy());
             }
+        }
+
+        private IValue Copy(IValue value)
+        {
+            SimplyValue simply = value as SimplyValue;
+            if (simply != null)
+                return new SimplyValue { Value = simply.Value };
+            MultyValue multy = (MultyValue)value;
+            return multy.Copy(Row(multy.Row));
+        }
+
+        /// <summary>
+        /// The row of this report's form that stands where the given row of the previous report's
+        /// form stands: the previous report may be read with a form object of its own.
+        /// </summary>
+        private MetaRow Row(MetaRow row)
+        {
+            return Form.Sections[row.Section.Kod].Rows[row.KodName];
         }
     }
 }

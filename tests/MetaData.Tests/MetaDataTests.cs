@@ -223,5 +223,33 @@ namespace MetaData.Tests
                 section.Rows[40].Cells["1"].GetRenderedName(), "2024-03-25"), context));
             Assert.Equal("2024-03-25", ((UserData.SimplyValue)Data(context).Get(1, 40, 1)).Value);
         }
+
+        [Fact]
+        public void ReportCopiedFromThePreviousOneKeepsItsLinesAndIsEditedAlone()
+        {
+            // The previous report is the local copy under the config folder: here, the test folder's.
+            string config = System.Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Dir, "config"));
+            try
+            {
+                Directory.CreateDirectory(InternalEnvironment.LocalApplicationFolder + "data\\1002");
+                File.WriteAllText(InternalEnvironment.LocalApplicationFolder + "data\\1002\\12345678_2024_2.xml",
+                    Report.Replace("period=\"3\"", "period=\"2\"").Replace(">100<", ">80<").Replace(">7<", ">9<"));
+                var context = Open(Report);
+                MetaForm form = Data(context).Form;
+                Assert.True(form.ParsePostBack(Post("noupdatereport", "1", "copy", "1"), context));
+                var copy = new XmlDocument();
+                Data(context).GetXML(copy, false);
+                Assert.Equal("80", copy.SelectSingleNode("*/sections/section/row[@code='10']/col[@code='1']").InnerText);
+                Assert.Equal("9", copy.SelectSingleNode("*/sections/section/row[@code='30'][@c1='02']/col[@code='1']").InnerText);
+                MetaSection section = form.Sections[1];
+                form.ParsePostBack(Post(section.Rows[10].Cells["1"].GetRenderedName(), "5", section.Rows[20].Cells["1"].GetRenderedName(), "5"), context);
+                Assert.Equal("80", ((UserData.SimplyValue)Data(context).Previous.Get(1, 10, 1)).Value);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            }
+        }
     }
 }
