@@ -298,7 +298,7 @@ namespace Belrenix.MetaData
 							MetaColumn col = this.Section.Columns[this.Grv[i]];
 							MetaCell cell = m_cells[col.KodName];
 							string[] values = post.GetValues(cell.GetRenderedName(this));
-							if (index < values.Length)
+							if (values != null && index < values.Length)
 								multyKeys[i] = values[index];
 						}
 						keys = multyKeys;
@@ -333,8 +333,7 @@ namespace Belrenix.MetaData
 					// Values beyond the number of specification columns are ignored.
 					if (i >= Grv.Length)
 						break;
-					// Empty values are skipped without advancing i, so the next non-empty value is
-					// matched to the same specification column.
+					// Empty values are skipped, and i still moves on to the next specification column.
 					if (!String.IsNullOrEmpty(value))
 					{
 						MetaColumn col = this.Section.Columns[this.Grv[i]];
@@ -355,8 +354,8 @@ namespace Belrenix.MetaData
 							else
 								inccodeitem.Add(col.KodName);
 						}
-						++i;
 					}
+					++i;
 				}
 				if(inccodeitem.Count > 0)
 					incorrectColumns = inccodeitem.ToArray();
@@ -472,15 +471,13 @@ namespace Belrenix.MetaData
 						// добавляем к ключам пришедшую спецификацию(столбец)
 						for (int t = 0; t < st.Length; t++)
 						{
-							// The first specification column decides how many lines exist; later
-							// columns fill the same arrays by position.
-							if(j==0)
+							// Any specification column may add lines; columns fill the same arrays by
+							// position.
+							if(t == llkeys.Count)
 							{
 								lkeys = new string[grv.Length];
 								llkeys.Add(lkeys);
 							}
-							// A later specification column with more values than the first would
-							// index past llkeys.
 							llkeys[t][j] = st[t];
 						}
 					}

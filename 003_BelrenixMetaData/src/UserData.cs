@@ -474,7 +474,7 @@ namespace Belrenix.MetaData
                 }
                 return true;
             }
-            // Entries present only in this footer are not checked, so the comparison is one-sided.
+            // Entries present only in this footer are checked after this loop.
             foreach (string a in data.m_footer.Keys)
             {
                 if (a != data.Form.Obj)
@@ -495,6 +495,9 @@ namespace Belrenix.MetaData
                         break;
                 }
             }
+            foreach (string a in m_footer.Keys)
+                if (!data.m_footer.ContainsKey(a) && a != data.Form.Obj && Array.IndexOf(new[] { "name", "leader_fio", "responsible_post", "responsible_fio", "phone" }, a) < 0)
+                    return false;
 
             return true;
         }
