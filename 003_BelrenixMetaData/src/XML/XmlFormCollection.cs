@@ -21,19 +21,15 @@ namespace Belrenix.MetaData.XML
 		public DateTime? DateFrom
 		{
 			get { return _dt; }
-			set { _dt = value; }
+			set { _dt = value; _list.RemoveAll(form => value.HasValue && form.Date <= value.Value); }
 		}
 		#endregion // Properties
 
 		#region ICollection<IFormDescription> Members
 
-		/// <summary>
-		/// The item must be an XmlForm. Any other IFormDescription fails the cast and throws
-		/// InvalidCastException.
-		/// </summary>
 		public void Add(IFormDescription item)
 		{
-			_list.Add((IFormDescription)(XmlForm)item);
+			_list.Add(item);
 		}
 
 		public void Clear()
@@ -71,7 +67,7 @@ namespace Belrenix.MetaData.XML
 
 		public bool Remove(IFormDescription item)
 		{
-			return _list.Remove((IFormDescription)(XmlForm)item);
+			return _list.Remove(item);
 		}
 
 		#endregion // ICollection<IFormDescription> Members
