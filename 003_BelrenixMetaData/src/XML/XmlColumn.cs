@@ -59,7 +59,7 @@ namespace Belrenix.MetaData.XML
         {
             this._code = column.Code;
             this._codeType = column.CodeType;
-            this._defaultCell = new XmlCell(column.DefaultCell);
+            this._defaultCell = column.DefaultCell == null ? null : new XmlCell(column.DefaultCell);
             this._fld = column.Fld;
             this._name = column.Name;
             this._nb = column.NB;

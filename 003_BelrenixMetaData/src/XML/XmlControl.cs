@@ -88,15 +88,13 @@ namespace Belrenix.MetaData.XML
 				writer.WriteAttributeString("periodClause", _period);
 			}
 
-			// The id, precision and fault use current-culture formatting here while the reader
-			// parses with the invariant culture; a culture with a comma decimal separator would
-			// write a fault the reader cannot parse back.
+			// The fault is written with the invariant culture, as the reader parses it.
 			if (_drob != 2) {
 				writer.WriteAttributeString("precision", _drob.ToString());
 			}
 
 			if (_delta != 0) {
-				writer.WriteAttributeString("fault", _delta.ToString());
+				writer.WriteAttributeString("fault", _delta.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 	}

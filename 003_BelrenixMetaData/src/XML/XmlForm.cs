@@ -69,8 +69,9 @@ namespace Belrenix.MetaData.XML
                     lock (this)
                     {
                         if (_form != null) return _form; // второй поток после ожидания может дождаться, когда другой поток уже создаст объекьт
-                        _form = new MetaForm();
-                        _form.ReadData(this);
+                        MetaForm form = new MetaForm();
+                        form.ReadData(this);
+                        _form = form;
                     }
                 }
 
@@ -162,6 +163,10 @@ namespace Belrenix.MetaData.XML
             _OKUD = form.OKUD;
             _idp = form.Idp;
             _settings = new XmlFormSettings();
+            if (form.Settings != null)
+                foreach (string key in new[] { "sign", "draft", "validation" })
+                    if (form.Settings[key] != null)
+                        _settings[key] = form.Settings[key];
             _title = new XmlTitleItemCollection(form.Title);
             _sections = new XmlSectionCollection(form.Sections);
             _controls = new XmlControlCollection(form.Controls);

@@ -25,7 +25,7 @@ namespace Belrenix.MetaData.XML
 			_params = new NameValueCollection();
 			// Skips to the first element; a root not named settings leaves the collection empty.
 			if (reader.Read()) {
-				while (reader.NodeType != XmlNodeType.Element) reader.Read();
+				while (reader.NodeType != XmlNodeType.Element && reader.Read()) { }
 				if (reader.Name == collectionName) {
 					using (XmlReader subReader = reader.ReadSubtree()) {
 						if (subReader.Read()) {

@@ -36,20 +36,14 @@ namespace Belrenix.MetaData.XML {
 			}
 		}
 
-		/// <summary>
-		/// Only sections whose CodeType is "1" are written; all others are left out of the saved
-		/// XML and disappear on reload.
-		/// </summary>
 		public void Save(XmlWriter writer) {
 			int count = this._list.Count;
 			writer.WriteStartElement(collectionName);
 			for (int i = 0; i < count; i++) {
 				XmlSection section = this._list[i];
-				if (section.CodeType == "1") {
 					writer.WriteStartElement(elementName);
 					section.Save(writer);
 					writer.WriteEndElement();
-				}
 			}
 			writer.WriteEndElement();
 		}

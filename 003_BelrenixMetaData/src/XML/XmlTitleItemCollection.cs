@@ -124,28 +124,39 @@ namespace Belrenix.MetaData.XML
 				writer.WriteEndElement();
 			}
 
-			// Four signature fields are always written after the stored items and are not part of
-			// the list, so Count never includes them. If the stored items already hold these
-			// fields, they appear twice in the output.
-			writer.WriteStartElement(elementName);
-			writer.WriteAttributeString("field", "leader_fio");
-			writer.WriteAttributeString("name", "Руководитель организации (ФИО)");
-			writer.WriteEndElement();
+			// Four signature fields are written after the stored items unless the stored items
+			// already hold them; they are not part of the list, so Count never includes them.
+			if (!_list.Exists(item => item.Field == "leader_fio"))
+			{
+				writer.WriteStartElement(elementName);
+				writer.WriteAttributeString("field", "leader_fio");
+				writer.WriteAttributeString("name", "Руководитель организации (ФИО)");
+				writer.WriteEndElement();
+			}
 
-			writer.WriteStartElement(elementName);
-			writer.WriteAttributeString("field", "responsible_post");
-			writer.WriteAttributeString("name", "Должностное лицо, ответственное за составление формы (должность)");
-			writer.WriteEndElement();
+			if (!_list.Exists(item => item.Field == "responsible_post"))
+			{
+				writer.WriteStartElement(elementName);
+				writer.WriteAttributeString("field", "responsible_post");
+				writer.WriteAttributeString("name", "Должностное лицо, ответственное за составление формы (должность)");
+				writer.WriteEndElement();
+			}
 
-			writer.WriteStartElement(elementName);
-			writer.WriteAttributeString("field", "responsible_fio");
-			writer.WriteAttributeString("name", "Должностное лицо, ответственное за составление формы (ФИО)");
-			writer.WriteEndElement();
+			if (!_list.Exists(item => item.Field == "responsible_fio"))
+			{
+				writer.WriteStartElement(elementName);
+				writer.WriteAttributeString("field", "responsible_fio");
+				writer.WriteAttributeString("name", "Должностное лицо, ответственное за составление формы (ФИО)");
+				writer.WriteEndElement();
+			}
 
-			writer.WriteStartElement(elementName);
-			writer.WriteAttributeString("field", "phone");
-			writer.WriteAttributeString("name", "Контактный телефон");
-			writer.WriteEndElement();
+			if (!_list.Exists(item => item.Field == "phone"))
+			{
+				writer.WriteStartElement(elementName);
+				writer.WriteAttributeString("field", "phone");
+				writer.WriteAttributeString("name", "Контактный телефон");
+				writer.WriteEndElement();
+			}
 
 
 			writer.WriteEndElement();
