@@ -93,8 +93,8 @@ namespace Belrenix.MetaData.XML
                         string val = "";
                         int count = reader.AttributeCount;
 
-                        // Every attribute except "id" is an extra field, stored in attribute
-                        // order. Example: term id="5" reg="1" grp="2" gives addFields ["1","2"].
+                        // Every attribute except "id" is an extra field, stored at the index of its
+                        // name. Example: term id="5" reg="1" grp="2" gives addFields ["1","2"].
                         string[] addFields = null;
 
                         if (count > 1)
@@ -118,11 +118,15 @@ namespace Belrenix.MetaData.XML
                             if (!addFieldsList.Contains(name))
                                 addFieldsList.Add(name);
 
-                            addFields[index++] = value;
+                            index = addFieldsList.IndexOf(name);
+                            if (index >= addFields.Length)
+                                Array.Resize(ref addFields, index + 1);
+                            addFields[index] = value;
                         }
 
                         // Value
-                        while (reader.NodeType != XmlNodeType.EndElement)
+                        reader.MoveToElement();
+                        while (!reader.IsEmptyElement && reader.NodeType != XmlNodeType.EndElement)
                         {
                             if (reader.NodeType == XmlNodeType.Text)
                                 val = reader.Value;
@@ -227,8 +231,9 @@ namespace Belrenix.MetaData.XML
 
                     for (int i = 0; i < count; i++)
                     {
-                        // Assumes every row has at least as many extra values as there are field
-                        // names.
+                        // A field the row has no value for is left out.
+                        if (term.Value.AddFields == null || i >= term.Value.AddFields.Length || term.Value.AddFields[i] == null)
+                            continue;
                         writer.WriteAttributeString(_addFields[i], term.Value.AddFields[i]);
                     }
 
@@ -711,8 +716,8 @@ namespace Belrenix.MetaData.XML
 
             bool filterExists = !string.IsNullOrEmpty(codeFilter) || !string.IsNullOrEmpty(textFilter);
 
-            // Only the list mode without filters indexes the list directly. In every other branch
-            // _source is enumerated, and in the list mode _source is null.
+            // Only the list mode without filters indexes the list directly; with filters it walks
+            // the whole list, and in every other branch _source is enumerated.
             if (_sourceLink != null && !filterExists)
             {
                 if (count < 0 || (count + start) > _sourceLink.Count)
@@ -746,7 +751,7 @@ namespace Belrenix.MetaData.XML
                 yield break;
             }
 
-            using (enumerator = _source.GetEnumerator())
+            using (enumerator = (_sourceLink != null ? GetRange(0, -1, null, null) : _source).GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {

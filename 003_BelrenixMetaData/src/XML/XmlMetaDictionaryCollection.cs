@@ -21,12 +21,10 @@ namespace Belrenix.MetaData.XML {
 		}
 
 		/// <summary>
-		/// Parsing only runs when the reader is not already on a "dics" element; positioned on one,
-		/// the collection stays empty, because ReadToFollowing would look past the current node.
+		/// Starts either on a "dics" element or at the next one later in the stream.
 		/// </summary>
 		public XmlMetaDictionaryCollection(XmlReader reader) {
-			if (reader.NodeType != XmlNodeType.Element || reader.Name != colName) {
-				if (reader.ReadToFollowing(colName)) {
+				if ((reader.NodeType == XmlNodeType.Element && reader.Name == colName) || reader.ReadToFollowing(colName)) {
 					if (reader.ReadToDescendant("dic")) {
 						do {
 							this._list.Add(new XmlMetaDictionary(reader, this));
@@ -39,7 +37,6 @@ namespace Belrenix.MetaData.XML {
 						} while (reader.ReadToNextSibling("dic"));
 					}
 				}
-			}
 		}
 
 		public void Save(XmlWriter writer) {
