@@ -161,12 +161,12 @@ namespace Belrenix.MetaData
 			else
 				m_source=null;
 
-			// The Grv list from the source is stripped of spaces and split on commas, so "3, 1,a"
+			// The Grv list from the source is stripped of spaces and split on commas, so "3, 1,a,"
 			// becomes {"3","1","a"} before sorting.
 			if (row.Grv!=null)
 			{			
 				grv_string=row.Grv.Replace(" ","");
-				m_grv=grv_string.Split(',');
+				m_grv=grv_string.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
 				GrvComparer gc = new GrvComparer();
 				// Sorting with GrvComparer puts numeric codes first in numeric order, then the
