@@ -87,7 +87,7 @@ namespace Belrenix.MetaData.XML
 
 		public void Add(ICell item)
 		{
-			_list.Add((XmlCell)item);
+			_list.Add(item as XmlCell ?? new XmlCell(item));
 		}
 
 		public void Clear()
