@@ -29,7 +29,7 @@ namespace MetaData.Tests
         }
 
         // A new session's context, with the report opened in it as the program opens a file.
-        static InternalXmlContext Open(string report)
+        internal static InternalXmlContext Open(string report)
         {
             var context = (InternalXmlContext)new InternalSession(Env).DefaultContext;
             if (report != null)
@@ -43,7 +43,7 @@ namespace MetaData.Tests
         }
 
         // Saves the session's data through the context into a stream of the test's own.
-        static byte[] Save(InternalXmlContext context)
+        internal static byte[] Save(InternalXmlContext context)
         {
             var file = new MemoryStream();
             context.SetFile(file);
@@ -51,7 +51,7 @@ namespace MetaData.Tests
             return file.ToArray();
         }
 
-        static NameValueCollection Post(params string[] pairs)
+        internal static NameValueCollection Post(params string[] pairs)
         {
             var post = new NameValueCollection();
             for (int i = 0; i < pairs.Length; i += 2)
