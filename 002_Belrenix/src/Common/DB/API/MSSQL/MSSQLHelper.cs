@@ -173,7 +173,7 @@ namespace Belrenix.Common.DB.API.MSSQL
                         
                         // A null key is matched with "is null" because "= NULL" never matches in
                         // SQL.
-                        if (value == null)
+                        if (value == null || value == DBNull.Value)
                             builder.Append(" is null ");
                         else
                         {
