@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Reflection;
 using System.Xml;
 using System.Xml.Schema;
@@ -9,6 +10,7 @@ using Belrenix.Common;
 using Belrenix.Common.DB;
 using Belrenix.Common.DB.API;
 using Belrenix.Common.DB.API.MSSQL;
+using Belrenix.DB.DBFiles;
 using Xunit;
 
 public class Item : DBObject
@@ -43,6 +45,13 @@ public class ItemAPI : MSSQLHelper, IDBListAPI<Item>
     public void Create(IContext c, DBObject o) { throw new NotSupportedException(); }
     public void Update(IContext c, DBObject o) { throw new NotSupportedException(); }
     public void Delete(IContext c, DBObject o) { throw new NotSupportedException(); }
+}
+
+// Items of ItemAPI's table keyed by their name.
+public class NameKeyAPI : MSSQLHelper
+{
+    public NameKeyAPI(IEnvironment env) : base(env, typeof(NameKeyAPI).Assembly, "NameKeyAPI.xml") { }
+    public IDbCommand Command(IContext c, QueryType t, IDBBindable o) { return GetCommand(c, t, o); }
 }
 
 public class DBHelperTests : IEnvironment, IDBContext
@@ -132,6 +141,22 @@ public class DBHelperTests : IEnvironment, IDBContext
         IDbCommand cmd = _api.Command(this, QueryType.DeleteItem, item);
         Assert.Equal("delete from items where id=@ID_OLD", cmd.CommandText);
         Assert.Equal(5, ((SqlParameter)cmd.Parameters["@ID_OLD"]).Value);
+    }
+
+    [Fact]
+    public void UnchangedNullKeyIsMatchedWithIsNull()
+    {
+        Item item = (Item)_api.GetItem(this, Record(DBNull.Value));
+        IDbCommand cmd = new NameKeyAPI(this).Command(this, QueryType.DeleteItem, item);
+        Assert.Equal("delete from items where name is null ", cmd.CommandText);
+        Assert.Equal(0, cmd.Parameters.Count);
+    }
+
+    [Fact]
+    public void ReadAtTheEndOfAFileGivesNoBytes()
+    {
+        using (DBFileStream stream = new DBFileStream(Connection, null, FileAccess.Read, 0, "files", "content", new byte[16], 0))
+            Assert.Equal(0, stream.Read(new byte[10], 0, 10));
     }
 
     // The tests' own environment and database context; no connection is opened.

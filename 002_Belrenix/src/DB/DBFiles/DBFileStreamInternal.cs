@@ -176,11 +176,13 @@ namespace Belrenix.DB.DBFiles
             SqlParameter par = Command.Parameters["@COUNT"];
             Command.Parameters["@OFFSET"].Value = _offset;
             // Clamps the request to the remaining bytes: length 1000, offset 900 and a request of
-            // 500 reads 100. At the end this asks for 0.
+            // 500 reads 100. At the end nothing is asked and 0 is returned.
             if (count + _offset > _fileLength)
                 par.Value = _fileLength - _offset;
             else
                 par.Value = count;
+            if ((int)par.Value == 0)
+                return 0;
             byte[] res = (byte[])Command.ExecuteScalar();
             _offset += res.Length;
             res.CopyTo(buffer, offset);
