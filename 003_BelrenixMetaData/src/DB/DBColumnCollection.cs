@@ -39,12 +39,12 @@ namespace Belrenix.MetaData.DB
 
         public void Add(IColumn item)
         {
-            Add((DBColumn)item);
+            base.Add((DBColumn)item);
         }
 
         public bool Contains(IColumn item)
         {
-            return Contains((DBColumn)item);
+            return base.Contains((DBColumn)item);
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Belrenix.MetaData.DB
 
         public bool Remove(IColumn item)
         {
-            return Remove((DBColumn)item);
+            return base.Remove((DBColumn)item);
         }
 
         #region IEnumerable<IColumn> Members

@@ -40,11 +40,11 @@ namespace Belrenix.MetaData.DB {
 		/// InvalidCastException.
 		/// </summary>
 		public void Add(IControl item) {
-			this.Add((DBControl)item);
+			base.Add((DBControl)item);
 		}
 
 		public bool Contains(IControl item) {
-			return this.Contains((DBControl)item);
+			return base.Contains((DBControl)item);
 		}
 
 		/// <summary>
@@ -58,7 +58,7 @@ namespace Belrenix.MetaData.DB {
 		}
 
 		public bool Remove(IControl item) {
-			return this.Remove((DBControl)item);
+			return base.Remove((DBControl)item);
 		}
 
 		#endregion

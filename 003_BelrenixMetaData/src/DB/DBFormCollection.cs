@@ -44,12 +44,12 @@ namespace Belrenix.MetaData.DB
 		public void Add(IFormDescription item)
 		{
 			// Only DBForm items are accepted; any other description throws InvalidCastException.
-			Add((DBForm)item);
+			base.Add((DBForm)item);
 		}
 
 		public bool Contains(IFormDescription item)
 		{
-			return Contains((DBForm)item);
+			return base.Contains((DBForm)item);
 		}
 
 		public void CopyTo(IFormDescription[] array, int arrayIndex)
@@ -63,7 +63,7 @@ namespace Belrenix.MetaData.DB
 
 		public bool Remove(IFormDescription item)
 		{
-			return Remove((DBForm)item);
+			return base.Remove((DBForm)item);
 		}
 
 		#endregion

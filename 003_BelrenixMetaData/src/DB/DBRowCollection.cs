@@ -49,12 +49,12 @@ namespace Belrenix.MetaData.DB
 		/// </summary>
 		public void Add(IRow item)
 		{
-			Add((DBRow)item);
+			base.Add((DBRow)item);
 		}
 
 		public bool Contains(IRow item)
 		{
-			return Contains((DBRow)item);
+			return base.Contains((DBRow)item);
 		}
 
 		/// <summary>
@@ -72,7 +72,7 @@ namespace Belrenix.MetaData.DB
 
 		public bool Remove(IRow item)
 		{
-			return Remove((DBRow)item);
+			return base.Remove((DBRow)item);
 		}
 
 		#endregion // IRowCollection Members

@@ -37,12 +37,12 @@ namespace Belrenix.MetaData.DB
 		/// </summary>
 		public void Add(ITitleItem item)
 		{
-			Add((DBTitleItem)item);
+			base.Add((DBTitleItem)item);
 		}
 
 		public bool Contains(ITitleItem item)
 		{
-			return Contains((DBTitleItem)item);
+			return base.Contains((DBTitleItem)item);
 		}
 
 		/// <summary>
@@ -60,7 +60,7 @@ namespace Belrenix.MetaData.DB
 
 		public bool Remove(ITitleItem item)
 		{
-			return Remove((DBTitleItem)item);
+			return base.Remove((DBTitleItem)item);
 		}
 
 		#endregion

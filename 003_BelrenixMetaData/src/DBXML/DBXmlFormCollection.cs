@@ -43,12 +43,12 @@ namespace Belrenix.MetaData.DBXML
         /// </summary>
         public void Add(IFormDescription item)
         {
-            Add((DBXmlFormDescription)item);
+            base.Add((DBXmlFormDescription)item);
         }
 
         public bool Contains(IFormDescription item)
         {
-            return Contains((DBXmlFormDescription)item);
+            return base.Contains((DBXmlFormDescription)item);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Belrenix.MetaData.DBXML
 
         public bool Remove(IFormDescription item)
         {
-            return Remove((DBXmlFormDescription)item);
+            return base.Remove((DBXmlFormDescription)item);
         }
 
         #endregion
