@@ -71,6 +71,27 @@ namespace MetaData.Tests
             AddFindRemove<IFormDescription>(new DBXmlFormCollection(this));
         }
 
+        [Fact]
+        public async Task FormReachesOtherThreadsOnlyWhenRead()
+        {
+            DBForm form = new DBForm(this);
+            Task<MetaForm> other = null;
+            bool early = false;
+            _rows = 0;
+            // While the form is being read, another thread asks for it.
+            _onRead = () =>
+            {
+                if (other == null)
+                {
+                    other = Task.Run(() => form.Form);
+                    early = other.Wait(200);
+                }
+            };
+            MetaForm read = form.Form;
+            Assert.False(early);
+            Assert.Same(read, await other);
+        }
+
         // The tests' own environment and database context; no connection is opened.
         public XmlNamespaceManager NamespaceManager { get { return null; } }
         public IAbstractFactory Factory { get { return null; } }

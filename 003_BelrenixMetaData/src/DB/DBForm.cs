@@ -56,18 +56,20 @@ namespace Belrenix.MetaData.DB
                 // leaves the prefix as 0.
                 if (_formCode == 0)
                 {
+                    long formCode = 0;
                     int formPref;
                     if (int.TryParse(_OKUD, NumberStyles.Integer, CultureInfo.InvariantCulture, out formPref))
                     {
-                        _formCode = formPref;
+                        formCode = formPref;
                     }
                     // Packs OKUD, the last three digits of _idf and _idp into one number: OKUD
                     // 609, _idf 1234, _idp 5 give 609234005. _idp above 999 spills into the digits
                     // before it.
-                    _formCode *= 1000;
-                    _formCode += _idf % 1000;
-                    _formCode *= 1000;
-                    _formCode += _idp;
+                    formCode *= 1000;
+                    formCode += _idf % 1000;
+                    formCode *= 1000;
+                    formCode += _idp;
+                    _formCode = formCode;
                 }
                 return _formCode;
             }
@@ -211,8 +213,9 @@ namespace Belrenix.MetaData.DB
                         {
                             return m_form;
                         }
-                        m_form = new MetaForm();
-                        m_form.ReadData(this);
+                        MetaForm form = new MetaForm();
+                        form.ReadData(this);
+                        m_form = form;
                         return m_form;
                     }
                 }
