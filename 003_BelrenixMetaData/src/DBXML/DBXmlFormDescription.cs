@@ -113,8 +113,9 @@ namespace Belrenix.MetaData.DBXML
                         }
                         if (xformI != null)
                         {
-                            m_form = new MetaForm();
-                            m_form.ReadData(xformI);
+                            MetaForm form = new MetaForm();
+                            form.ReadData(xformI);
+                            m_form = form;
                         }
                         // The pointer is dropped after the read, so once the form is built the
                         // stored content cannot be reread through this object.
