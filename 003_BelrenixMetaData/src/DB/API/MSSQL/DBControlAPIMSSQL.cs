@@ -30,9 +30,9 @@ namespace Belrenix.MetaData.DB.API.MSSQL
         /// <returns></returns>
         public int GetCount(IContext context, DBList<DBControl> list)
         {
-            // The Select query is expected to return a single integer; the cast throws if the
+            // The SelectCount query is expected to return a single integer; the cast throws if the
             // scalar is null or of another numeric type.
-            using (IDbCommand command = GetCommand(context, QueryType.Select, list))
+            using (IDbCommand command = GetCommand(context, QueryType.SelectCount, list))
             {
                 return (int)command.ExecuteScalar();
             }
