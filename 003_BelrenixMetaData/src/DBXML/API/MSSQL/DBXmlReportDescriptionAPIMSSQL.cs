@@ -38,9 +38,8 @@ namespace Belrenix.MetaData.DBXML.API.MSSQL
 
 		public void DeleteAll(IContext context, DBList<DBXmlReportDescription> list)
 		{
-			// Runs the SelectAll query text as a non-query, so the delete statement must be stored
-			// under that query kind.
-			using(IDbCommand cmd = GetCommand(context, QueryType.SelectAll, list))
+			// Runs the DeleteAll query text as a non-query, as the other lists' DeleteAll does.
+			using(IDbCommand cmd = GetCommand(context, QueryType.DeleteAll, list))
 				cmd.ExecuteNonQuery();
 		}
 		#endregion 
