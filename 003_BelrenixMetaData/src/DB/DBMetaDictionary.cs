@@ -263,7 +263,9 @@ namespace Belrenix.MetaData.DB
 
         public IMetaDictionary Where(MetaDicExpression expression, string val)
         {
-            return new DBMetaDictionary(_context, _id, expression, val, _addFields);
+            DBMetaDictionary dic = new DBMetaDictionary(_context, _id, expression, val, _addFields);
+            dic._parent = _parent;
+            return dic;
         }
         public string[] GetCodes()
         {
@@ -388,7 +390,7 @@ namespace Belrenix.MetaData.DB
             if(!string.IsNullOrEmpty(_exprClause))
             {
                 sb.Append(_exprClause);
-                parameters.AddRange(_params);
+                parameters.AddRange(CloneParameters(_params.ToArray()));
                 flag = true;
             }
             if(!string.IsNullOrEmpty(codeFilter))
