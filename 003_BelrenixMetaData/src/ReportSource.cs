@@ -60,6 +60,7 @@ namespace Belrenix.MetaData
 	public class ReportSourceMSSQL : ReportSource
 	{
 		private Dictionary<string, SqlDataAdapter> _adapters;
+		private Dictionary<string, string> _sources = new Dictionary<string, string>();
 		public ReportSourceMSSQL(IContext context, MetaForm form, bool previous)
 			: base(context, form, previous)
 		{
@@ -72,13 +73,15 @@ namespace Belrenix.MetaData
 			for (int j = 0; j < tableCount; j++)
 			{
 				DataTable table = Tables[j];
+				string source = form.Sections.GetIndexValue(j).Source;
+				_sources.Add(table.TableName, source);
 				SqlDataAdapter adapter = new SqlDataAdapter();
 
 				// select
 				adapter.SelectCommand = new SqlCommand();
 				// Table names come from form metadata and are put straight into the SQL text; only
 				// values are passed as parameters.
-				adapter.SelectCommand.CommandText = string.Format("select * from {0} where ko=@KO",table.TableName);
+				adapter.SelectCommand.CommandText = string.Format("select * from {0} where ko=@KO",source);
 				adapter.SelectCommand.Parameters.Add("@KO", SqlDbType.BigInt, 0, "ko");
 				
 				// Field columns go into the insert list, and they also go into the update and
@@ -88,7 +91,7 @@ namespace Belrenix.MetaData
 				adapter.InsertCommand = new SqlCommand();
 				adapter.InsertCommand.CommandText = 
 					string.Format("insert {0}(ko,st,gr,{1}zn) values(@KO,@ST,@GR,{2}@ZN)"
-					                            , table.TableName
+					                            , source
 												,param.FieldList
 												, param.ParamList);
 				adapter.InsertCommand.Parameters.Add("@KO", SqlDbType.BigInt, 0, "ko");
@@ -102,7 +105,7 @@ namespace Belrenix.MetaData
 				// delete
 				adapter.DeleteCommand = new SqlCommand();
 				adapter.DeleteCommand.CommandText = string.Format("delete {0} where ko=@KO and st=@ST and gr=@GR {1}"
-																, table.TableName, param.Condition);
+																, source, param.Condition);
 				adapter.DeleteCommand.Parameters.Add("@KO", SqlDbType.BigInt, 0, "ko");
 				adapter.DeleteCommand.Parameters.Add("@ST", SqlDbType.SmallInt, 0, "st");
 				adapter.DeleteCommand.Parameters.Add("@GR", SqlDbType.SmallInt, 0, "gr");
@@ -111,7 +114,7 @@ namespace Belrenix.MetaData
 				// update
 				adapter.UpdateCommand = new SqlCommand();
 				adapter.UpdateCommand.CommandText = string.Format("update {0} set zn=@ZN where ko=@KO and st=@ST and gr=@GR {1}"
-																, table.TableName, param.Condition);
+																, source, param.Condition);
 				adapter.UpdateCommand.Parameters.Add("@KO", SqlDbType.BigInt, 0, "ko");
 				adapter.UpdateCommand.Parameters.Add("@ST", SqlDbType.SmallInt, 0, "st");
 				adapter.UpdateCommand.Parameters.Add("@GR", SqlDbType.SmallInt, 0, "gr");
@@ -355,10 +358,14 @@ namespace Belrenix.MetaData
 					{
 						cmd.Connection = adapter.DeleteCommand.Connection;
 						cmd.Transaction = adapter.DeleteCommand.Transaction;
-						cmd.CommandText = string.Format("delete from {0} where ko=@KO", table.TableName);
+						cmd.CommandText = string.Format("delete from {0} where ko=@KO", _sources[table.TableName]);
 						cmd.Parameters.Add("@KO", SqlDbType.BigInt).Value = KO;
 						cmd.ExecuteNonQuery();
 					}
+					// Every row is inserted anew, as the rows of KO were all deleted above.
+					table.AcceptChanges();
+					foreach (DataRow row in table.Rows)
+						row.SetAdded();
 					adapter.Update(table);
 				}
 			}
