@@ -16,7 +16,7 @@ namespace St.Controls.Processor.Context.Functions {
 			get{ return false; }
 		}
 		/// <summary>
-		/// Converts radians to degrees and rounds down, so -0.5 rad gives -29, not -28.
+		/// Converts radians to degrees, so -0.5 rad gives about -28.65.
 		/// </summary>
 		public double? Invoke(params double?[] arguments) {
 			if (arguments == null || arguments.Length != 1)
@@ -24,7 +24,7 @@ namespace St.Controls.Processor.Context.Functions {
 			var x = arguments[0];
 			if (!x.HasValue)
 				return null;
-			return Math.Floor(x.Value / Math.PI * 180d);
+			return x.Value / Math.PI * 180d;
 		}
 
 		#endregion

@@ -53,9 +53,7 @@ namespace St.Controls.Processor.Context.Functions
 			double? v = arguments[0];
 			if (v == null)
 				return null;
-			// The result is floored after conversion, so 90 degrees gives 1 rather than about
-			// 1.5708.
-			return Math.Floor(v.Value * Math.PI / 180);
+			return v.Value * Math.PI / 180;
 		}
 	}
 }
