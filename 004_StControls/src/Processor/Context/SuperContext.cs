@@ -143,6 +143,9 @@ namespace St.Controls.Processor.Context
             // sqrt
             RegisterFunction(new Functions.FunctionSqrt());
 
+            // square
+            RegisterFunction(new Functions.FunctionSquare());
+
             // tan
             RegisterFunction(new Functions.FunctionTan());
         }
