@@ -134,8 +134,8 @@ namespace St.Controls.Processor
 						// The && binds tighter than ||. The Sum test therefore limits only the
 						// second alternative, not the first.
 						if ((explane1.Specifics[i] == explane2.Specifics[i] && explane2.Specifics[i] != null && explane2.Specifics[i].IsSingleRef == false)
-						   || (explane1.Specifics[i] != explane2.Specifics[i] && explane1.Specifics[i].IsSingleRef == false &&
-							   explane2.Specifics[i].IsSingleRef == false) && (mainVariance.Sum == false))
+						   || (explane1.Specifics[i] != explane2.Specifics[i] && explane1.Specifics[i]?.IsSingleRef == false &&
+							   explane2.Specifics[i]?.IsSingleRef == false) && (mainVariance.Sum == false))
 							countsSPU++;
 					}
 				}
@@ -145,7 +145,7 @@ namespace St.Controls.Processor
 			{
 				for (int i = 0; i < explane.Specifics.Count; i++)
 				{
-					if (explane.Specifics != null && explane.Specifics[i].IsSingleRef == false)
+					if (explane.Specifics != null && explane.Specifics[i]?.IsSingleRef == false)
 						countsSPU++;
 				}
 				if (countsSPU == 0) res = false;// Warning
