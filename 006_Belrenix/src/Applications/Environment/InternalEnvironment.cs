@@ -147,8 +147,9 @@ namespace Belrenix.Applications.Environment
         public XslCompiledTransform GetXslt(string name)
         {
             XslCompiledTransform xslt;
-            // Same double-checked pattern as GetAPI: the read runs without a lock, and the add
-            // happens under _xsltsSyncObject.
+            // Unlike GetAPI's Hashtable, a Dictionary may not be read while another thread adds to
+            // it, so the read runs under _xsltsSyncObject too (the inner lock re-enters it).
+            lock (_xsltsSyncObject)
             if (!_xslts.TryGetValue(name, out xslt))
             {
 				lock (_xsltsSyncObject)
