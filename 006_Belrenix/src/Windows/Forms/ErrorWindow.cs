@@ -165,12 +165,9 @@ namespace Belrenix.Windows.Forms
 											if (lx >= 4)
 											{
 												string str = "";
-												// This column text begins with ", " because no
-												// separator check is made here, unlike the two-part
-												// branch.
 												for (int j = 3; j < lx; j++)
 												{
-													str= str + ", " + st[0][j];
+													str= str + (j > 3 ? ", " : "") + st[0][j];
 												}
 												detin.SubItems.Add(str);
 											}
