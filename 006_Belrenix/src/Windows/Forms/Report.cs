@@ -112,6 +112,7 @@ namespace Belrenix.Windows.Forms
         }
         catch (Exception ex)
         {
+          MessageBox.Show(ex.Message, "Ошибка");
         }
         finally
         {
