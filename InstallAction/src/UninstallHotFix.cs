@@ -32,9 +32,9 @@ namespace InstallAction
 
         private void UninstallHotFix_BeforeInstall(object sender, InstallEventArgs e)
         {
-            var dir = Context.Parameters["HotFixDir"];
+            var uninstaller = Context.Parameters["HotFixDir"];
             // Setups that pass no HotFixDir skip the uninstall step entirely.
-            if (String.IsNullOrEmpty(dir))
+            if (String.IsNullOrEmpty(uninstaller))
             {
                 return;
             }
@@ -42,7 +42,7 @@ namespace InstallAction
             {
                 // HotFixDir is started as the executable path itself, so it must name the
                 // uninstaller file, not a folder.
-                var proc = Process.Start(dir, "/SILENT");
+                var proc = Process.Start(uninstaller, "/SILENT");
                 if (proc != null)
                 {
                     // 5 * 60 * 1000 = 300000 ms, five minutes; after that installation proceeds
