@@ -13,7 +13,7 @@ namespace Belrenix.Common.DB.API
     public abstract class DBHelper
     {
         IEnvironment _env;
-        System.Xml.XmlNode _sql;
+        System.Xml.XmlNode _section;
         protected TableDefinition _definition;
 
         #region Database flavor abstract methods
@@ -48,14 +48,14 @@ namespace Belrenix.Common.DB.API
                 // Picks the class section matching both this type's name and the database type on
                 // its DatabaseTypeAttribute; a missing attribute throws NullReferenceException
                 // here.
-                _sql = document.SelectSingleNode(
+                _section = document.SelectSingleNode(
                     string.Format("/sql:api/sql:class[@name='{0}' and @db='{1}']", GetType().Name, dbAttr.Type), env.NamespaceManager);
 
-                if (_sql == null)
+                if (_section == null)
                     throw new DBHelperException(string.Format("Cannot load section for {0}", GetType().Name));
 
                 // definition
-                XmlNode definition = _sql.SelectSingleNode("./sql:definition", env.NamespaceManager);
+                XmlNode definition = _section.SelectSingleNode("./sql:definition", env.NamespaceManager);
 
                 if (definition != null)
                     _definition = new TableDefinition(definition, env.NamespaceManager);
@@ -113,7 +113,7 @@ namespace Belrenix.Common.DB.API
         /// </summary>
         protected IDbCommand GetCommand(IContext context, string name, IDBBindable obj)
         {
-            XmlNode query = _sql.SelectSingleNode(
+            XmlNode query = _section.SelectSingleNode(
                 string.Format("sql:query[@name='{0}']", name), _env.NamespaceManager);
 
             if (query == null)
@@ -141,9 +141,9 @@ namespace Belrenix.Common.DB.API
             foreach (XmlNode paramNode in parameters)
             {
                 // name
-                string param = paramNode.Attributes.GetNamedItem("name").Value;
+                string paramName = paramNode.Attributes.GetNamedItem("name").Value;
                 // Parameters start as Int; a "type" attribute overrides that.
-                IDataParameter par = AddParameter(command.Parameters, param);
+                IDataParameter par = AddParameter(command.Parameters, paramName);
 
                 // type
                 attr = paramNode.Attributes.GetNamedItem("type");
