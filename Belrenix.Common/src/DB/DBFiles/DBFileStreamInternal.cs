@@ -183,10 +183,10 @@ namespace Belrenix.DB.DBFiles
                 par.Value = count;
             if ((int)par.Value == 0)
                 return 0;
-            byte[] res = (byte[])Command.ExecuteScalar();
-            _offset += res.Length;
-            res.CopyTo(buffer, offset);
-            return res.Length;
+            byte[] chunk = (byte[])Command.ExecuteScalar();
+            _offset += chunk.Length;
+            chunk.CopyTo(buffer, offset);
+            return chunk.Length;
         }
 
         public override long Seek(long offset, System.IO.SeekOrigin origin)
