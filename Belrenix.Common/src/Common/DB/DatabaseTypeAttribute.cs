@@ -4,7 +4,7 @@ namespace Belrenix.Common.DB
 {
     /// <summary>
     /// DatabaseTypeAttribute is used to bind sql api class to
-    /// a character of database, for example if you wnat to support
+    /// a character of database, for example if you want to support
     /// MSSQL and Oracle, you should write two classes:
     /// [DatabaseTypeAttribute(DatabaseType.MSSQL), RegisterInterface(typeof(FooAPI))]
     /// class MSSQLFooAPI: ...

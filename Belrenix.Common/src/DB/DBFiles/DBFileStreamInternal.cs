@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 namespace Belrenix.DB.DBFiles
 {
     /// <summary>
-    /// Summary description for DBFilaInputStream.
+    /// Summary description for DBFileStreamInternal.
     /// </summary>
     public class DBFileStreamInternal : Stream
     {
