@@ -127,7 +127,7 @@ namespace Belrenix.Common.DB
         /// </summary>
         public bool Remove(T item)
         {
-            _api.Delete(_context, (DBObject)item);
+            _api.Delete(_context, item);
             _cache = null;
             return true;
         }

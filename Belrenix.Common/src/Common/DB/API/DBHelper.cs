@@ -84,7 +84,7 @@ namespace Belrenix.Common.DB.API
                 case QueryType.CountList:
                 case QueryType.DeleteList:
 
-                    command = this.GenerateListQuery((IDBBindable)obj, type);
+                    command = this.GenerateListQuery(obj, type);
                     command.Connection = dbContext.Connection;
                     command.Transaction = dbContext.Transaction;
                     return command;
