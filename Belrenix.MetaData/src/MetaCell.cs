@@ -50,7 +50,7 @@ namespace Belrenix.MetaData
 			m_col = col;
 			m_spr = "";
 			m_typeInp = 1;
-			if (m_row != null && m_col != null && m_col.Type == MetaColumn.ColumnType.Specification && m_row != null && (m_row.Type != RowType.Input))
+			if (m_row != null && m_col != null && m_col.Type == MetaColumn.ColumnType.Specification && m_row != null && (m_row.Type != MetaRow.RowType.Multy))
 				m_typeInp = 0;
 			m_vldtype = 0;
 			m_vld = "";
@@ -359,7 +359,7 @@ namespace Belrenix.MetaData
 				m_frmt = "N(15,2)";
 			ParseFrmt();
 			m_typeInp = cell.InputTypeCode;
-			if (m_col.Type == MetaColumn.ColumnType.Specification && m_row != null && (m_row.Type != RowType.Input))
+			if (m_col.Type == MetaColumn.ColumnType.Specification && m_row != null && (m_row.Type != MetaRow.RowType.Multy))
 				m_typeInp = 0;
 			m_defval = cell.DefaultValue;
 			m_vld = cell.Validation;
@@ -386,7 +386,7 @@ namespace Belrenix.MetaData
 			MetaCell cell = cellExpr.Cell;
 			if (cell.Section == this.Section)
 			{
-				if (this.m_row.Type == RowType.Input && cell.m_row == this.m_row)
+				if (this.m_row.Type == MetaRow.RowType.Multy && cell.m_row == this.m_row)
 				{
 					// On input rows the posted field repeats per line, so index picks this line's
 					// value.

@@ -8,7 +8,7 @@ namespace Belrenix.MetaData {
 	/// constructor and never null afterwards.
 	/// </summary>
 	public class MetaColumn {
-		public enum ColumnType { Value, Specification, Unknown, Column = Value, Fix = Value };
+		public enum ColumnType { Value, Specification, Unknown };
 
 		private MetaForm _form;
 		private MetaCell _defaultCell;

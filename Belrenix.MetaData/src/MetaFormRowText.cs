@@ -72,9 +72,9 @@ namespace Belrenix.MetaData
             }
 
             string[] values = null;
-            // Only Grv rows take posted values, one per Grv column code, read under each cell's
+            // Only multi-line rows take posted values, one per Grv column code, read under each cell's
             // rendered name. Other rows pass null values.
-            if (row.Type == RowType.Grv)
+            if (row.Type == MetaRow.RowType.Multy)
             {
                 values = new string[row.Grv.Length];
                 for (int i = 0; i < row.Grv.Length; i++)

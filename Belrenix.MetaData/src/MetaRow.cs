@@ -554,7 +554,7 @@ namespace Belrenix.MetaData
 
 					// Обработка колонок, не принадлежащих бреронзированной спецификации !
 					if (Type == MetaData.MetaRow.RowType.Multy
-						&& col.Type == MetaData.MetaColumn.ColumnType.Column)
+						&& col.Type == MetaData.MetaColumn.ColumnType.Value)
 					{
 						string[] vals = post.GetValues("data_" + sec + "_" + row + "_" + form.GetObjectIndex(col));
 						if (vals != null)
@@ -628,7 +628,7 @@ namespace Belrenix.MetaData
 							if (kol.Type != MetaColumn.ColumnType.Specification)
 							// пропускам спецификации, они заполнены
 							{
-								if (kol.Type == MetaColumn.ColumnType.Column)
+								if (kol.Type == MetaColumn.ColumnType.Value)
 								//начитываем колонки только
 								{
 									MetaCell cel = m_cells[kol.KodName];
@@ -680,7 +680,7 @@ namespace Belrenix.MetaData
 										val = "";
 									}
 								}
-								else if (kol.Type == MetaColumn.ColumnType.Column)
+								else if (kol.Type == MetaColumn.ColumnType.Value)
 								//начитываем колонки только
 								{
 									UserData.MultyValue mulval = (UserData.MultyValue)cel.GetValue(data);
@@ -725,12 +725,7 @@ namespace Belrenix.MetaData
 
 		public enum RowType
 		{
-			Multy=0,Fix=1,Const=2,Unknown=3,
-			Many=Multy,Optimize=Multy,Input=Multy,Grv=Multy,Normal=Multy
-		}
-		public static class MetaRowType
-		{
-			public const RowType Data = RowType.Multy;
+			Multy=0,Fix=1,Const=2,Unknown=3
 		}
 		#endregion
 
@@ -790,15 +785,5 @@ namespace Belrenix.MetaData
 			}
 		}
 		#endregion
-	}
-
-	/// <summary>
-	/// The row kinds that MetaCell and MetaFormRowText name without their class: both are the
-	/// multi-line row, whose specification cells take input and whose row text follows them.
-	/// </summary>
-	internal static class RowType
-	{
-		public const MetaRow.RowType Input = MetaRow.RowType.Multy;
-		public const MetaRow.RowType Grv = MetaRow.RowType.Multy;
 	}
 }

@@ -145,7 +145,7 @@ namespace Belrenix.MetaData
 		{
 			if (col.Type != MetaColumn.ColumnType.Specification)
 				return -1;
-			if (row.Type != MetaRow.MetaRowType.Data)
+			if (row.Type != MetaRow.RowType.Multy)
 				return -1;
 			string[] grv = row.Grv;
 			for (int j = 0; j < grv.Length; j++)

@@ -555,9 +555,9 @@ namespace Belrenix.MetaData
             {
                 String key = string.Concat(section,"_", Row,"_", Column);
                 MetaRow row = m_form.Sections[section].Rows[Row];
-                // Row types other than Many and Fix create no value here, and the assignment is
+                // Row types other than Multy and Fix create no value here, and the assignment is
                 // then skipped.
-                if (row.Type == MetaRow.RowType.Many)
+                if (row.Type == MetaRow.RowType.Multy)
                 {
                     OldSimply = new MultyValue(row);
                     m_Data.Add(key, OldSimply);
@@ -791,7 +791,7 @@ namespace Belrenix.MetaData
                         if (row.ChildNodes.Count > 0)
                             xSection.AppendChild(row);
                     }
-                    if (r.Type == MetaRow.RowType.Many)
+                    if (r.Type == MetaRow.RowType.Multy)
                     {
                         Token t1 = Get(r);
                         if (t1 != null && t1.Count > 0)

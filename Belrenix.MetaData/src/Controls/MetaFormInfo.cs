@@ -21,7 +21,7 @@ namespace Belrenix.MetaData.Controls
             MetaSection metaSection = _form.Sections[section];
             foreach (MetaColumn m in metaSection.Columns)
             {
-                if (m.Type == MetaColumn.ColumnType.Column)
+                if (m.Type == MetaColumn.ColumnType.Value)
                 {
                     yield return m.Kod;
                 }

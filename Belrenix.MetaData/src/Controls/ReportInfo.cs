@@ -46,7 +46,7 @@ namespace Belrenix.MetaData.Controls
             int specCount = sectionObj.GetSpecCount();
             foreach (MetaRow row in sectionObj.Rows)
             {
-                if (row.Type == MetaRow.RowType.Fix || row.Type == MetaRow.RowType.Optimize)
+                if (row.Type == MetaRow.RowType.Fix || row.Type == MetaRow.RowType.Multy)
                 {
 
                     string[] spec = null;
@@ -54,7 +54,7 @@ namespace Belrenix.MetaData.Controls
                         spec = new string[specCount];
 
                     int[] specColumnMap;
-                    if(row.Type == MetaRow.RowType.Optimize)
+                    if(row.Type == MetaRow.RowType.Multy)
                     {
                         // Maps each position in a row's MultyKey to the index of its section
                         // breakdown column, in section order. For example, with section breakdowns
@@ -80,7 +80,7 @@ namespace Belrenix.MetaData.Controls
                     
                     foreach (MetaColumn column in sectionObj.Columns)
                     {
-                        if (column.Type == MetaColumn.ColumnType.Fix)
+                        if (column.Type == MetaColumn.ColumnType.Value)
                         {
                             UserData.IValue value = _data.Get(section, row.Kod, column.Kod);
                             // Breakdown columns that no key overrides take the cell's default

@@ -168,7 +168,7 @@ namespace Belrenix.MetaData.XML
 
                     //считывание атрибутов cXX в specifics
                     //Проверка граф каждой записи и заполнение коллекции specifics
-                    if (locSectionRow.Type == MetaRow.RowType.Optimize)
+                    if (locSectionRow.Type == MetaRow.RowType.Multy)
                     {
                         //коллекция кодов граф очередной строки с attribute.Name == c + Grv[]
                         Dictionary<string, string> specFlds = new Dictionary<string, string>();
@@ -215,7 +215,7 @@ namespace Belrenix.MetaData.XML
 
                     XmlNodeList sectionRowCols = sectionRow.SelectNodes("col");
 
-                    // Fixed rows must have no breakdown values, Optimize rows need exactly one per
+                    // Fixed rows must have no breakdown values, Multy rows need exactly one per
                     // Grv entry, and any other row type may hold no data.
                     if (locSectionRow.Type == MetaRow.RowType.Fix)
                     {
@@ -223,7 +223,7 @@ namespace Belrenix.MetaData.XML
                         if (mKey != null)
                             throw new XmlUserDataException(XmlLoadErrorType.SingleRowHasSpecifics, "Несоответствие очета структуре формы. Указаны специфики для немножественной строки");
                     }
-                    else if (locSectionRow.Type == MetaRow.RowType.Optimize)
+                    else if (locSectionRow.Type == MetaRow.RowType.Multy)
                     {
                         if (mKey == null)
                             throw new XmlUserDataException(XmlLoadErrorType.MultipfyRowHasNoSpecifics, "Несоответствие очета структуре формы. Множественной строки не указаны специфики");
@@ -255,7 +255,7 @@ namespace Belrenix.MetaData.XML
                             if (locSectionRowCol.Type == MetaColumn.ColumnType.Unknown)
                                 throw new XmlUserDataException(XmlLoadErrorType.ConstColumnHasData, "Данные содержит графа, которая не может содержать данные");
 
-                            if (locSectionRow.Type == MetaRow.RowType.Optimize)
+                            if (locSectionRow.Type == MetaRow.RowType.Multy)
                             {
                                 // All breakdown combinations of an Optimize cell share one
                                 // MultyValue, created when the cell is first seen and extended on

@@ -93,7 +93,7 @@ namespace Belrenix.Windows.Forms
             dic.StartPosition = FormStartPosition.CenterScreen;
             dic.ShowDialog();
             
-              // After the dictionary dialog closes, the row is redrawn only if it is a Normal row.
+              // After the dictionary dialog closes, the row is redrawn only if it is a Multy row.
               // A cell that is not found, or one with Row 0, is also redrawn.
               Belrenix.MetaData.MetaCell m_cell = _form.FindCell(htmlInElement.name);
               bool refresh=true;
@@ -101,7 +101,7 @@ namespace Belrenix.Windows.Forms
               if (m_cell!=null&&m_cell.Row!=0)
               {
                 Belrenix.MetaData.MetaRow m_row = _form.Sections[m_cell.Section].Rows[m_cell.Row];
-                if (m_row.Type != Belrenix.MetaData.MetaRow.RowType.Normal)
+                if (m_row.Type != Belrenix.MetaData.MetaRow.RowType.Multy)
                 {
                   refresh = false;
                 }
