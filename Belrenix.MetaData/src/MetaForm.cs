@@ -86,7 +86,7 @@ namespace Belrenix.MetaData
         /// </summary>
         public FormValidationType ValidationType
         {
-            get { return _valivationType; }
+            get { return _validationType; }
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace Belrenix.MetaData
         /// </summary>
         public MetaCellCollection TitleCells
         {
-            get { return _tittleCells; }
+            get { return _titleCells; }
         }
 
         /// <summary>
@@ -254,13 +254,13 @@ namespace Belrenix.MetaData
                 switch ((value??"").Trim().ToLower())
                 {
                     case "always":
-                        _valivationType = FormValidationType.Always;
+                        _validationType = FormValidationType.Always;
                         break;
                     case "prompt":
-                        _valivationType = FormValidationType.Prompt;
+                        _validationType = FormValidationType.Prompt;
                         break;
                     case "skip":
-                        _valivationType = FormValidationType.Skip;
+                        _validationType = FormValidationType.Skip;
                         break;
                 }
             }
@@ -301,13 +301,13 @@ namespace Belrenix.MetaData
             
             // The year and month surrogate cells are added first so FindCell can resolve "god" and
             // "mes" as "s_god" and "s_mes".
-            _tittleCells = new MetaCellCollection(null);
+            _titleCells = new MetaCellCollection(null);
             
             _godCell = new MetaCellSurrogate("s_god", "s_god", 1, null, this);
-            _tittleCells.Add(_godCell.GetRenderedName(), _godCell);
+            _titleCells.Add(_godCell.GetRenderedName(), _godCell);
             
             _mesCell = new MetaCellSurrogate("s_mes", "s_mes", 1, null, this);
-            _tittleCells.Add(_mesCell.GetRenderedName(), _mesCell);
+            _titleCells.Add(_mesCell.GetRenderedName(), _mesCell);
 
             _metaTitle = new MetaTitle(form.Title, this);
             // Each title item with a dictionary gets a surrogate cell so GetDictionary can find
@@ -318,7 +318,7 @@ namespace Belrenix.MetaData
                 {
                     MetaCellSurrogate item = new
                         MetaCellSurrogate(title.Dictionary, title.Dictionary, 1, null, this);
-                    _tittleCells.Add(item.GetRenderedName(), item);
+                    _titleCells.Add(item.GetRenderedName(), item);
                 }
             }
 
@@ -400,7 +400,7 @@ namespace Belrenix.MetaData
             // compilation, or prepares them here when it has not started.
             BackGroundCompileRules();
             Engine engine = new Engine(St.Controls.Processor.Context.UserContext.BaseContext);
-            ControlContext econtext = new ControlContext(data, context);
+            ControlContext controlContext = new ControlContext(data, context);
     		St.Controls.Processor.Protocol protocol = new St.Controls.Processor.Protocol();
             Boolean calcErrors = false;
     		
@@ -408,7 +408,7 @@ namespace Belrenix.MetaData
 			{
 				try
 				{
-					engine.Calculate(econtext, protocol, control);
+					engine.Calculate(controlContext, protocol, control);
 				}
 				catch (UserDataException)
 				{
@@ -454,22 +454,22 @@ namespace Belrenix.MetaData
 			if(data.NeedRead)
 				data.ReadData(context);
 
-            Boolean IsPrevious = false;
+            Boolean isPrevious = false;
 
             // prevPeriod takes priority over isPrevious; an unparsable value means the current
             // period.
             if (param["prevPeriod"] != null)
             {
                 context["prevPeriod"] = param["prevPeriod"];
-                Boolean.TryParse(param["prevPeriod"], out IsPrevious);
+                Boolean.TryParse(param["prevPeriod"], out isPrevious);
             }
             else if (param["isPrevious"] != null)
             {
                 context["prevPeriod"] = param["isPrevious"];
-                Boolean.TryParse(param["isPrevious"], out IsPrevious);
+                Boolean.TryParse(param["isPrevious"], out isPrevious);
             }
 
-            if (IsPrevious)
+            if (isPrevious)
             {
                 UserData current = data;
                 // Reloads user data after prevPeriod is set in the context; with setRazdel=1 it
@@ -491,7 +491,7 @@ namespace Belrenix.MetaData
                 writer.WriteAttributeString("s", database);
                 writer.WriteAttributeString("dataKey", context["UserData"]);
                 writer.WriteAttributeString("hasPrevious", data.HasPrevious.ToString());
-                writer.WriteAttributeString("isPrevious", IsPrevious.ToString());
+                writer.WriteAttributeString("isPrevious", isPrevious.ToString());
             }
 
             if (error != null)
@@ -518,14 +518,14 @@ namespace Belrenix.MetaData
             // depends on s_god and s_mes resolving to a dictionary.
             IMetaDictionary dic = GetDictionary(context, "s_god");
 
-            NameValueCollection overload = new NameValueCollection();
-            overload["current"] = data.Year.ToString();
-            dic.RenderHTML(overload, writer, context, null);
+            NameValueCollection dicParam = new NameValueCollection();
+            dicParam["current"] = data.Year.ToString();
+            dic.RenderHTML(dicParam, writer, context, null);
 
             dic = GetDictionary(context, "s_mes");
-            overload = new NameValueCollection();
-            overload["current"] = data.Period.ToString();
-            dic.RenderHTML(overload, writer, context, null);
+            dicParam = new NameValueCollection();
+            dicParam["current"] = data.Period.ToString();
+            dic.RenderHTML(dicParam, writer, context, null);
 
             _sections[data.Section].RenderHTML(param, writer, context, error);
 
@@ -787,7 +787,7 @@ namespace Belrenix.MetaData
             if (context is IXmlContext || context.Environment.Level == SSOLevel.Anonymous)
             {
                 result = null;
-                IMetaDictionary renderedFilter = null;
+                IMetaDictionary fullDictionary = null;
                 if (!String.IsNullOrEmpty(filterName) && _dicCache.ContainsKey(filterName))
                 {
                     result = _dicCache[filterName];
@@ -797,12 +797,12 @@ namespace Belrenix.MetaData
                 {
                     if (_dicCache.ContainsKey(sprAll))
                     {
-                        renderedFilter = _dicCache[sprAll];
+                        fullDictionary = _dicCache[sprAll];
                     }
 
-                    if (String.IsNullOrEmpty(filterName) && renderedFilter != null)
+                    if (String.IsNullOrEmpty(filterName) && fullDictionary != null)
                     {
-                        result = renderedFilter;
+                        result = fullDictionary;
                     }
                 }
 
@@ -812,13 +812,13 @@ namespace Belrenix.MetaData
                     {
                         if (_dicCache.ContainsKey(sprAll))
                         {
-                            renderedFilter = _dicCache[sprAll];
+                            fullDictionary = _dicCache[sprAll];
                         }
                     }
 
-                    if (String.IsNullOrEmpty(filterName) && renderedFilter != null)
+                    if (String.IsNullOrEmpty(filterName) && fullDictionary != null)
                     {
-                        result = renderedFilter;
+                        result = fullDictionary;
                     }
 
                     if (result == null)
@@ -902,12 +902,12 @@ namespace Belrenix.MetaData
         /// <summary>
         /// Стратегия валидации формы.
         /// </summary>
-        private FormValidationType _valivationType;
+        private FormValidationType _validationType;
 
         /// <summary>
         /// Коллекция ячеек заголовка.
         /// </summary>
-        private MetaCellCollection _tittleCells;
+        private MetaCellCollection _titleCells;
 
         /// <summary>
         /// Код бланка.
