@@ -56,8 +56,8 @@ namespace Belrenix.MetaData
 			}
 		}
 
-		public static void ThreadParam(object thr) {
-			IContext context = thr as IContext;
+		public static void ThreadParam(object state) {
+			IContext context = state as IContext;
 			if (context != null) {
 				RefreshCache(context);
 			}
@@ -92,19 +92,19 @@ namespace Belrenix.MetaData
 				case "MetaFormCollection":
 					return _forms;
 				case "Title":
-					UserData data1 = Core.GetUserData(context);
-					return data1.Form.Title;
+					UserData titleData = Core.GetUserData(context);
+					return titleData.Form.Title;
 				case "dictionary":
 					return new Dictionary();
 				case "fullForm":
-					UserData data2 = Core.GetUserData(context);
-					return data2.Form.FullForm;
+					UserData fullFormData = Core.GetUserData(context);
+					return fullFormData.Form.FullForm;
 				case "ListReports":
-					XML.IReportStorage storage1 = context.Environment.Factory.Create<XML.IReportStorage>(context);
-					return storage1 as IMetaControl;
+					XML.IReportStorage storage = context.Environment.Factory.Create<XML.IReportStorage>(context);
+					return storage as IMetaControl;
 				case "ListObjects":
-					MetaListObject _storageObect = context.Environment.Factory.Create<MetaListObject>(context);
-					return _storageObect;
+					MetaListObject listObject = context.Environment.Factory.Create<MetaListObject>(context);
+					return listObject;
 				case "FormRowText":
 					return new MetaFormRowText();
 			}
