@@ -110,18 +110,18 @@ namespace Belrenix.MetaData
             get {
                 if (this._cell == null)
                 {
-                    string[] pth = this.Value.Split(',');
-                    if (pth.Length != 3)
+                    string[] path = this.Value.Split(',');
+                    if (path.Length != 3)
                         return null;
 
-                    int form = Core.ParseInt(pth[0]);
-                    MetaSection section = this.Form.Sections[form];
+                    int sectionCode = Core.ParseInt(path[0]);
+                    MetaSection section = this.Form.Sections[sectionCode];
                     if (section == null)
                         return null;
-                    MetaRow row = section.Rows[pth[1]];
+                    MetaRow row = section.Rows[path[1]];
                     if (row == null)
                         return null;
-                    this._cell = row.Cells[pth[2]];
+                    this._cell = row.Cells[path[2]];
                 }
 
                 return this._cell;

@@ -226,10 +226,10 @@ namespace Belrenix.MetaData
         {
             DateTime retDate = DateTime.MinValue;
             DateTime DTo;
-            foreach (IFormDescription collection in _internalCollection.GetCollection(context))
+            foreach (IFormDescription form in _internalCollection.GetCollection(context))
             {
 
-                DTo = collection.Date;
+                DTo = form.Date;
 
                 if (DTo > retDate)
                 {
@@ -300,12 +300,12 @@ namespace Belrenix.MetaData
             if (!_init) Init(context);
 
             // Without a FormChecker in the session every form is listed.
-            int Count = _internalCollection.GetCount(context);
+            int count = _internalCollection.GetCount(context);
             // Отображаем только те формы к которым может быть у клиента есть доступ
             IFormChecker formChecker = context.Session["FormChecker"] as IFormChecker;
 
             List<KeyValuePair<String, IFormDescription>> sortedForms = new List<KeyValuePair<String, IFormDescription>>();
-            for (int i = 0; i < Count; i++)
+            for (int i = 0; i < count; i++)
             {
                 IFormDescription item = _internalCollection.GetIndexValue(i, context);
                 string itemKey = _internalCollection.GetIndexKey(i, context);

@@ -53,8 +53,8 @@ namespace Belrenix.MetaData
 
             // The ids are looked up as form object indexes, and each lookup must return the
             // matching type. A mismatched id reports the same "row code" error.
-            MetaSection mart = mForm.GetObjectByIndex(sectionID) as MetaSection;
-            if (mart == null)
+            MetaSection section = mForm.GetObjectByIndex(sectionID) as MetaSection;
+            if (section == null)
             {
                 throw new MetaControlException("Ошибка! Неправильно задан код строки", MetaControlExceptionStatus.ReportNotFound);
             }

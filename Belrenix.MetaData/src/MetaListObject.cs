@@ -178,15 +178,15 @@ namespace Belrenix.MetaData
 			if (newQuery) return false;
 
 			string form = post["selform"];
-			long fl;
-			if (!long.TryParse(form, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out fl))
+			long formCode;
+			if (!long.TryParse(form, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out formCode))
 				return false;
 			// Normalises the form code to its plain numeric text (for example "007" becomes "7")
 			// before the lookup.
-			form = fl.ToString();
+			form = formCode.ToString();
 			if (!MetaDataEngine.Forms.ContainsKey(form, context)) return false;
 			IFormChecker formChecker = context.Session["FormChecker"] as IFormChecker;
-			if (formChecker != null && !formChecker.CheckForm(fl)) return false;
+			if (formChecker != null && !formChecker.CheckForm(formCode)) return false;
 
 			string create = post["create"];
 			if (!string.IsNullOrEmpty(create))
@@ -198,8 +198,8 @@ namespace Belrenix.MetaData
 				context.Session["UserDataObject"] = ud;
 				context["UserData"] = "UserDataObject";
 
-				MetaForm cod = MetaDataEngine.GetFormCode(context, form);
-				ud.SetForm(cod);
+				MetaForm metaForm = MetaDataEngine.GetFormCode(context, form);
+				ud.SetForm(metaForm);
 				ud.SetCreating(context);
 				return true;
 			}
@@ -226,9 +226,9 @@ namespace Belrenix.MetaData
 				context.Session["UserDataObject"] = ud;
 				context["UserData"] = "UserDataObject";
 
-				MetaForm cod = MetaDataEngine.GetFormCode(context, form);
+				MetaForm metaForm = MetaDataEngine.GetFormCode(context, form);
 				ud.Obj = obj;
-				ud.SetForm(cod);
+				ud.SetForm(metaForm);
 				ud.ReadData(context);
 				return true;
 			}
