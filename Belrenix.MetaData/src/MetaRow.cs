@@ -457,7 +457,7 @@ namespace Belrenix.MetaData
 			if(this.Type == MetaData.MetaRow.RowType.Multy)
 			{
 				// чистим все значения в списке
-				data.DropMutyValue(this);
+				data.DropMultyValue(this);
 				// инициализация списка значений
 				llkeys = new List<string[]>();
 				// перебираем все ключи спецификаций
@@ -489,19 +489,19 @@ namespace Belrenix.MetaData
 				{
 					// проверяем - есть ли значения в указанном наборе спецификаций
 					// если есть хоть одно непустое то продолжаем, так как считаем что пустой блок пустой
-					bool empt = false;
+					bool hasValue = false;
 					foreach (string i_key in key)
 					{
 						if (i_key != null && i_key.Trim() != "")
 						{
-							empt = true;
+							hasValue = true;
 							break;
 						}
 					}
 	
 					// если блок пустой проставляем обязательность заполнвения всех спецификаций
 					// иначе пропускаем этот цикл
-					if (empt)
+					if (hasValue)
 					{
 						string section_code = this.Section.Kod.ToString();
 						int j = 0;
@@ -663,7 +663,7 @@ namespace Belrenix.MetaData
 							//пропускам первые 2 спецификации имя и код
 							{
 								MetaCell cel = m_cells[kol.KodName];
-								bool Update = false;
+								bool store = false;
 								if (kol.Type == MetaColumn.ColumnType.Specification)
 								{
 									int snum=m_parent.GetSpecIndex(kol, this);
@@ -673,7 +673,7 @@ namespace Belrenix.MetaData
 										// Specification values come from the key and are checked
 										// but never stored here; they are stored as part of the
 										// key.
-										Update = false;
+										store = false;
 									}
 									else
 									{
@@ -691,14 +691,14 @@ namespace Belrenix.MetaData
 									else
 										val="";
 									// Read-only columns are checked but not written back.
-									Update = !cel.IsReadOnly;
+									store = !cel.IsReadOnly;
 								}
 								//если колонки не пустые делаем проверку достоверности
 								//останавливаемся если проверка пройдена
 
 								if (cel.CheckValue(context, ref val, data, out error_msg_parse, cel.GetDependValue(data, post, j)))
 								{
-									if (Update)
+									if (store)
 										data.Update(m_parent.Kod, this.Kod, kol.Kod, val, current_key, true);
 								}
 								else

@@ -35,7 +35,7 @@ namespace Belrenix.MetaData
         
         private int _year;
         private int _period;
-        protected bool m_FormReaded;
+        protected bool m_FormRead;
         private long m_section;
         private MetaForm m_form;
         
@@ -160,8 +160,8 @@ namespace Belrenix.MetaData
             {
                 get
                 {
-                    foreach (string i in _key)
-                        if (i == null || i == string.Empty)
+                    foreach (string part in _key)
+                        if (part == null || part == string.Empty)
                             return false;
                     return true;
                 }
@@ -171,8 +171,8 @@ namespace Belrenix.MetaData
 
             public IEnumerator<string> GetEnumerator()
             {
-                foreach (string obj in _key)
-		              yield return obj;
+                foreach (string part in _key)
+		              yield return part;
 
             }
 
@@ -324,9 +324,9 @@ namespace Belrenix.MetaData
 
             private List<MultyKey> keys;
 
-            public Token(int Dimen)
+            public Token(int dimen)
             {
-                m_dimen = Dimen;
+                m_dimen = dimen;
                 keys = new List<MultyKey>();
             }
 
@@ -531,12 +531,12 @@ namespace Belrenix.MetaData
 
         public bool NeedRead
         {
-            get { return !m_FormReaded; }
+            get { return !m_FormRead; }
         }
 
         public IValue Get(long section, long row, long column)
         {
-            if (!m_FormReaded)
+            if (!m_FormRead)
                 throw new Exception("Почему отчет еще не инициализирован?");
             // Key example: section 1, row 20, column 3 gives "1_20_3".
             string key = string.Concat(section, "_", row, "_", column);
@@ -550,8 +550,8 @@ namespace Belrenix.MetaData
         public void Update(long section, long Row, long Column, string val, MultyKey keys, bool Safe)
         {
             // Get throws until the form is marked as read.
-            IValue OldSimply = Get(section, Row, Column);
-            if (OldSimply == null)
+            IValue cellValue = Get(section, Row, Column);
+            if (cellValue == null)
             {
                 String key = string.Concat(section,"_", Row,"_", Column);
                 MetaRow row = m_form.Sections[section].Rows[Row];
@@ -559,32 +559,32 @@ namespace Belrenix.MetaData
                 // then skipped.
                 if (row.Type == MetaRow.RowType.Multy)
                 {
-                    OldSimply = new MultyValue(row);
-                    m_Data.Add(key, OldSimply);
+                    cellValue = new MultyValue(row);
+                    m_Data.Add(key, cellValue);
                 }
                 if (row.Type == MetaRow.RowType.Fix)
                 {
-                    OldSimply = new SimplyValue();
-                    m_Data.Add(key, OldSimply);
+                    cellValue = new SimplyValue();
+                    m_Data.Add(key, cellValue);
                 }
             }
 
-            if (OldSimply is SimplyValue)
+            if (cellValue is SimplyValue)
             {
-                ((SimplyValue)OldSimply).Value = val;
+                ((SimplyValue)cellValue).Value = val;
             }
-            if (OldSimply is MultyValue)
+            if (cellValue is MultyValue)
             {
                 // When Safe is true the key must already exist; when false, a new key is added and
                 // a duplicate throws.
                 if (Safe)
-                    ((MultyValue)OldSimply).Set(keys, val, this);
-                else ((MultyValue)OldSimply).Add(keys, val, this);
+                    ((MultyValue)cellValue).Set(keys, val, this);
+                else ((MultyValue)cellValue).Add(keys, val, this);
 
             }
         }
 
-        public void DropMutyValue(MetaRow row)
+        public void DropMultyValue(MetaRow row)
         {
             if (m_tokens.Contains(row))
                 m_tokens.Remove(row);
@@ -793,8 +793,8 @@ namespace Belrenix.MetaData
                     }
                     if (r.Type == MetaRow.RowType.Multy)
                     {
-                        Token t1 = Get(r);
-                        if (t1 != null && t1.Count > 0)
+                        Token token = Get(r);
+                        if (token != null && token.Count > 0)
                         {
                             long rkod = r.Kod;
 
@@ -802,7 +802,7 @@ namespace Belrenix.MetaData
                             // to them; dic.Add would throw on a repeated key, and Token never
                             // holds one.
                             Dictionary<MultyKey, XmlElement> dic = new Dictionary<MultyKey, XmlElement>();
-                            foreach (MultyKey keys in t1)
+                            foreach (MultyKey keys in token)
                             {
                                 XmlElement row = xdoc.CreateElement("row");
 
@@ -812,8 +812,6 @@ namespace Belrenix.MetaData
 
                                 int specCount = s.GetSpecCount();
                                 int keyNum = 0;
-                                //Grv[] массив спецификаторов из строки decl
-                                string[] keyNumStr = r.Grv;
                                 int keyLen = keys.Length;
                                 for (int i = 0; i < specCount; i++)
                                 {
@@ -866,13 +864,13 @@ namespace Belrenix.MetaData
                                     MultyValue val = (MultyValue)Get(section, rkod, column);
                                     if (val != null)
                                     {
-                                        foreach (MultyKey keys in t1)
+                                        foreach (MultyKey keys in token)
                                         {
                                             // GetValue returns "" for a missing key, so the null
                                             // test never matches and only the empty-string test
                                             // skips the column.
-                                            string vall = val.GetValue(keys).Replace(',', '.');
-                                            if (vall != null && vall != "")
+                                            string text = val.GetValue(keys).Replace(',', '.');
+                                            if (text != null && text != "")
                                             {
                                                 XmlElement xcol = xdoc.CreateElement("col");
 
@@ -880,7 +878,7 @@ namespace Belrenix.MetaData
                                                 code.Value = column.ToString();
                                                 xcol.Attributes.Append(code);
 
-                                                xcol.InnerText = vall;
+                                                xcol.InnerText = text;
 
                                                 dic[keys].AppendChild(xcol);
 
@@ -891,7 +889,7 @@ namespace Belrenix.MetaData
                                 }
                             }
 
-                            foreach (MultyKey keys in t1)
+                            foreach (MultyKey keys in token)
                             {
                                 XmlElement row = dic[keys];
                                 if (row.ChildNodes.Count > 0)
@@ -923,7 +921,7 @@ namespace Belrenix.MetaData
                 {
                     m_Data.Clear();
                     m_tokens.Clear();
-                    m_FormReaded=false;
+                    m_FormRead=false;
                 }
             m_form = form;
             m_objname = m_form.Obj;
@@ -960,14 +958,14 @@ namespace Belrenix.MetaData
                 {
                     m_Data.Clear();
                     m_tokens.Clear();
-                    m_FormReaded = false;
+                    m_FormRead = false;
                 }
             }
             else if (ko != null)
             {
                 m_Data.Clear();
                 m_tokens.Clear();
-                m_FormReaded = false;
+                m_FormRead = false;
             }
 
             sKO = ko;
@@ -1006,7 +1004,7 @@ namespace Belrenix.MetaData
             m_Data = new SortedList();
             m_form = null;
             sKO = null;
-            m_FormReaded = false;
+            m_FormRead = false;
             m_tokens = new Hashtable();
             _readOnly = readOnly;
         }
@@ -1021,7 +1019,7 @@ namespace Belrenix.MetaData
             m_Data = data.m_Data;
             m_form = data.m_form;
             m_footer = data.m_footer;
-            m_FormReaded = data.m_FormReaded;
+            m_FormRead = data.m_FormRead;
             m_obj = data.m_obj;
             m_objname = data.m_objname;
             m_tokens = data.m_tokens;
@@ -1128,7 +1126,7 @@ namespace Belrenix.MetaData
         public void SetCreating(IContext context)
         {
             _creating = true;
-            this.m_FormReaded = true;
+            this.m_FormRead = true;
             LoadPeriod(context);
         }
 

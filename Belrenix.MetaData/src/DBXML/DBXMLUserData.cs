@@ -136,7 +136,7 @@ namespace Belrenix.MetaData.DBXML
                     }
                 }
             }
-            m_FormReaded = true;
+            m_FormRead = true;
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace Belrenix.MetaData.XML
             // The form has to be set before the title and sections are read, because Form supplies
             // the layout every later check uses.
             SetForm(MetaDataEngine.GetFormCode(context,kod.Value));
-            m_FormReaded = true;
+            m_FormRead = true;
             // Values and title items of a report read earlier into this object are dropped, so the
             // file read now replaces them instead of clashing with them.
             ClearFormData();
@@ -282,7 +282,7 @@ namespace Belrenix.MetaData.XML
                     }
                 }
             }
-            m_FormReaded = true;
+            m_FormRead = true;
         }
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace Belrenix.MetaData.XML
             // report starts.
             if (!ctx.IsFileOpen)
             {
-                m_FormReaded = true;
+                m_FormRead = true;
                 return;
             }
 
