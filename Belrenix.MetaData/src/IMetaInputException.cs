@@ -354,10 +354,10 @@ namespace Belrenix.MetaData
             {
                 if (!item.Cell.Equals(nullAddress))
                 {
-                    MetaInputDetailInfo info2 = new MetaInputDetailInfo(item);
-                    while (info2.MoveNext())
+                    MetaInputDetailInfo cellInfo = new MetaInputDetailInfo(item);
+                    while (cellInfo.MoveNext())
                     {
-                        yield return info2;
+                        yield return cellInfo;
                     }
                 }
             }
@@ -610,12 +610,12 @@ namespace Belrenix.MetaData
             {
                 get
                 {
-                    string[] objs = new string[_messages.Count];
+                    string[] messages = new string[_messages.Count];
                     for (int i = 0; i < _messages.Count; i++)
                     {
-                        objs[i] = _messages[i].Message;
+                        messages[i] = _messages[i].Message;
                     }
-                    return objs;
+                    return messages;
                 }
             }
 

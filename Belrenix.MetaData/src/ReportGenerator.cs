@@ -83,7 +83,7 @@ namespace Belrenix.MetaData
 			xdoc.LoadXml(sb.ToString());
 		}
 
-		private DocWriter GetDocWiter(Document doc, Stream stream) {
+		private DocWriter GetDocWriter(Document doc, Stream stream) {
 			switch (_type) {
 				case ReportType.html:
 					return HtmlWriter.GetInstance(doc, stream);
@@ -153,7 +153,7 @@ namespace Belrenix.MetaData
 			}
 
 			XmlNodeList list = node.SelectNodes("./list/item");
-			XmlNode item1 = node.SelectSingleNode("./list/item[@name='name']");
+			XmlNode nameItem = node.SelectSingleNode("./list/item[@name='name']");
 			XmlNode god = node.SelectSingleNode("./dics/dic[@id='s_god']/term[@current='1']");
 			XmlNode mes = node.SelectSingleNode("./dics/dic[@id='s_mes']/term[@current='1']");
 
@@ -161,7 +161,7 @@ namespace Belrenix.MetaData
 			// so it replaces the OKUD slot and the count stays. With 4 items and none named name
 			// there are 5 columns.
 			int cols = list.Count;
-			if (item1 == null) {
+			if (nameItem == null) {
 				cols ++;
 			}
 
@@ -190,13 +190,13 @@ namespace Belrenix.MetaData
 			//на второй строке заголовка - зарегестрирован
 			cell = CreateCenterCell();
 			cell.Colspan = cols;
-			if (item1 != null) {
+			if (nameItem != null) {
 				string str = "";
-				att = item1.Attributes["title"];
+				att = nameItem.Attributes["title"];
 				if (att != null) {
 					str += att.Value;
 				}
-				att = item1.Attributes["value"];
+				att = nameItem.Attributes["value"];
 				if (att != null) {
 					if (!String.IsNullOrEmpty(str)) str += "   ";
 					str += att.Value;
@@ -245,7 +245,7 @@ namespace Belrenix.MetaData
 			doc.Add(tbl);
 		}
 
-		private void CreateNewPage(Document doc, XmlNode node, int repeateNumber) {
+		private void CreateNewPage(Document doc, XmlNode node, int repeatNumber) {
 			doc.NewPage();
 			XmlNode nTitle = node.SelectSingleNode("title");
 			Phrase title = new Phrase();
@@ -253,8 +253,8 @@ namespace Belrenix.MetaData
 				title.Add(CreateChunk(nTitle.InnerText));
 				// Continuation pages carry the section title followed by the continuation number,
 				// starting at 1.
-				if (repeateNumber > 0) {
-					title.Add(CreateChunk(" (Продолжение " + string.Format("{0})", repeateNumber), FontStyle.Italic));
+				if (repeatNumber > 0) {
+					title.Add(CreateChunk(" (Продолжение " + string.Format("{0})", repeatNumber), FontStyle.Italic));
 				}
 			}
 			doc.Add(title);
@@ -328,20 +328,20 @@ namespace Belrenix.MetaData
 		}
 
 		private void MakeSection(DocWriter writer, Document doc, XmlNode node) {
-			int repeateNumber = 0;
-			CreateNewPage(doc, node, repeateNumber++);
+			int repeatNumber = 0;
+			CreateNewPage(doc, node, repeatNumber++);
 
 			XmlNode nTablica = node.SelectSingleNode("table");
-			XmlNodeList tr0 = nTablica.SelectNodes("row[1]/cell");
-			int ct = tr0.Count;
+			XmlNodeList headerCells = nTablica.SelectNodes("row[1]/cell");
+			int columnCount = headerCells.Count;
 
 			// Widths are percentages filled from the right: column 1 is 5, later columns 10 each,
 			// and column 0 takes the rest with a floor of 20. With 6 columns column 0 gets 55;
 			// with 10 or more columns the total passes 100.
-			float[] widths = new float[ct];
+			float[] widths = new float[columnCount];
 			int proc = 100;
 			int col = 10;
-			for (int i = ct - 1; i >= 0; i--) {
+			for (int i = columnCount - 1; i >= 0; i--) {
 				if (i == 1) {
 					proc -= 5;
 					widths[i] = 5;
@@ -373,7 +373,7 @@ namespace Belrenix.MetaData
 					if ((writer is PdfWriter) && rows > 1 && !((PdfWriter)writer).FitsPage(tbl, 30)) {
 						tbl.DeleteLastRow();
 						doc.Add(tbl);
-						CreateNewPage(doc, node, repeateNumber++);
+						CreateNewPage(doc, node, repeatNumber++);
 						tbl = CreateTable(widths, header);
 						RenderRow(rowNode, tbl);
 						rows = 1;
@@ -388,15 +388,15 @@ namespace Belrenix.MetaData
 			//PDF COMPRESSION
 			// Document.Compress is fixed to true in this iTextSharp.
 			Document doc = new Document(_size);
-			DocWriter writer = this.GetDocWiter(doc, stream);
+			DocWriter writer = this.GetDocWriter(doc, stream);
 			// Closing the document must leave the caller's stream open.
 			writer.CloseStream = false;
 
 			//HEADER
-			HeaderFooter header1 = new HeaderFooter(new Phrase(""), true);
-			header1.Alignment = Element.ALIGN_RIGHT;
-			header1.Border = 0;
-			doc.Header = header1;
+			HeaderFooter header = new HeaderFooter(new Phrase(""), true);
+			header.Alignment = Element.ALIGN_RIGHT;
+			header.Border = 0;
+			doc.Header = header;
 
 			doc.Open();
 
@@ -495,15 +495,15 @@ namespace Belrenix.MetaData
 			document.Add(signTable);
 		}
 
-		private void SetCellContent(String content, int verticalAligment, int horizontalAligment, Table table, int row, int column) {
+		private void SetCellContent(String content, int verticalAlignment, int horizontalAlignment, Table table, int row, int column) {
 			// Coordinates outside the table, or a slot that holds no Cell, are ignored.
 			Cell cell = table.GetElement(row, column) as Cell;
 			if (cell != null) {
 				cell.Clear();
 				Chunk iText = new Chunk(content, GetFont(FontStyle.Normal));
 				cell.AddElement(iText);
-				cell.VerticalAlignment = verticalAligment;
-				cell.HorizontalAlignment = horizontalAligment;
+				cell.VerticalAlignment = verticalAlignment;
+				cell.HorizontalAlignment = horizontalAlignment;
 			}
 		}
 	}
