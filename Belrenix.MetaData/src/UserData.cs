@@ -7,8 +7,6 @@ using System.Linq;
 
 using Belrenix.Common;
 using Belrenix.Common.Xml;
-using St.Interpreter;
-using Belrenix.Common.Core;
 using Belrenix.MetaData.DBXML;
 using System.Globalization;
 

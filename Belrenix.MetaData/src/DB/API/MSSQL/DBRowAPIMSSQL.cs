@@ -3,7 +3,6 @@ using System.Data;
 using System.Reflection;
 
 using Belrenix.Common;
-using Belrenix.Common.Manager;
 using Belrenix.Common.DB;
 using Belrenix.Common.DB.API;
 using Belrenix.Common.DB.API.MSSQL;

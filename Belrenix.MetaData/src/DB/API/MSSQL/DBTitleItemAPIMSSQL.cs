@@ -4,7 +4,6 @@ using Belrenix.Common.DB;
 using Belrenix.Common.DB.API;
 using Belrenix.Common.DB.API.MSSQL;
 using System.Data;
-using Belrenix.Common.Logging;
 using System.Reflection;
 
 namespace Belrenix.MetaData.DB.API.MSSQL
