@@ -321,9 +321,8 @@ namespace Belrenix.MetaData
 					for (int i = 0; i < count; i++)
 					{
 						AdditionalParam param = _list[i];
-						SqlParameter pp = new SqlParameter(param.paramName
+						SqlParameter sqlPar = new SqlParameter(param.paramName
 											, param.type, param.size, param.fieldName);
-											SqlParameter sqlPar = pp;
 						sqlPar.Size = param.size;
 						parameters[i] = sqlPar;
 					}
