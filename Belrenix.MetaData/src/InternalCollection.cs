@@ -45,7 +45,6 @@ namespace Belrenix.MetaData
 			// this runs.
 			for (int i = index + 1; i <= _list.Count; i++)
 			{
-				// pastumiam numeri
 				if (_numToKey.ContainsKey(i))
 				{
 					Key ky = _numToKey[i];
@@ -274,10 +273,10 @@ namespace Belrenix.MetaData
 			for (int i = 0; i < ln; i++)
 			{
 				// Positions holding unkeyed values report the default key.
-				Key kv = default(Key);
+				Key key = default(Key);
 				if (_numToKey.ContainsKey(i))
-					kv = _numToKey[i];
-				yield return new KeyValuePair<Key, T>(kv, _list[i]);
+					key = _numToKey[i];
+				yield return new KeyValuePair<Key, T>(key, _list[i]);
 			}
 		}
 
