@@ -36,7 +36,7 @@ namespace Belrenix.MetaData
 		private string m_defval;
 		#endregion
 
-		#region Сonstructoes
+		#region Constructors
 
 		#region MetaCell(MetaRow row, MetaColumn col)
 		/// <summary>
@@ -172,8 +172,8 @@ namespace Belrenix.MetaData
 			{
 				m_type = CellType.Char;
 				int i = m_frmt.IndexOf('(');
-				int i2 = m_frmt.IndexOf(')', i + 1);
-				string slen = m_frmt.Substring(i + 1, i2 - i - 1);
+				int close = m_frmt.IndexOf(')', i + 1);
+				string slen = m_frmt.Substring(i + 1, close - i - 1);
 				IntLen = Core.ParseInt(slen);
 				DecLen = 0;
 			}
@@ -182,19 +182,19 @@ namespace Belrenix.MetaData
 				{
 					m_type = CellType.Number;
 					int i = m_frmt.IndexOf('(');
-					int i2 = m_frmt.IndexOf(')', i + 1);
-					string sframt = m_frmt.Substring(i + 1, i2 - i - 1);
-					int i3 = sframt.IndexOf(',');
+					int close = m_frmt.IndexOf(')', i + 1);
+					string sfrmt = m_frmt.Substring(i + 1, close - i - 1);
+					int comma = sfrmt.IndexOf(',');
 					IntLen = 0; DecLen = 0;
-					if (i3 >= 0)
+					if (comma >= 0)
 					{
-						string sc = sframt.Substring(0, i3);
-						string sd = sframt.Substring(i3 + 1);
+						string sc = sfrmt.Substring(0, comma);
+						string sd = sfrmt.Substring(comma + 1);
 						IntLen = Core.ParseInt(sc);
 						DecLen = Core.ParseInt(sd);
 					}
 					else
-						IntLen = Core.ParseInt(sframt);
+						IntLen = Core.ParseInt(sfrmt);
 					// A zero integer width falls back to 5 digits.
 					if (IntLen == 0)
 						IntLen = 5;
