@@ -170,7 +170,7 @@ namespace Belrenix.MetaData
         }
 
         /// <summary>
-        /// Признак наличия ошибки качера СТАТИЕ/ПОЛ - ошибка есть.
+        /// Признак наличия ошибки: true - ошибка есть.
         /// </summary>
         private bool bError;
         public bool IsError { get { return bError; } }
