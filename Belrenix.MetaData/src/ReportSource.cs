@@ -131,27 +131,26 @@ namespace Belrenix.MetaData
 		/// </summary>
 		public void Bound(IDBContext context)
 		{
-			int adaptersCount = _adapters.Count;
 			foreach (SqlDataAdapter adapter in _adapters.Values)
 			{
 				if (adapter.SelectCommand!=null)
 				{
-					adapter.SelectCommand.Connection = (SqlConnection)context.Connection;
+					adapter.SelectCommand.Connection = context.Connection;
 					adapter.SelectCommand.Transaction = (SqlTransaction)context.Transaction;
 				}
 				if (adapter.UpdateCommand!=null)
 				{
-					adapter.UpdateCommand.Connection = (SqlConnection)context.Connection;
+					adapter.UpdateCommand.Connection = context.Connection;
 					adapter.UpdateCommand.Transaction = (SqlTransaction)context.Transaction;
 				}
 				if (adapter.InsertCommand!=null)
 				{
-					adapter.InsertCommand.Connection = (SqlConnection)context.Connection;
+					adapter.InsertCommand.Connection = context.Connection;
 					adapter.InsertCommand.Transaction = (SqlTransaction)context.Transaction;
 				}
 				if (adapter.DeleteCommand!=null)
 				{
-					adapter.DeleteCommand.Connection = (SqlConnection)context.Connection;
+					adapter.DeleteCommand.Connection = context.Connection;
 					adapter.DeleteCommand.Transaction = (SqlTransaction)context.Transaction;
 				}
 			}
@@ -162,7 +161,6 @@ namespace Belrenix.MetaData
 		/// </summary>
 		public void Unbound()
 		{
-			int adaptersCount = _adapters.Count;
 			foreach (SqlDataAdapter adapter in _adapters.Values)
 			{
 				if (adapter.SelectCommand != null)
