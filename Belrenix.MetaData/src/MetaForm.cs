@@ -444,7 +444,6 @@ namespace Belrenix.MetaData
             data.Clear = true;
             if (calcErrors)
                 context["addControlInfo"] = "Отменено выполнения контроля с данными предыдущих периодов в связи с изменением формы";
-            return;
         }
 
         public void RenderHTML(NameValueCollection param, XmlTextWriter writer,

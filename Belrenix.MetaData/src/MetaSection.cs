@@ -209,11 +209,9 @@ namespace Belrenix.MetaData
 			{
 				writer.WriteStartElement("row");
 				writer.WriteAttributeString("type", "header");
-				int colIndex = 0;
 				foreach (MetaColumn column in columns)
 				{
 					column.RenderHeader(writer, j);
-					colIndex++;
 				}
 				writer.WriteEndElement();
 			}
