@@ -300,7 +300,7 @@ namespace Belrenix.MetaData
 						writer.WriteAttributeString("dic", m_spr);
 						// Validation type 5 makes the dictionary depend on another cell, which is
 						// named only when it lies in the same section.
-						if (m_vldtype == 5)
+						if (m_vldtype == (int)ValidateType.SemiStrict)
 						{
 							writer.WriteAttributeString("depend", "true");
 							MetaDicExpressionCell dicExpr = _dicExpr as MetaDicExpressionCell;
@@ -365,10 +365,10 @@ namespace Belrenix.MetaData
 			m_vld = cell.Validation;
 			m_vldtype = cell.ValidateTypeCode;
             // A validation expression with type 1 is promoted to the dependent-dictionary type 5.
-            if (!string.IsNullOrEmpty(m_vld) && m_vldtype == 1)
-                m_vldtype = 5;
+            if (!string.IsNullOrEmpty(m_vld) && m_vldtype == (int)ValidateType.References)
+                m_vldtype = (int)ValidateType.SemiStrict;
 
-			if (m_vldtype == 5)
+			if (m_vldtype == (int)ValidateType.SemiStrict)
 				_dicExpr = MetaDicExpression.Create(m_row.Section.Form, m_vld);
 			_bSet = true;
 		}
