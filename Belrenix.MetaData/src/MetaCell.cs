@@ -36,7 +36,7 @@ namespace Belrenix.MetaData
 		private string m_defval;
 		#endregion
 
-		#region Сonstructoes
+		#region Constructors
 
 		#region MetaCell(MetaRow row, MetaColumn col)
 		/// <summary>
@@ -50,7 +50,7 @@ namespace Belrenix.MetaData
 			m_col = col;
 			m_spr = "";
 			m_typeInp = 1;
-			if (m_row != null && m_col != null && m_col.Type == MetaColumn.ColumnType.Specification && m_row != null && (m_row.Type != RowType.Input))
+			if (m_row != null && m_col != null && m_col.Type == MetaColumn.ColumnType.Specification && m_row != null && (m_row.Type != MetaRow.RowType.Multy))
 				m_typeInp = 0;
 			m_vldtype = 0;
 			m_vld = "";
@@ -172,8 +172,8 @@ namespace Belrenix.MetaData
 			{
 				m_type = CellType.Char;
 				int i = m_frmt.IndexOf('(');
-				int i2 = m_frmt.IndexOf(')', i + 1);
-				string slen = m_frmt.Substring(i + 1, i2 - i - 1);
+				int close = m_frmt.IndexOf(')', i + 1);
+				string slen = m_frmt.Substring(i + 1, close - i - 1);
 				IntLen = Core.ParseInt(slen);
 				DecLen = 0;
 			}
@@ -182,19 +182,19 @@ namespace Belrenix.MetaData
 				{
 					m_type = CellType.Number;
 					int i = m_frmt.IndexOf('(');
-					int i2 = m_frmt.IndexOf(')', i + 1);
-					string sframt = m_frmt.Substring(i + 1, i2 - i - 1);
-					int i3 = sframt.IndexOf(',');
+					int close = m_frmt.IndexOf(')', i + 1);
+					string sfrmt = m_frmt.Substring(i + 1, close - i - 1);
+					int comma = sfrmt.IndexOf(',');
 					IntLen = 0; DecLen = 0;
-					if (i3 >= 0)
+					if (comma >= 0)
 					{
-						string sc = sframt.Substring(0, i3);
-						string sd = sframt.Substring(i3 + 1);
+						string sc = sfrmt.Substring(0, comma);
+						string sd = sfrmt.Substring(comma + 1);
 						IntLen = Core.ParseInt(sc);
 						DecLen = Core.ParseInt(sd);
 					}
 					else
-						IntLen = Core.ParseInt(sframt);
+						IntLen = Core.ParseInt(sfrmt);
 					// A zero integer width falls back to 5 digits.
 					if (IntLen == 0)
 						IntLen = 5;
@@ -300,7 +300,7 @@ namespace Belrenix.MetaData
 						writer.WriteAttributeString("dic", m_spr);
 						// Validation type 5 makes the dictionary depend on another cell, which is
 						// named only when it lies in the same section.
-						if (m_vldtype == 5)
+						if (m_vldtype == (int)ValidateType.SemiStrict)
 						{
 							writer.WriteAttributeString("depend", "true");
 							MetaDicExpressionCell dicExpr = _dicExpr as MetaDicExpressionCell;
@@ -359,16 +359,16 @@ namespace Belrenix.MetaData
 				m_frmt = "N(15,2)";
 			ParseFrmt();
 			m_typeInp = cell.InputTypeCode;
-			if (m_col.Type == MetaColumn.ColumnType.Specification && m_row != null && (m_row.Type != RowType.Input))
+			if (m_col.Type == MetaColumn.ColumnType.Specification && m_row != null && (m_row.Type != MetaRow.RowType.Multy))
 				m_typeInp = 0;
 			m_defval = cell.DefaultValue;
 			m_vld = cell.Validation;
 			m_vldtype = cell.ValidateTypeCode;
             // A validation expression with type 1 is promoted to the dependent-dictionary type 5.
-            if (!string.IsNullOrEmpty(m_vld) && m_vldtype == 1)
-                m_vldtype = 5;
+            if (!string.IsNullOrEmpty(m_vld) && m_vldtype == (int)ValidateType.References)
+                m_vldtype = (int)ValidateType.SemiStrict;
 
-			if (m_vldtype == 5)
+			if (m_vldtype == (int)ValidateType.SemiStrict)
 				_dicExpr = MetaDicExpression.Create(m_row.Section.Form, m_vld);
 			_bSet = true;
 		}
@@ -386,7 +386,7 @@ namespace Belrenix.MetaData
 			MetaCell cell = cellExpr.Cell;
 			if (cell.Section == this.Section)
 			{
-				if (this.m_row.Type == RowType.Input && cell.m_row == this.m_row)
+				if (this.m_row.Type == MetaRow.RowType.Multy && cell.m_row == this.m_row)
 				{
 					// On input rows the posted field repeats per line, so index picks this line's
 					// value.

@@ -457,7 +457,7 @@ namespace Belrenix.MetaData
 			if(this.Type == MetaData.MetaRow.RowType.Multy)
 			{
 				// чистим все значения в списке
-				data.DropMutyValue(this);
+				data.DropMultyValue(this);
 				// инициализация списка значений
 				llkeys = new List<string[]>();
 				// перебираем все ключи спецификаций
@@ -489,19 +489,19 @@ namespace Belrenix.MetaData
 				{
 					// проверяем - есть ли значения в указанном наборе спецификаций
 					// если есть хоть одно непустое то продолжаем, так как считаем что пустой блок пустой
-					bool empt = false;
+					bool hasValue = false;
 					foreach (string i_key in key)
 					{
 						if (i_key != null && i_key.Trim() != "")
 						{
-							empt = true;
+							hasValue = true;
 							break;
 						}
 					}
 	
 					// если блок пустой проставляем обязательность заполнвения всех спецификаций
 					// иначе пропускаем этот цикл
-					if (empt)
+					if (hasValue)
 					{
 						string section_code = this.Section.Kod.ToString();
 						int j = 0;
@@ -554,7 +554,7 @@ namespace Belrenix.MetaData
 
 					// Обработка колонок, не принадлежащих бреронзированной спецификации !
 					if (Type == MetaData.MetaRow.RowType.Multy
-						&& col.Type == MetaData.MetaColumn.ColumnType.Column)
+						&& col.Type == MetaData.MetaColumn.ColumnType.Value)
 					{
 						string[] vals = post.GetValues("data_" + sec + "_" + row + "_" + form.GetObjectIndex(col));
 						if (vals != null)
@@ -628,7 +628,7 @@ namespace Belrenix.MetaData
 							if (kol.Type != MetaColumn.ColumnType.Specification)
 							// пропускам спецификации, они заполнены
 							{
-								if (kol.Type == MetaColumn.ColumnType.Column)
+								if (kol.Type == MetaColumn.ColumnType.Value)
 								//начитываем колонки только
 								{
 									MetaCell cel = m_cells[kol.KodName];
@@ -663,7 +663,7 @@ namespace Belrenix.MetaData
 							//пропускам первые 2 спецификации имя и код
 							{
 								MetaCell cel = m_cells[kol.KodName];
-								bool Update = false;
+								bool store = false;
 								if (kol.Type == MetaColumn.ColumnType.Specification)
 								{
 									int snum=m_parent.GetSpecIndex(kol, this);
@@ -673,14 +673,14 @@ namespace Belrenix.MetaData
 										// Specification values come from the key and are checked
 										// but never stored here; they are stored as part of the
 										// key.
-										Update = false;
+										store = false;
 									}
 									else
 									{
 										val = "";
 									}
 								}
-								else if (kol.Type == MetaColumn.ColumnType.Column)
+								else if (kol.Type == MetaColumn.ColumnType.Value)
 								//начитываем колонки только
 								{
 									UserData.MultyValue mulval = (UserData.MultyValue)cel.GetValue(data);
@@ -691,14 +691,14 @@ namespace Belrenix.MetaData
 									else
 										val="";
 									// Read-only columns are checked but not written back.
-									Update = !cel.IsReadOnly;
+									store = !cel.IsReadOnly;
 								}
 								//если колонки не пустые делаем проверку достоверности
 								//останавливаемся если проверка пройдена
 
 								if (cel.CheckValue(context, ref val, data, out error_msg_parse, cel.GetDependValue(data, post, j)))
 								{
-									if (Update)
+									if (store)
 										data.Update(m_parent.Kod, this.Kod, kol.Kod, val, current_key, true);
 								}
 								else
@@ -725,12 +725,7 @@ namespace Belrenix.MetaData
 
 		public enum RowType
 		{
-			Multy=0,Fix=1,Const=2,Unknown=3,
-			Many=Multy,Optimize=Multy,Input=Multy,Grv=Multy,Normal=Multy
-		}
-		public static class MetaRowType
-		{
-			public const RowType Data = RowType.Multy;
+			Multy=0,Fix=1,Const=2,Unknown=3
 		}
 		#endregion
 
@@ -790,15 +785,5 @@ namespace Belrenix.MetaData
 			}
 		}
 		#endregion
-	}
-
-	/// <summary>
-	/// The row kinds that MetaCell and MetaFormRowText name without their class: both are the
-	/// multi-line row, whose specification cells take input and whose row text follows them.
-	/// </summary>
-	internal static class RowType
-	{
-		public const MetaRow.RowType Input = MetaRow.RowType.Multy;
-		public const MetaRow.RowType Grv = MetaRow.RowType.Multy;
 	}
 }
