@@ -39,62 +39,62 @@ namespace St.Controls.Processor
 		/// specific, or when the first section has no spec columns. Setting _plan.Error and
 		/// returning false means no SumType entry matched.
 		/// </summary>
-		private bool CheckTipf(AddressVarianceInfo mainVariance, ScalarExpression el1, ScalarExpression el2)
+		private bool CheckTipf(AddressVarianceInfo mainVariance, ScalarExpression left, ScalarExpression right)
 		{
 			bool res = true;
-			bool IsConstant = false;
+			bool isConstant = false;
 
-			AddressExplane explane1 = null;
-			AddressExplane explane2 = null;
-			AddressExplane explane = null;
+			AddressExplanation leftExplanation = null;
+			AddressExplanation rightExplanation = null;
+			AddressExplanation explanation = null;
 
-			if (el1 is ConstantExpression)
+			if (left is ConstantExpression)
 			{
-				IsConstant = true;
+				isConstant = true;
 
 				// The side that is not a constant must already be in _map, so its Accept has to
 				// run before this method is called.
-				AddressVarianceInfo el2V = _map[el2];
-				int indx2 = el2V.Items.Count > 0 ? el2V.Items[0] : -1;
+				AddressVarianceInfo rightVariance = _map[right];
+				int rightIndex = rightVariance.Items.Count > 0 ? rightVariance.Items[0] : -1;
 
-				explane = indx2 >= 0 ? _plan.Explanes[indx2] : null;
-				explane2 = explane;
+				explanation = rightIndex >= 0 ? _plan.Explanations[rightIndex] : null;
+				rightExplanation = explanation;
 			}
-			else if (el2 is ConstantExpression)
+			else if (right is ConstantExpression)
 			{
-				IsConstant = true;
+				isConstant = true;
 
-				AddressVarianceInfo el1V = _map[el1];
-				int indx1 = el1V.Items.Count > 0 ? el1V.Items[0] : -1;
+				AddressVarianceInfo leftVariance = _map[left];
+				int leftIndex = leftVariance.Items.Count > 0 ? leftVariance.Items[0] : -1;
 
-				explane = indx1 >= 0 ? _plan.Explanes[indx1] : null;
-				explane1 = explane;
+				explanation = leftIndex >= 0 ? _plan.Explanations[leftIndex] : null;
+				leftExplanation = explanation;
 			}
-			else if (!(el1 is ConstantExpression) && !(el2 is ConstantExpression))
+			else if (!(left is ConstantExpression) && !(right is ConstantExpression))
 			{
-				AddressVarianceInfo el1V = _map[el1];
-				AddressVarianceInfo el2V = _map[el2];
+				AddressVarianceInfo leftVariance = _map[left];
+				AddressVarianceInfo rightVariance = _map[right];
 
-				int indx1 = el1V.Items.Count > 0 ? el1V.Items[0] : -1;
-				int indx2 = el2V.Items.Count > 0 ? el2V.Items[0] : -1;
+				int leftIndex = leftVariance.Items.Count > 0 ? leftVariance.Items[0] : -1;
+				int rightIndex = rightVariance.Items.Count > 0 ? rightVariance.Items[0] : -1;
 
-				explane1 = indx1 >= 0 ? _plan.Explanes[indx1] : null;
-				explane2 = indx2 >= 0 ? _plan.Explanes[indx2] : null;
+				leftExplanation = leftIndex >= 0 ? _plan.Explanations[leftIndex] : null;
+				rightExplanation = rightIndex >= 0 ? _plan.Explanations[rightIndex] : null;
 			}
 
 			/* вычисление FormulaType. */
 			string key = "";
-			if (explane1 != null && explane1.Rows.Count == 1) key += "N";
+			if (leftExplanation != null && leftExplanation.Rows.Count == 1) key += "N";
 			else
 				key += "C";
-			if (explane2 != null && explane2.Rows.Count == 1) key += "N";
+			if (rightExplanation != null && rightExplanation.Rows.Count == 1) key += "N";
 			else
 				key += "C";
 
-			if (explane1 != null && explane1.Columns.Count == 1) key += "N";
+			if (leftExplanation != null && leftExplanation.Columns.Count == 1) key += "N";
 			else
 				key += "C";
-			if (explane2 != null && explane2.Columns.Count == 1) key += "N";
+			if (rightExplanation != null && rightExplanation.Columns.Count == 1) key += "N";
 			else
 				key += "C";
 
@@ -116,7 +116,7 @@ namespace St.Controls.Processor
 			{
 				// A sum compared against a constant yields one total, so no row or column grouping
 				// applies.
-				if (el1 is ConstantExpression || el2 is ConstantExpression)
+				if (left is ConstantExpression || right is ConstantExpression)
 				{
 					mainVariance.Tipf = FormulaType.None;
 				}
@@ -125,27 +125,27 @@ namespace St.Controls.Processor
 
 			/* вычисление NeedSPU . */
 			int countsSPU = 0;
-			if (!IsConstant)
+			if (!isConstant)
 			{
-				if (explane1 != null && explane2 != null)
+				if (leftExplanation != null && rightExplanation != null)
 				{
-					for (int i = 0; i < Math.Min(explane1.Specifics.Count, explane2.Specifics.Count); i++)
+					for (int i = 0; i < Math.Min(leftExplanation.Specifics.Count, rightExplanation.Specifics.Count); i++)
 					{
 						// The && binds tighter than ||. The Sum test therefore limits only the
 						// second alternative, not the first.
-						if ((explane1.Specifics[i] == explane2.Specifics[i] && explane2.Specifics[i] != null && explane2.Specifics[i].IsSingleRef == false)
-						   || (explane1.Specifics[i] != explane2.Specifics[i] && explane1.Specifics[i]?.IsSingleRef == false &&
-							   explane2.Specifics[i]?.IsSingleRef == false) && (mainVariance.Sum == false))
+						if ((leftExplanation.Specifics[i] == rightExplanation.Specifics[i] && rightExplanation.Specifics[i] != null && rightExplanation.Specifics[i].IsSingleRef == false)
+						   || (leftExplanation.Specifics[i] != rightExplanation.Specifics[i] && leftExplanation.Specifics[i]?.IsSingleRef == false &&
+							   rightExplanation.Specifics[i]?.IsSingleRef == false) && (mainVariance.Sum == false))
 							countsSPU++;
 					}
 				}
 				if (countsSPU == 0) res = false;
 			}
-			else if (explane != null)
+			else if (explanation != null)
 			{
-				for (int i = 0; i < explane.Specifics.Count; i++)
+				for (int i = 0; i < explanation.Specifics.Count; i++)
 				{
-					if (explane.Specifics != null && explane.Specifics[i]?.IsSingleRef == false)
+					if (explanation.Specifics != null && explanation.Specifics[i]?.IsSingleRef == false)
 						countsSPU++;
 				}
 				if (countsSPU == 0) res = false;// Warning
@@ -196,8 +196,8 @@ namespace St.Controls.Processor
 		{
 			int addressindex = _plan.Add(expression);
 			variance.Items.Add(addressindex);
-			var explane = _plan.Explanes[addressindex];
-			variance.ListRazdel.Add(explane.Section);
+			var explanation = _plan.Explanations[addressindex];
+			variance.ListRazdel.Add(explanation.Section);
 			// The spec count always comes from the first section added, not the latest one.
 			if (variance.ListRazdel.Count > 0)
 				variance.SpecCount = _plan.Form.GetSpecColumnCount(variance.ListRazdel[0]);
@@ -355,7 +355,7 @@ namespace St.Controls.Processor
 					// group number is not in this list are dropped.
 					List<long> stGrs = new List<long>();
 
-					Func<AddressExplane, IList<long>> stGrPropGetter = null;
+					Func<AddressExplanation, IList<long>> stGrPropGetter = null;
 					if (mainVariance.Tipf == FormulaType.Columns)
 					{
 						stGrPropGetter = c => c.Columns;
@@ -368,7 +368,7 @@ namespace St.Controls.Processor
 					if (stGrPropGetter != null)
 						foreach (int item in mainVariance.Items)
 						{
-							stGrs.AddRange(stGrPropGetter(_plan.Explanes[item]));
+							stGrs.AddRange(stGrPropGetter(_plan.Explanations[item]));
 						}
 
 					_plan.Func = DelegateGenerator.FinalOtherSelect(select3, select23, stGrs, dsb);
@@ -849,24 +849,24 @@ namespace St.Controls.Processor
 			/// A cell matches when its section, row and column all lie in the explanation and each
 			/// specific it has is accepted. Only the shorter of the two specific lists is compared.
 			/// </summary>
-			static bool CheckSourceRow(SourceRow row, AddressExplane explane)
+			static bool CheckSourceRow(SourceRow row, AddressExplanation explanation)
 			{
-				if (row.Section != explane.Section) return false;
-				if (explane.Rows.Contains(row.Row) == false) return false;
-				if (explane.Columns.Contains(row.Column) == false) return false;
-				if (explane.Specifics != null && row.Specifics != null)
-					for (int i = 0; i < Math.Min(explane.Specifics.Count, row.Specifics.Length); i++)
+				if (row.Section != explanation.Section) return false;
+				if (explanation.Rows.Contains(row.Row) == false) return false;
+				if (explanation.Columns.Contains(row.Column) == false) return false;
+				if (explanation.Specifics != null && row.Specifics != null)
+					for (int i = 0; i < Math.Min(explanation.Specifics.Count, row.Specifics.Length); i++)
 					{
-						if (explane.Specifics[i].IsAccept(row.Specifics[i]) == false) return false;
+						if (explanation.Specifics[i].IsAccept(row.Specifics[i]) == false) return false;
 					}
 				return true;
 			}
 
-			static bool CheckSourceRow(SourceRow row, IEnumerable<AddressExplane> explanes)
+			static bool CheckSourceRow(SourceRow row, IEnumerable<AddressExplanation> explanations)
 			{
-				foreach (var explane in explanes)
+				foreach (var explanation in explanations)
 				{
-					if (CheckSourceRow(row, explane))
+					if (CheckSourceRow(row, explanation))
 						return true;
 				}
 
@@ -902,7 +902,7 @@ namespace St.Controls.Processor
                         // loop variable.
                         long localSection = section;
 
-					    AddressExplane[] explanes = plan.Explanes
+					    AddressExplanation[] explanations = plan.Explanations
 					           .Where(c => c.Section == localSection)
 					           .ToArray();
 
@@ -917,14 +917,14 @@ namespace St.Controls.Processor
 					                              Column = c.Column,
 					                              Value = c.Value,
 					                              Specifics = GetFullSpecifics(c.Specifics, maxSP)
-					                          }).Where(c => CheckSourceRow(c, explanes));
+					                          }).Where(c => CheckSourceRow(c, explanations));
 
 						if (dsb != null)
 						{
-							string explanesStr = explanes.ToString(",");
+							string explanationsStr = explanations.ToString(",");
 							dsb[selectorTemplate] =
 							string.Format("report.GetReportItems({0}) \r\n\t.Select(c => new SourceRow {{ \r\n\t\t\tPeriod = 1,\r\n\t\t\tSection = c.Section, \r\n\t\t\tRow = c.Row, \r\n\t\t\tColumn = c.Column, \r\n\t\t\tValue = c.Value, \r\n\t\t\tSpecifics = GetFullSpecifics(c.Specifics, {1})\t}}) \r\n \t.Where(c => CheckSourceRow(c, [{2}]))"
-								, localSection, maxSP, explanesStr);
+								, localSection, maxSP, explanationsStr);
 						}
 
 					    loaclList.Add(selectorTemplate);
@@ -935,10 +935,10 @@ namespace St.Controls.Processor
 				// from the report still produce a group.
 				if (!specifics)
 				{
-					Func<IReportInfo, IEnumerable<SourceRow>> tmpRes = report => form.Where(c => CheckSourceRow(c, plan.Explanes));
+					Func<IReportInfo, IEnumerable<SourceRow>> tmpRes = report => form.Where(c => CheckSourceRow(c, plan.Explanations));
 
 					if (dsb != null)
-						dsb[tmpRes] = string.Format("form.Where(c => CheckSourceRow(c, [{0}]))", plan.Explanes.ToString(","));
+						dsb[tmpRes] = string.Format("form.Where(c => CheckSourceRow(c, [{0}]))", plan.Explanations.ToString(","));
 					loaclList.Add(tmpRes);
 
 				}
@@ -1044,7 +1044,7 @@ namespace St.Controls.Processor
 						// A cell adds to every address it matches, so overlapping addresses each
 						// count it.
 						for (int i = 0; i < addressCount; i++)
-							if (CheckSourceRow(sourceItem, plan.Explanes[i])
+							if (CheckSourceRow(sourceItem, plan.Explanations[i])
 								&& (sourceItem.Period - 1) == plan.Addresses[i].Lag)
 							{
 								res.Values[i] += sourceItem.Value;
@@ -1057,18 +1057,18 @@ namespace St.Controls.Processor
 				if (dsb != null)
 				{
 					string str = string.Format(@"delegate(IGrouping<GroupKey, SourceRow> selectorSource) {{ 
-	var explanes=new []{{{2}}}; 
+	var explanations=new []{{{2}}}; 
 	var res = new CalcRow({0}) {{ Typf = {1}, StGr = selectorSource.Key.StGr, Specifics = selectorSource.Key.Specifics }}; 
 	foreach (var sourceItem in selectorSource) {{ 
 		for (var i = 0; i < {0}; i++) {{ 
-			if (CheckSourceRow(sourceItem, explanes[i]) && sourceItem.Period - 1 == plan.Addresses[i].Lag) {{ 
+			if (CheckSourceRow(sourceItem, explanations[i]) && sourceItem.Period - 1 == plan.Addresses[i].Lag) {{ 
 				res.Values[i] += sourceItem.Value; 
  			}} 
 		}} 
 	}} 
 	return res; 
 }};"
-						, addressCount, typf, plan.Explanes.ToString(", "));
+						, addressCount, typf, plan.Explanations.ToString(", "));
 					dsb[selector] = str;
 				}
 				Func<IReportInfo, IEnumerable<CalcRow>> resSql = report => source(report)

@@ -11,7 +11,7 @@ namespace St.Controls.Processor
     /// </summary>
     class ExecutionPlan
     {
-        readonly List<AddressExplane> _explanes = new List<AddressExplane>();
+        readonly List<AddressExplanation> _explanations = new List<AddressExplanation>();
         readonly List<AddressExpression> _adresses = new List<AddressExpression>();
         readonly Dictionary<string, int> _addressesNum = new Dictionary<string, int>();
         /// <summary>
@@ -49,7 +49,7 @@ namespace St.Controls.Processor
 
         /// <summary>
         /// Returns the existing index when an address with the same text was already added, so a
-        /// cell used twice in a formula occupies one slot. Explanes stays parallel to Addresses.
+        /// cell used twice in a formula occupies one slot. Explanations stays parallel to Addresses.
         /// </summary>
         public int Add(AddressExpression address)
         {
@@ -59,7 +59,7 @@ namespace St.Controls.Processor
                 int next = _adresses.Count;
                 _adresses.Add(address);
                 _addressesNum.Add(txt, next);
-                _explanes.Add(new AddressExplane(this, address));
+                _explanations.Add(new AddressExplanation(this, address));
                 return next;
             }
             return _addressesNum[txt];
@@ -73,11 +73,11 @@ namespace St.Controls.Processor
             }
         }
 
-        public IList<AddressExplane> Explanes
+        public IList<AddressExplanation> Explanations
         {
             get
             {
-                return _explanes;
+                return _explanations;
             }
         }
 

@@ -8,9 +8,9 @@ using St.Controls.Processor.Tools;
 namespace St.Controls.Processor
 {
 	/// <summary>
-	/// Provides functionality for explaneting address expression 
+	/// Provides functionality for explaining an address expression
 	/// </summary>
-	class AddressExplane
+	class AddressExplanation
 	{
 		private long _section;
 		private List<long> _rows;
@@ -38,7 +38,7 @@ namespace St.Controls.Processor
 		/// </summary>
 		/// <param name="plan">Execution plan</param>
 		/// <param name="address">Address expression</param>
-		public AddressExplane(ExecutionPlan plan, AddressExpression address)
+		public AddressExplanation(ExecutionPlan plan, AddressExpression address)
 		{
 			_address = address;
 			RefListVisitor<long> v = new RefListVisitor<long>();
