@@ -221,12 +221,12 @@ namespace St.Controls.Processor
 		/// </summary>
 		private static string[] GetFullSpecifics(string[] spec, int maxSP)
 		{
-			var row = spec != null ? spec.Length : 0;
+			var specLength = spec != null ? spec.Length : 0;
 
 			string[] res = new string[maxSP];
-			for (int i = 0; i < row; i++)
+			for (int i = 0; i < specLength; i++)
 				res[i] = spec[i];
-			for (int i = row; i < maxSP; i++)
+			for (int i = specLength; i < maxSP; i++)
 				res[i] = "0";
 			return res;
 		}
@@ -238,9 +238,9 @@ namespace St.Controls.Processor
 		IEnumerable<SourceRow> GetFormStruct()
 		{
 			List<SourceRow> result = new List<SourceRow>();
-			var fullListSctions = GetFullSectionList();
+			var fullSectionList = GetFullSectionList();
 
-			foreach (long section in fullListSctions)
+			foreach (long section in fullSectionList)
 				foreach (long row in _plan.Form.GetRows(section))
 					foreach (long column in _plan.Form.GetColumns(section))
 					{
@@ -291,12 +291,12 @@ namespace St.Controls.Processor
 
 				var mainVariance = _map[expression.MainItem.Rule];
 
-				var fullListSctions = GetFullSectionList();
+				var fullSectionList = GetFullSectionList();
 				// The widest section sets the specifics width, so rows from every section pad to
 				// the same length and group keys compare equal.
-				long rowIndexMaxSpec = GetMaxSpec(fullListSctions);
+				long rowIndexMaxSpec = GetMaxSpec(fullSectionList);
 				int ncol = _plan.Form.GetSpecColumnCount(rowIndexMaxSpec);
-				var formStuct = GetFormStruct();
+				var formStruct = GetFormStruct();
 
 				// This stays null, so no text description of the delegates is built. Every dsb
 				// branch below is skipped.
@@ -306,10 +306,10 @@ namespace St.Controls.Processor
 				var select1 = DelegateGenerator.CreateSelect1(
 					false,
 					createLag || mainVariance.MaxLag > 0,
-					formStuct,
+					formStruct,
 					_plan,
 					mainVariance,
-					fullListSctions,
+					fullSectionList,
 					ncol,
 					dsb);
 
@@ -331,10 +331,10 @@ namespace St.Controls.Processor
 					var select21 = DelegateGenerator.CreateSelect1(
 						true,
 						createLag || mainVariance.MaxLag > 0,
-						formStuct,
+						formStruct,
 						_plan,
 						mainVariance,
-						fullListSctions,
+						fullSectionList,
 						ncol,
 						dsb);
 
@@ -766,7 +766,7 @@ namespace St.Controls.Processor
 
 			public long StGr { get; set; }
 
-			public FormulaType Typf { get; set; }
+			public FormulaType Tipf { get; set; }
 		}
 
 		/// <summary>
@@ -887,11 +887,11 @@ namespace St.Controls.Processor
 				Func<IReportInfo, IEnumerable<SourceRow>> resFun;
 
 				bool specifics = false;
-				List<Func<IReportInfo, IEnumerable<SourceRow>>> loaclList = new List<Func<IReportInfo, IEnumerable<SourceRow>>>();
+				List<Func<IReportInfo, IEnumerable<SourceRow>>> selectors = new List<Func<IReportInfo, IEnumerable<SourceRow>>>();
 				foreach (long section in fullListSection)
 				{
-					int SpecCount = plan.Form.GetSpecColumnCount(section);
-					if (SpecCount > 0)
+					int specCount = plan.Form.GetSpecColumnCount(section);
+					if (specCount > 0)
 						specifics = true;
 
 					// In clause mode the rule pipeline reads only its own sections; the clause
@@ -927,7 +927,7 @@ namespace St.Controls.Processor
 								, localSection, maxSP, explanationsStr);
 						}
 
-					    loaclList.Add(selectorTemplate);
+					    selectors.Add(selectorTemplate);
 					}
 				}
 
@@ -935,23 +935,23 @@ namespace St.Controls.Processor
 				// from the report still produce a group.
 				if (!specifics)
 				{
-					Func<IReportInfo, IEnumerable<SourceRow>> tmpRes = report => form.Where(c => CheckSourceRow(c, plan.Explanations));
+					Func<IReportInfo, IEnumerable<SourceRow>> formSelector = report => form.Where(c => CheckSourceRow(c, plan.Explanations));
 
 					if (dsb != null)
-						dsb[tmpRes] = string.Format("form.Where(c => CheckSourceRow(c, [{0}]))", plan.Explanations.ToString(","));
-					loaclList.Add(tmpRes);
+						dsb[formSelector] = string.Format("form.Where(c => CheckSourceRow(c, [{0}]))", plan.Explanations.ToString(","));
+					selectors.Add(formSelector);
 
 				}
 
-				resFun = report => Tool.Unoin(loaclList.Select(c => c(report)));
+				resFun = report => Tool.Union(selectors.Select(c => c(report)));
 
 				if (dsb != null)
 				{
 					StringBuilder unionStr = new StringBuilder();
-					for (int i = 0; i < loaclList.Count; i++)
+					for (int i = 0; i < selectors.Count; i++)
 					{
 						if (i != 0) unionStr.Append("\r\n.Union(\r\n");
-						unionStr.Append(dsb[loaclList[i]]);
+						unionStr.Append(dsb[selectors[i]]);
 						if (i != 0) unionStr.Append(")");
 					}
 					dsb[resFun] = unionStr.ToString();
@@ -978,7 +978,7 @@ namespace St.Controls.Processor
 						if (prev == null)
 							return localSql(report);
 						else
-							return Tool.Unoin(new IEnumerable<SourceRow>[] { localSql(report), previtems(prev) });
+							return Tool.Union(new IEnumerable<SourceRow>[] { localSql(report), previtems(prev) });
 					};
 					if (dsb != null)
 					{
@@ -1027,14 +1027,14 @@ namespace St.Controls.Processor
 					dsb[keySelector] = keySelectorStr;
 				}
 
-				var typf = mainVariance.Tipf;
+				var tipf = mainVariance.Tipf;
 				int addressCount = plan.Addresses.Count;
 
 				Func<IGrouping<GroupKey, SourceRow>, CalcRow> selector = selectorSource =>
 				{
 					CalcRow res = new CalcRow(addressCount)
 					{
-						Typf = typf,
+						Tipf = tipf,
 						StGr = selectorSource.Key.StGr,
 						Specifics = selectorSource.Key.Specifics,
 					};
@@ -1058,7 +1058,7 @@ namespace St.Controls.Processor
 				{
 					string str = string.Format(@"delegate(IGrouping<GroupKey, SourceRow> selectorSource) {{ 
 	var explanations=new []{{{2}}}; 
-	var res = new CalcRow({0}) {{ Typf = {1}, StGr = selectorSource.Key.StGr, Specifics = selectorSource.Key.Specifics }}; 
+	var res = new CalcRow({0}) {{ Tipf = {1}, StGr = selectorSource.Key.StGr, Specifics = selectorSource.Key.Specifics }}; 
 	foreach (var sourceItem in selectorSource) {{ 
 		for (var i = 0; i < {0}; i++) {{ 
 			if (CheckSourceRow(sourceItem, explanations[i]) && sourceItem.Period - 1 == plan.Addresses[i].Lag) {{ 
@@ -1068,7 +1068,7 @@ namespace St.Controls.Processor
 	}} 
 	return res; 
 }};"
-						, addressCount, typf, plan.Explanations.ToString(", "));
+						, addressCount, tipf, plan.Explanations.ToString(", "));
 					dsb[selector] = str;
 				}
 				Func<IReportInfo, IEnumerable<CalcRow>> resSql = report => source(report)
@@ -1097,7 +1097,7 @@ namespace St.Controls.Processor
 					{
 						Specifics = sourceItem.Specifics,
 						StGr = sourceItem.StGr,
-						Tipf = sourceItem.Typf,
+						Tipf = sourceItem.Tipf,
 						Left = calc.Left,
 						Right = calc.Right,
 						ClauseRes = calc.ClauseResult,
@@ -1108,7 +1108,7 @@ namespace St.Controls.Processor
 				if (dsb != null)
 					dsb[selector] = string.Format(@"delegate(CalcRow sourceItem, Calculator calc) {{ 
 	calc.Calculate(sourceItem.Values, {0}, {1}); 
-	return new ProtocolRow {{ Specifics = sourceItem.Specifics, StGr = sourceItem.StGr, Tipf = sourceItem.Typf, Left = calc.Left, Right = calc.Right, ClauseRes = calc.ClauseResult, RuleRes = calc.RuleResult }}; 
+	return new ProtocolRow {{ Specifics = sourceItem.Specifics, StGr = sourceItem.StGr, Tipf = sourceItem.Tipf, Left = calc.Left, Right = calc.Right, ClauseRes = calc.ClauseResult, RuleRes = calc.RuleResult }}; 
 }}", ignoreClause, onlyClause);
 
 				Func<IReportInfo, Calculator, IEnumerable<ProtocolRow>> resSql = (report, calc) => source(report)

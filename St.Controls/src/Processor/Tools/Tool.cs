@@ -61,9 +61,9 @@ namespace St.Controls.Processor.Tools
                 ICollection<R> collection = source as ICollection<R>;
                 if (collection != null)
                 {
-                    R[] array2 = new R[collection.Count];
-                    collection.CopyTo(array2, 0);
-                    return array2;
+                    R[] copy = new R[collection.Count];
+                    collection.CopyTo(copy, 0);
+                    return copy;
                 }
                 list = new List<R>(source);
             }
@@ -81,7 +81,7 @@ namespace St.Controls.Processor.Tools
         /// NullReferenceException. The separator goes only between items, so { 1, 2, 3 } with ", "
         /// gives "1, 2, 3". An empty source gives "".
         /// </summary>
-        public static string ToString<T>(this IEnumerable<T> source, string sepataror, Func<T, string> converter)
+        public static string ToString<T>(this IEnumerable<T> source, string separator, Func<T, string> converter)
         {
             IEnumerable<string> stringSource = converter == null ? Convert(source, delegate(T c) { return c.ToString(); }) : Convert(source, converter);
 
@@ -91,7 +91,7 @@ namespace St.Controls.Processor.Tools
             {
                 if (isAppended)
                 {
-                    builder.Append(sepataror);
+                    builder.Append(separator);
                 }
                 builder.Append(item);
                 isAppended = true;
@@ -259,15 +259,15 @@ namespace St.Controls.Processor.Tools
         }
 
 
-        public static IEnumerable<T> Unoin<T>(params IEnumerable<T>[] source)
+        public static IEnumerable<T> Union<T>(params IEnumerable<T>[] source)
         {
-            return Unoin((IEnumerable<IEnumerable<T>>)source);
+            return Union((IEnumerable<IEnumerable<T>>)source);
         }
 
         /// <summary>
         /// Concatenates lazily in order and keeps duplicates.
         /// </summary>
-        public static IEnumerable<T> Unoin<T>(IEnumerable<IEnumerable<T>> source)
+        public static IEnumerable<T> Union<T>(IEnumerable<IEnumerable<T>> source)
         {
             foreach (IEnumerable<T> items in source)
             {
