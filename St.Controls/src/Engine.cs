@@ -4,9 +4,9 @@ namespace St.Controls
     {
         IContextBase _superContext;
 
-        public Engine(IContextBase superConttext)
+        public Engine(IContextBase superContext)
         {
-            _superContext = superConttext;
+            _superContext = superContext;
         }
 
         /// <summary>

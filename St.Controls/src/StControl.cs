@@ -69,16 +69,16 @@ namespace St.Controls
 
 				// Парсим с нижнего регистра:
 				// (что бы парсилось 'INT')
-				Rule r = ParseRule(rule.ToLower());
+				Rule parsedRule = ParseRule(rule.ToLower());
 
 				// (что бы парсилось 'IN')
-				LogicalExpression c = null;
+				LogicalExpression parsedClause = null;
 				if (!string.IsNullOrEmpty(clause))
-					c = ParseClause(clause.ToLower());
+					parsedClause = ParseClause(clause.ToLower());
 
 				// Built only after the rule and the clause both parse, so a corrupted control may
 				// have a null MainItem.
-				_mainItem = new ControlItem(r, c);
+				_mainItem = new ControlItem(parsedRule, parsedClause);
 				// парсим выражение
 				if (!String.IsNullOrEmpty(period))
 					_period = ParseClause(period.ToLower());

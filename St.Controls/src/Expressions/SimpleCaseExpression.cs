@@ -9,8 +9,8 @@ namespace St.Controls.Expressions {
     public sealed class SimpleCaseExpression : CaseExpression {
         ScalarExpression _input;
         IList<SimpleWhenExpression> _list;
-        internal SimpleCaseExpression(ScalarExpression inputExpression, IList<SimpleWhenExpression> whens, ScalarExpression elseEpxression)
-            : base(elseEpxression) {
+        internal SimpleCaseExpression(ScalarExpression inputExpression, IList<SimpleWhenExpression> whens, ScalarExpression elseExpression)
+            : base(elseExpression) {
             _input = inputExpression;
             _list = whens;
         }

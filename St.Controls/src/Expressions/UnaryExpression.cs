@@ -10,9 +10,9 @@ namespace St.Controls.Expressions
 		private Operator _op;
 		private ScalarExpression _inner;
 
-		internal UnaryExpression(Operator oprtaion, ScalarExpression inner)
+		internal UnaryExpression(Operator operation, ScalarExpression inner)
 		{
-			_op = oprtaion;
+			_op = operation;
 			_inner = inner;
 		}
 

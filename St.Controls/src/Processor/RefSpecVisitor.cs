@@ -23,20 +23,20 @@ namespace St.Controls.Processor {
 			_ref = reference;
 		}
 		public void Visit(RefCommon reference) {
-			var r = new RefCommon();
+			var result = new RefCommon();
 			foreach (var item in reference.Items) {
 				// For any column type other than Num or Str, nothing is added, so the result has
 				// no items.
 				switch (_columnType) {
 					case ColumnType.Num:
-						r.Items.Add(ConvertNumSpec(item));
+						result.Items.Add(ConvertNumSpec(item));
 						break;
 					case ColumnType.Str:
-						r.Items.Add(ConvertStringSpec(item));
+						result.Items.Add(ConvertStringSpec(item));
 						break;
 				}
 			}
-			_ref = r;
+			_ref = result;
 		}
 		private RefItem ConvertNumSpec(RefItem item) {
 			if (item is IRefRange) {

@@ -39,9 +39,9 @@ namespace St.Controls.References {
 			if (object.ReferenceEquals(this , obj)) {
 				return true;
 			}
-			var r = obj as RefItemRange<T>;
-			if (r != null) {
-				return _start.Equals(r._start) && _end.Equals(r._end);
+			var other = obj as RefItemRange<T>;
+			if (other != null) {
+				return _start.Equals(other._start) && _end.Equals(other._end);
 			}
 			return false;
 		}

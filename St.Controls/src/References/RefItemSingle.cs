@@ -46,10 +46,10 @@ namespace St.Controls.References
 				return true;
 			// Only a RefItemSingle with the same T can be equal; items with other T are never
 			// equal even when they hold equal values.
-			RefItemSingle<T> objR = obj as RefItemSingle<T>;
-			if (objR != null)
+			RefItemSingle<T> other = obj as RefItemSingle<T>;
+			if (other != null)
 			{
-				return _val.Equals(objR._val);
+				return _val.Equals(other._val);
 			}
 			return false;
 		}

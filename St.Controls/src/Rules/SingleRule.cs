@@ -8,10 +8,10 @@ namespace St.Controls.Rules {
 	public sealed class SingleRule : Rule {
 		private ScalarExpression _left;
 		private ScalarExpression _right;
-		private Operator _operaition;
+		private Operator _operation;
 		
 		internal SingleRule(ScalarExpression left , Operator operation , ScalarExpression right) {
-			_operaition = operation;
+			_operation = operation;
 			_left = left;
 			_right = right;
 		}
@@ -22,11 +22,11 @@ namespace St.Controls.Rules {
 			get { return _right; }
 		}
 		public Operator Operation {
-			get { return _operaition; }
+			get { return _operation; }
 		}
 		public override string ToString() {
 			// Output has the form "left|op|right", the same '|' layout as DoubleRule.
-			return _left + "|" + OperatorToString(_operaition) + "|" + _right;
+			return _left + "|" + OperatorToString(_operation) + "|" + _right;
 		}
 		internal override void Accept(IVisitor v) {
 			v.Visit(this);

@@ -46,15 +46,15 @@ namespace St.Controls.Processor.Context.Functions
 			if (arguments == null || arguments.Length != 2)
 				return null;
 
-			double? s1 = arguments[0];
-			double? s2 = arguments[1];
+			double? first = arguments[0];
+			double? second = arguments[1];
 
 			// Lifted equality on double?: two nulls compare equal, so nullif(null, null) is null,
-			// and nullif(null, 3) returns null as s1. Example: nullif(5, 5) is null, nullif(5, 3)
+			// and nullif(null, 3) returns null as the first. Example: nullif(5, 5) is null, nullif(5, 3)
 			// is 5.
-			if (s1 == s2)
+			if (first == second)
 				return null;
-			return s1;
+			return first;
 		}
 
 		#endregion
