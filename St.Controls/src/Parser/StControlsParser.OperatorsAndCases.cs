@@ -21,8 +21,6 @@ using Hashtable = System.Collections.Hashtable;
 
 
 using St.Controls.Expressions;
-using St.Controls.Interpreter;
-using St.Controls.Expressions.Columns;
 
 using St.Controls.Processor.Tools;
 

@@ -16,7 +16,6 @@ namespace St.Controls.Parser {
     using Hashtable = System.Collections.Hashtable;
 
     using System.Collections.Generic;
-    using St.Controls.Context;
     using St.Controls.References;
     using St.Controls.Expressions;
     using St.Controls.Processor.Tools;
