@@ -24,7 +24,7 @@ namespace St.Controls.Processor.Tools
         {
             foreach (T item in source)
             {
-                yield return (R)converter(item);
+                yield return converter(item);
             }
         }
 
@@ -148,7 +148,7 @@ namespace St.Controls.Processor.Tools
         {
             foreach (T item in source)
             {
-                if ((bool)predicate(item))
+                if (predicate(item))
                 {
                     yield return item;
                 }
@@ -159,7 +159,7 @@ namespace St.Controls.Processor.Tools
         {
             foreach (TSource item in source)
             {
-                yield return (TResult)selector(item);
+                yield return selector(item);
             }
         }
 
@@ -187,7 +187,7 @@ namespace St.Controls.Processor.Tools
             
             foreach (TSource sourceItem in source)
             {
-                TKey key = (TKey)keySelector(sourceItem);
+                TKey key = keySelector(sourceItem);
                 Grouping<TKey, TSource> item;
                 
                 int index = items.FindIndex(delegate(IGrouping<TKey, TSource> c) { return c.Key.Equals(key); });
@@ -288,7 +288,7 @@ namespace St.Controls.Processor.Tools
             List<IGrouping<TKey, TInner>> items = ToList(GroupBy(inner, innerKeySelector));
             foreach (TOuter outerItem in outer)
             {
-                TKey key = (TKey)outerKeySelector(outerItem);
+                TKey key = outerKeySelector(outerItem);
                 int innerItemsIndex = items.FindIndex(delegate(IGrouping<TKey, TInner> c) { return c.Key.Equals(key); });
                 if (innerItemsIndex >= 0)
                 {
