@@ -83,7 +83,7 @@ namespace St.Controls.Processor
 		}
 
 		/// <summary>
-		/// Gets row indexis
+		/// Gets row indexes
 		/// </summary>
 		public IList<long> Rows
 		{
@@ -94,7 +94,7 @@ namespace St.Controls.Processor
 		}
 
 		/// <summary>
-		/// Gets column indxies
+		/// Gets column indexes
 		/// </summary>
 		public IList<long> Columns
 		{

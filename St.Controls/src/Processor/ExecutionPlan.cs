@@ -12,7 +12,7 @@ namespace St.Controls.Processor
     class ExecutionPlan
     {
         readonly List<AddressExplanation> _explanations = new List<AddressExplanation>();
-        readonly List<AddressExpression> _adresses = new List<AddressExpression>();
+        readonly List<AddressExpression> _addresses = new List<AddressExpression>();
         readonly Dictionary<string, int> _addressesNum = new Dictionary<string, int>();
         /// <summary>
         /// Sum calls listed here are not evaluated as functions; the calculator uses only their
@@ -56,8 +56,8 @@ namespace St.Controls.Processor
             string txt = address.ToString();
             if (!_addressesNum.ContainsKey(txt))
             {
-                int next = _adresses.Count;
-                _adresses.Add(address);
+                int next = _addresses.Count;
+                _addresses.Add(address);
                 _addressesNum.Add(txt, next);
                 _explanations.Add(new AddressExplanation(this, address));
                 return next;
@@ -69,7 +69,7 @@ namespace St.Controls.Processor
         {
             get
             {
-                return _adresses;
+                return _addresses;
             }
         }
 
