@@ -39,62 +39,62 @@ namespace St.Controls.Processor
 		/// specific, or when the first section has no spec columns. Setting _plan.Error and
 		/// returning false means no SumType entry matched.
 		/// </summary>
-		private bool CheckTipf(AddressVarianceInfo mainVariance, ScalarExpression el1, ScalarExpression el2)
+		private bool CheckTipf(AddressVarianceInfo mainVariance, ScalarExpression left, ScalarExpression right)
 		{
 			bool res = true;
-			bool IsConstant = false;
+			bool isConstant = false;
 
-			AddressExplane explane1 = null;
-			AddressExplane explane2 = null;
-			AddressExplane explane = null;
+			AddressExplanation leftExplanation = null;
+			AddressExplanation rightExplanation = null;
+			AddressExplanation explanation = null;
 
-			if (el1 is ConstantExpression)
+			if (left is ConstantExpression)
 			{
-				IsConstant = true;
+				isConstant = true;
 
 				// The side that is not a constant must already be in _map, so its Accept has to
 				// run before this method is called.
-				AddressVarianceInfo el2V = _map[el2];
-				int indx2 = el2V.Items.Count > 0 ? el2V.Items[0] : -1;
+				AddressVarianceInfo rightVariance = _map[right];
+				int rightIndex = rightVariance.Items.Count > 0 ? rightVariance.Items[0] : -1;
 
-				explane = indx2 >= 0 ? _plan.Explanes[indx2] : null;
-				explane2 = explane;
+				explanation = rightIndex >= 0 ? _plan.Explanations[rightIndex] : null;
+				rightExplanation = explanation;
 			}
-			else if (el2 is ConstantExpression)
+			else if (right is ConstantExpression)
 			{
-				IsConstant = true;
+				isConstant = true;
 
-				AddressVarianceInfo el1V = _map[el1];
-				int indx1 = el1V.Items.Count > 0 ? el1V.Items[0] : -1;
+				AddressVarianceInfo leftVariance = _map[left];
+				int leftIndex = leftVariance.Items.Count > 0 ? leftVariance.Items[0] : -1;
 
-				explane = indx1 >= 0 ? _plan.Explanes[indx1] : null;
-				explane1 = explane;
+				explanation = leftIndex >= 0 ? _plan.Explanations[leftIndex] : null;
+				leftExplanation = explanation;
 			}
-			else if (!(el1 is ConstantExpression) && !(el2 is ConstantExpression))
+			else if (!(left is ConstantExpression) && !(right is ConstantExpression))
 			{
-				AddressVarianceInfo el1V = _map[el1];
-				AddressVarianceInfo el2V = _map[el2];
+				AddressVarianceInfo leftVariance = _map[left];
+				AddressVarianceInfo rightVariance = _map[right];
 
-				int indx1 = el1V.Items.Count > 0 ? el1V.Items[0] : -1;
-				int indx2 = el2V.Items.Count > 0 ? el2V.Items[0] : -1;
+				int leftIndex = leftVariance.Items.Count > 0 ? leftVariance.Items[0] : -1;
+				int rightIndex = rightVariance.Items.Count > 0 ? rightVariance.Items[0] : -1;
 
-				explane1 = indx1 >= 0 ? _plan.Explanes[indx1] : null;
-				explane2 = indx2 >= 0 ? _plan.Explanes[indx2] : null;
+				leftExplanation = leftIndex >= 0 ? _plan.Explanations[leftIndex] : null;
+				rightExplanation = rightIndex >= 0 ? _plan.Explanations[rightIndex] : null;
 			}
 
 			/* вычисление FormulaType. */
 			string key = "";
-			if (explane1 != null && explane1.Rows.Count == 1) key += "N";
+			if (leftExplanation != null && leftExplanation.Rows.Count == 1) key += "N";
 			else
 				key += "C";
-			if (explane2 != null && explane2.Rows.Count == 1) key += "N";
+			if (rightExplanation != null && rightExplanation.Rows.Count == 1) key += "N";
 			else
 				key += "C";
 
-			if (explane1 != null && explane1.Columns.Count == 1) key += "N";
+			if (leftExplanation != null && leftExplanation.Columns.Count == 1) key += "N";
 			else
 				key += "C";
-			if (explane2 != null && explane2.Columns.Count == 1) key += "N";
+			if (rightExplanation != null && rightExplanation.Columns.Count == 1) key += "N";
 			else
 				key += "C";
 
@@ -116,7 +116,7 @@ namespace St.Controls.Processor
 			{
 				// A sum compared against a constant yields one total, so no row or column grouping
 				// applies.
-				if (el1 is ConstantExpression || el2 is ConstantExpression)
+				if (left is ConstantExpression || right is ConstantExpression)
 				{
 					mainVariance.Tipf = FormulaType.None;
 				}
@@ -125,27 +125,27 @@ namespace St.Controls.Processor
 
 			/* вычисление NeedSPU . */
 			int countsSPU = 0;
-			if (!IsConstant)
+			if (!isConstant)
 			{
-				if (explane1 != null && explane2 != null)
+				if (leftExplanation != null && rightExplanation != null)
 				{
-					for (int i = 0; i < Math.Min(explane1.Specifics.Count, explane2.Specifics.Count); i++)
+					for (int i = 0; i < Math.Min(leftExplanation.Specifics.Count, rightExplanation.Specifics.Count); i++)
 					{
 						// The && binds tighter than ||. The Sum test therefore limits only the
 						// second alternative, not the first.
-						if ((explane1.Specifics[i] == explane2.Specifics[i] && explane2.Specifics[i] != null && explane2.Specifics[i].IsSingleRef == false)
-						   || (explane1.Specifics[i] != explane2.Specifics[i] && explane1.Specifics[i]?.IsSingleRef == false &&
-							   explane2.Specifics[i]?.IsSingleRef == false) && (mainVariance.Sum == false))
+						if ((leftExplanation.Specifics[i] == rightExplanation.Specifics[i] && rightExplanation.Specifics[i] != null && rightExplanation.Specifics[i].IsSingleRef == false)
+						   || (leftExplanation.Specifics[i] != rightExplanation.Specifics[i] && leftExplanation.Specifics[i]?.IsSingleRef == false &&
+							   rightExplanation.Specifics[i]?.IsSingleRef == false) && (mainVariance.Sum == false))
 							countsSPU++;
 					}
 				}
 				if (countsSPU == 0) res = false;
 			}
-			else if (explane != null)
+			else if (explanation != null)
 			{
-				for (int i = 0; i < explane.Specifics.Count; i++)
+				for (int i = 0; i < explanation.Specifics.Count; i++)
 				{
-					if (explane.Specifics != null && explane.Specifics[i]?.IsSingleRef == false)
+					if (explanation.Specifics != null && explanation.Specifics[i]?.IsSingleRef == false)
 						countsSPU++;
 				}
 				if (countsSPU == 0) res = false;// Warning
@@ -196,8 +196,8 @@ namespace St.Controls.Processor
 		{
 			int addressindex = _plan.Add(expression);
 			variance.Items.Add(addressindex);
-			var explane = _plan.Explanes[addressindex];
-			variance.ListRazdel.Add(explane.Section);
+			var explanation = _plan.Explanations[addressindex];
+			variance.ListRazdel.Add(explanation.Section);
 			// The spec count always comes from the first section added, not the latest one.
 			if (variance.ListRazdel.Count > 0)
 				variance.SpecCount = _plan.Form.GetSpecColumnCount(variance.ListRazdel[0]);
@@ -221,12 +221,12 @@ namespace St.Controls.Processor
 		/// </summary>
 		private static string[] GetFullSpecifics(string[] spec, int maxSP)
 		{
-			var row = spec != null ? spec.Length : 0;
+			var specLength = spec != null ? spec.Length : 0;
 
 			string[] res = new string[maxSP];
-			for (int i = 0; i < row; i++)
+			for (int i = 0; i < specLength; i++)
 				res[i] = spec[i];
-			for (int i = row; i < maxSP; i++)
+			for (int i = specLength; i < maxSP; i++)
 				res[i] = "0";
 			return res;
 		}
@@ -238,9 +238,9 @@ namespace St.Controls.Processor
 		IEnumerable<SourceRow> GetFormStruct()
 		{
 			List<SourceRow> result = new List<SourceRow>();
-			var fullListSctions = GetFullSectionList();
+			var fullSectionList = GetFullSectionList();
 
-			foreach (long section in fullListSctions)
+			foreach (long section in fullSectionList)
 				foreach (long row in _plan.Form.GetRows(section))
 					foreach (long column in _plan.Form.GetColumns(section))
 					{
@@ -291,12 +291,12 @@ namespace St.Controls.Processor
 
 				var mainVariance = _map[expression.MainItem.Rule];
 
-				var fullListSctions = GetFullSectionList();
+				var fullSectionList = GetFullSectionList();
 				// The widest section sets the specifics width, so rows from every section pad to
 				// the same length and group keys compare equal.
-				long rowIndexMaxSpec = GetMaxSpec(fullListSctions);
+				long rowIndexMaxSpec = GetMaxSpec(fullSectionList);
 				int ncol = _plan.Form.GetSpecColumnCount(rowIndexMaxSpec);
-				var formStuct = GetFormStruct();
+				var formStruct = GetFormStruct();
 
 				// This stays null, so no text description of the delegates is built. Every dsb
 				// branch below is skipped.
@@ -306,10 +306,10 @@ namespace St.Controls.Processor
 				var select1 = DelegateGenerator.CreateSelect1(
 					false,
 					createLag || mainVariance.MaxLag > 0,
-					formStuct,
+					formStruct,
 					_plan,
 					mainVariance,
-					fullListSctions,
+					fullSectionList,
 					ncol,
 					dsb);
 
@@ -331,10 +331,10 @@ namespace St.Controls.Processor
 					var select21 = DelegateGenerator.CreateSelect1(
 						true,
 						createLag || mainVariance.MaxLag > 0,
-						formStuct,
+						formStruct,
 						_plan,
 						mainVariance,
-						fullListSctions,
+						fullSectionList,
 						ncol,
 						dsb);
 
@@ -355,7 +355,7 @@ namespace St.Controls.Processor
 					// group number is not in this list are dropped.
 					List<long> stGrs = new List<long>();
 
-					Func<AddressExplane, IList<long>> stGrPropGetter = null;
+					Func<AddressExplanation, IList<long>> stGrPropGetter = null;
 					if (mainVariance.Tipf == FormulaType.Columns)
 					{
 						stGrPropGetter = c => c.Columns;
@@ -368,7 +368,7 @@ namespace St.Controls.Processor
 					if (stGrPropGetter != null)
 						foreach (int item in mainVariance.Items)
 						{
-							stGrs.AddRange(stGrPropGetter(_plan.Explanes[item]));
+							stGrs.AddRange(stGrPropGetter(_plan.Explanations[item]));
 						}
 
 					_plan.Func = DelegateGenerator.FinalOtherSelect(select3, select23, stGrs, dsb);
@@ -766,7 +766,7 @@ namespace St.Controls.Processor
 
 			public long StGr { get; set; }
 
-			public FormulaType Typf { get; set; }
+			public FormulaType Tipf { get; set; }
 		}
 
 		/// <summary>
@@ -849,24 +849,24 @@ namespace St.Controls.Processor
 			/// A cell matches when its section, row and column all lie in the explanation and each
 			/// specific it has is accepted. Only the shorter of the two specific lists is compared.
 			/// </summary>
-			static bool CheckSourceRow(SourceRow row, AddressExplane explane)
+			static bool CheckSourceRow(SourceRow row, AddressExplanation explanation)
 			{
-				if (row.Section != explane.Section) return false;
-				if (explane.Rows.Contains(row.Row) == false) return false;
-				if (explane.Columns.Contains(row.Column) == false) return false;
-				if (explane.Specifics != null && row.Specifics != null)
-					for (int i = 0; i < Math.Min(explane.Specifics.Count, row.Specifics.Length); i++)
+				if (row.Section != explanation.Section) return false;
+				if (explanation.Rows.Contains(row.Row) == false) return false;
+				if (explanation.Columns.Contains(row.Column) == false) return false;
+				if (explanation.Specifics != null && row.Specifics != null)
+					for (int i = 0; i < Math.Min(explanation.Specifics.Count, row.Specifics.Length); i++)
 					{
-						if (explane.Specifics[i].IsAccept(row.Specifics[i]) == false) return false;
+						if (explanation.Specifics[i].IsAccept(row.Specifics[i]) == false) return false;
 					}
 				return true;
 			}
 
-			static bool CheckSourceRow(SourceRow row, IEnumerable<AddressExplane> explanes)
+			static bool CheckSourceRow(SourceRow row, IEnumerable<AddressExplanation> explanations)
 			{
-				foreach (var explane in explanes)
+				foreach (var explanation in explanations)
 				{
-					if (CheckSourceRow(row, explane))
+					if (CheckSourceRow(row, explanation))
 						return true;
 				}
 
@@ -887,11 +887,11 @@ namespace St.Controls.Processor
 				Func<IReportInfo, IEnumerable<SourceRow>> resFun;
 
 				bool specifics = false;
-				List<Func<IReportInfo, IEnumerable<SourceRow>>> loaclList = new List<Func<IReportInfo, IEnumerable<SourceRow>>>();
+				List<Func<IReportInfo, IEnumerable<SourceRow>>> selectors = new List<Func<IReportInfo, IEnumerable<SourceRow>>>();
 				foreach (long section in fullListSection)
 				{
-					int SpecCount = plan.Form.GetSpecColumnCount(section);
-					if (SpecCount > 0)
+					int specCount = plan.Form.GetSpecColumnCount(section);
+					if (specCount > 0)
 						specifics = true;
 
 					// In clause mode the rule pipeline reads only its own sections; the clause
@@ -902,7 +902,7 @@ namespace St.Controls.Processor
                         // loop variable.
                         long localSection = section;
 
-					    AddressExplane[] explanes = plan.Explanes
+					    AddressExplanation[] explanations = plan.Explanations
 					           .Where(c => c.Section == localSection)
 					           .ToArray();
 
@@ -917,17 +917,17 @@ namespace St.Controls.Processor
 					                              Column = c.Column,
 					                              Value = c.Value,
 					                              Specifics = GetFullSpecifics(c.Specifics, maxSP)
-					                          }).Where(c => CheckSourceRow(c, explanes));
+					                          }).Where(c => CheckSourceRow(c, explanations));
 
 						if (dsb != null)
 						{
-							string explanesStr = explanes.ToString(",");
+							string explanationsStr = explanations.ToString(",");
 							dsb[selectorTemplate] =
 							string.Format("report.GetReportItems({0}) \r\n\t.Select(c => new SourceRow {{ \r\n\t\t\tPeriod = 1,\r\n\t\t\tSection = c.Section, \r\n\t\t\tRow = c.Row, \r\n\t\t\tColumn = c.Column, \r\n\t\t\tValue = c.Value, \r\n\t\t\tSpecifics = GetFullSpecifics(c.Specifics, {1})\t}}) \r\n \t.Where(c => CheckSourceRow(c, [{2}]))"
-								, localSection, maxSP, explanesStr);
+								, localSection, maxSP, explanationsStr);
 						}
 
-					    loaclList.Add(selectorTemplate);
+					    selectors.Add(selectorTemplate);
 					}
 				}
 
@@ -935,23 +935,23 @@ namespace St.Controls.Processor
 				// from the report still produce a group.
 				if (!specifics)
 				{
-					Func<IReportInfo, IEnumerable<SourceRow>> tmpRes = report => form.Where(c => CheckSourceRow(c, plan.Explanes));
+					Func<IReportInfo, IEnumerable<SourceRow>> formSelector = report => form.Where(c => CheckSourceRow(c, plan.Explanations));
 
 					if (dsb != null)
-						dsb[tmpRes] = string.Format("form.Where(c => CheckSourceRow(c, [{0}]))", plan.Explanes.ToString(","));
-					loaclList.Add(tmpRes);
+						dsb[formSelector] = string.Format("form.Where(c => CheckSourceRow(c, [{0}]))", plan.Explanations.ToString(","));
+					selectors.Add(formSelector);
 
 				}
 
-				resFun = report => Tool.Unoin(loaclList.Select(c => c(report)));
+				resFun = report => Tool.Union(selectors.Select(c => c(report)));
 
 				if (dsb != null)
 				{
 					StringBuilder unionStr = new StringBuilder();
-					for (int i = 0; i < loaclList.Count; i++)
+					for (int i = 0; i < selectors.Count; i++)
 					{
 						if (i != 0) unionStr.Append("\r\n.Union(\r\n");
-						unionStr.Append(dsb[loaclList[i]]);
+						unionStr.Append(dsb[selectors[i]]);
 						if (i != 0) unionStr.Append(")");
 					}
 					dsb[resFun] = unionStr.ToString();
@@ -978,7 +978,7 @@ namespace St.Controls.Processor
 						if (prev == null)
 							return localSql(report);
 						else
-							return Tool.Unoin(new IEnumerable<SourceRow>[] { localSql(report), previtems(prev) });
+							return Tool.Union(new IEnumerable<SourceRow>[] { localSql(report), previtems(prev) });
 					};
 					if (dsb != null)
 					{
@@ -1027,14 +1027,14 @@ namespace St.Controls.Processor
 					dsb[keySelector] = keySelectorStr;
 				}
 
-				var typf = mainVariance.Tipf;
+				var tipf = mainVariance.Tipf;
 				int addressCount = plan.Addresses.Count;
 
 				Func<IGrouping<GroupKey, SourceRow>, CalcRow> selector = selectorSource =>
 				{
 					CalcRow res = new CalcRow(addressCount)
 					{
-						Typf = typf,
+						Tipf = tipf,
 						StGr = selectorSource.Key.StGr,
 						Specifics = selectorSource.Key.Specifics,
 					};
@@ -1044,7 +1044,7 @@ namespace St.Controls.Processor
 						// A cell adds to every address it matches, so overlapping addresses each
 						// count it.
 						for (int i = 0; i < addressCount; i++)
-							if (CheckSourceRow(sourceItem, plan.Explanes[i])
+							if (CheckSourceRow(sourceItem, plan.Explanations[i])
 								&& (sourceItem.Period - 1) == plan.Addresses[i].Lag)
 							{
 								res.Values[i] += sourceItem.Value;
@@ -1057,18 +1057,18 @@ namespace St.Controls.Processor
 				if (dsb != null)
 				{
 					string str = string.Format(@"delegate(IGrouping<GroupKey, SourceRow> selectorSource) {{ 
-	var explanes=new []{{{2}}}; 
-	var res = new CalcRow({0}) {{ Typf = {1}, StGr = selectorSource.Key.StGr, Specifics = selectorSource.Key.Specifics }}; 
+	var explanations=new []{{{2}}}; 
+	var res = new CalcRow({0}) {{ Tipf = {1}, StGr = selectorSource.Key.StGr, Specifics = selectorSource.Key.Specifics }}; 
 	foreach (var sourceItem in selectorSource) {{ 
 		for (var i = 0; i < {0}; i++) {{ 
-			if (CheckSourceRow(sourceItem, explanes[i]) && sourceItem.Period - 1 == plan.Addresses[i].Lag) {{ 
+			if (CheckSourceRow(sourceItem, explanations[i]) && sourceItem.Period - 1 == plan.Addresses[i].Lag) {{ 
 				res.Values[i] += sourceItem.Value; 
  			}} 
 		}} 
 	}} 
 	return res; 
 }};"
-						, addressCount, typf, plan.Explanes.ToString(", "));
+						, addressCount, tipf, plan.Explanations.ToString(", "));
 					dsb[selector] = str;
 				}
 				Func<IReportInfo, IEnumerable<CalcRow>> resSql = report => source(report)
@@ -1097,7 +1097,7 @@ namespace St.Controls.Processor
 					{
 						Specifics = sourceItem.Specifics,
 						StGr = sourceItem.StGr,
-						Tipf = sourceItem.Typf,
+						Tipf = sourceItem.Tipf,
 						Left = calc.Left,
 						Right = calc.Right,
 						ClauseRes = calc.ClauseResult,
@@ -1108,7 +1108,7 @@ namespace St.Controls.Processor
 				if (dsb != null)
 					dsb[selector] = string.Format(@"delegate(CalcRow sourceItem, Calculator calc) {{ 
 	calc.Calculate(sourceItem.Values, {0}, {1}); 
-	return new ProtocolRow {{ Specifics = sourceItem.Specifics, StGr = sourceItem.StGr, Tipf = sourceItem.Typf, Left = calc.Left, Right = calc.Right, ClauseRes = calc.ClauseResult, RuleRes = calc.RuleResult }}; 
+	return new ProtocolRow {{ Specifics = sourceItem.Specifics, StGr = sourceItem.StGr, Tipf = sourceItem.Tipf, Left = calc.Left, Right = calc.Right, ClauseRes = calc.ClauseResult, RuleRes = calc.RuleResult }}; 
 }}", ignoreClause, onlyClause);
 
 				Func<IReportInfo, Calculator, IEnumerable<ProtocolRow>> resSql = (report, calc) => source(report)

@@ -11,8 +11,8 @@ namespace St.Controls.Processor
     /// </summary>
     class ExecutionPlan
     {
-        readonly List<AddressExplane> _explanes = new List<AddressExplane>();
-        readonly List<AddressExpression> _adresses = new List<AddressExpression>();
+        readonly List<AddressExplanation> _explanations = new List<AddressExplanation>();
+        readonly List<AddressExpression> _addresses = new List<AddressExpression>();
         readonly Dictionary<string, int> _addressesNum = new Dictionary<string, int>();
         /// <summary>
         /// Sum calls listed here are not evaluated as functions; the calculator uses only their
@@ -49,17 +49,17 @@ namespace St.Controls.Processor
 
         /// <summary>
         /// Returns the existing index when an address with the same text was already added, so a
-        /// cell used twice in a formula occupies one slot. Explanes stays parallel to Addresses.
+        /// cell used twice in a formula occupies one slot. Explanations stays parallel to Addresses.
         /// </summary>
         public int Add(AddressExpression address)
         {
             string txt = address.ToString();
             if (!_addressesNum.ContainsKey(txt))
             {
-                int next = _adresses.Count;
-                _adresses.Add(address);
+                int next = _addresses.Count;
+                _addresses.Add(address);
                 _addressesNum.Add(txt, next);
-                _explanes.Add(new AddressExplane(this, address));
+                _explanations.Add(new AddressExplanation(this, address));
                 return next;
             }
             return _addressesNum[txt];
@@ -69,15 +69,15 @@ namespace St.Controls.Processor
         {
             get
             {
-                return _adresses;
+                return _addresses;
             }
         }
 
-        public IList<AddressExplane> Explanes
+        public IList<AddressExplanation> Explanations
         {
             get
             {
-                return _explanes;
+                return _explanations;
             }
         }
 

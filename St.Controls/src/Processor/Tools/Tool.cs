@@ -24,7 +24,7 @@ namespace St.Controls.Processor.Tools
         {
             foreach (T item in source)
             {
-                yield return (R)converter(item);
+                yield return converter(item);
             }
         }
 
@@ -61,9 +61,9 @@ namespace St.Controls.Processor.Tools
                 ICollection<R> collection = source as ICollection<R>;
                 if (collection != null)
                 {
-                    R[] array2 = new R[collection.Count];
-                    collection.CopyTo(array2, 0);
-                    return array2;
+                    R[] copy = new R[collection.Count];
+                    collection.CopyTo(copy, 0);
+                    return copy;
                 }
                 list = new List<R>(source);
             }
@@ -81,7 +81,7 @@ namespace St.Controls.Processor.Tools
         /// NullReferenceException. The separator goes only between items, so { 1, 2, 3 } with ", "
         /// gives "1, 2, 3". An empty source gives "".
         /// </summary>
-        public static string ToString<T>(this IEnumerable<T> source, string sepataror, Func<T, string> converter)
+        public static string ToString<T>(this IEnumerable<T> source, string separator, Func<T, string> converter)
         {
             IEnumerable<string> stringSource = converter == null ? Convert(source, delegate(T c) { return c.ToString(); }) : Convert(source, converter);
 
@@ -91,7 +91,7 @@ namespace St.Controls.Processor.Tools
             {
                 if (isAppended)
                 {
-                    builder.Append(sepataror);
+                    builder.Append(separator);
                 }
                 builder.Append(item);
                 isAppended = true;
@@ -148,7 +148,7 @@ namespace St.Controls.Processor.Tools
         {
             foreach (T item in source)
             {
-                if ((bool)predicate(item))
+                if (predicate(item))
                 {
                     yield return item;
                 }
@@ -159,7 +159,7 @@ namespace St.Controls.Processor.Tools
         {
             foreach (TSource item in source)
             {
-                yield return (TResult)selector(item);
+                yield return selector(item);
             }
         }
 
@@ -187,7 +187,7 @@ namespace St.Controls.Processor.Tools
             
             foreach (TSource sourceItem in source)
             {
-                TKey key = (TKey)keySelector(sourceItem);
+                TKey key = keySelector(sourceItem);
                 Grouping<TKey, TSource> item;
                 
                 int index = items.FindIndex(delegate(IGrouping<TKey, TSource> c) { return c.Key.Equals(key); });
@@ -259,15 +259,15 @@ namespace St.Controls.Processor.Tools
         }
 
 
-        public static IEnumerable<T> Unoin<T>(params IEnumerable<T>[] source)
+        public static IEnumerable<T> Union<T>(params IEnumerable<T>[] source)
         {
-            return Unoin((IEnumerable<IEnumerable<T>>)source);
+            return Union((IEnumerable<IEnumerable<T>>)source);
         }
 
         /// <summary>
         /// Concatenates lazily in order and keeps duplicates.
         /// </summary>
-        public static IEnumerable<T> Unoin<T>(IEnumerable<IEnumerable<T>> source)
+        public static IEnumerable<T> Union<T>(IEnumerable<IEnumerable<T>> source)
         {
             foreach (IEnumerable<T> items in source)
             {
@@ -288,7 +288,7 @@ namespace St.Controls.Processor.Tools
             List<IGrouping<TKey, TInner>> items = ToList(GroupBy(inner, innerKeySelector));
             foreach (TOuter outerItem in outer)
             {
-                TKey key = (TKey)outerKeySelector(outerItem);
+                TKey key = outerKeySelector(outerItem);
                 int innerItemsIndex = items.FindIndex(delegate(IGrouping<TKey, TInner> c) { return c.Key.Equals(key); });
                 if (innerItemsIndex >= 0)
                 {
