@@ -127,25 +127,25 @@ namespace Belrenix.Applications.Environment
 			if (ownList.Count == 0)
 				return null;
 
-			ISignatureModule module2 = null;
+			ISignatureModule selected = null;
 			if (ownList.Count == 1)
 			{
-				module2 = ownList[0];
+				selected = ownList[0];
 			}
 			else
 			{
 				// SelectModule returns null if the user cancels. Neither cast below then matches,
 				// so null is returned as if no certificate had been chosen.
-				module2 = SelectModule(ownList);
+				selected = SelectModule(ownList);
 			}
 
-			IOwnSignatureModule own2 = module2 as IOwnSignatureModule;
-			if (own2 != null)
+			IOwnSignatureModule selectedOwn = selected as IOwnSignatureModule;
+			if (selectedOwn != null)
 			{
-				return own2.SelectCertificate(hwndParent);
+				return selectedOwn.SelectCertificate(hwndParent);
 			}
-			IX509Module internals2 = module2 as IX509Module;
-			if (internals2 != null)
+			IX509Module selectedX509 = selected as IX509Module;
+			if (selectedX509 != null)
 			{
 				return SelectCertificate(hwndParent, certs);
 			}
@@ -153,9 +153,9 @@ namespace Belrenix.Applications.Environment
 			return null;
 		}
 
-		private ISignatureModule SelectModule(List<ISignatureModule> _ownList)
+		private ISignatureModule SelectModule(List<ISignatureModule> modules)
 		{
-			using (var f = new SignAddinSelector(_ownList))
+			using (var f = new SignAddinSelector(modules))
 			{
 				if (f.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 					return f.SelectedModule;
