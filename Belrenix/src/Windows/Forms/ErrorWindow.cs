@@ -81,11 +81,11 @@ namespace Belrenix.Windows.Forms
 		#endregion
 
 		
-		private string GetCoordString(string s1, string s2)
+		private string GetCoordString(string first, string last)
 		{
-			if (s1 == s2)
-				return s1;
-			return s1 + "," + s2;
+			if (first == last)
+				return first;
+			return first + "," + last;
 		}
 	
 
@@ -96,19 +96,19 @@ namespace Belrenix.Windows.Forms
 			details.SuspendLayout();			
 			details.Items.Clear();
 		
-			foreach (MetaInputDetailInfo erin in error)
+			foreach (MetaInputDetailInfo detail in error)
 			{
 				// The item is added before its sub-items are filled, so the cells appear in the
 				// list even though they are appended afterwards.
-				System.Windows.Forms.ListViewItem detin = new System.Windows.Forms.ListViewItem(erin.Message);
-				string[][][] coord = erin.Info;
+				System.Windows.Forms.ListViewItem item = new System.Windows.Forms.ListViewItem(detail.Message);
+				string[][][] coord = detail.Info;
 				if (null != coord)
 				{
 					if (coord.Length > 0)
 					{
 						for (int i = 0; i < coord.Length; i++)
 						{
-							details.Items.Add(detin);
+							details.Items.Add(item);
 							
 							string[][] st = coord[i];
 
@@ -121,13 +121,13 @@ namespace Belrenix.Windows.Forms
 								int ly = st[1].Length;
 								if (lx >= 1 && ly >= 1)
 								{
-									detin.SubItems.Add("");	
+									item.SubItems.Add("");	
 									if (lx >= 2 && ly >= 2)
 									{
-										detin.SubItems.Add("");
+										item.SubItems.Add("");
 										if (lx >= 3 && ly >= 3)
 										{
-											detin.SubItems.Add("");
+											item.SubItems.Add("");
 											if (lx >= 4 && ly >= 4)
 											{
 												string str = "";
@@ -135,14 +135,14 @@ namespace Belrenix.Windows.Forms
 												// {a,b,c,"1","3"} the text is "1, 1,3".
 												for (int j = 3; j < lx && j < ly; j++)
 												{
-													string str2 = ", ";
+													string separator = ", ";
 													if (str.Length == 0)
 													{
-														str2 = "";
+														separator = "";
 													}
-													str = str + str2 + GetCoordString(st[0][j], st[1][j]);
+													str = str + separator + GetCoordString(st[0][j], st[1][j]);
 												}
-												detin.SubItems.Add(str);
+												item.SubItems.Add(str);
 											}
 										}
 									}
@@ -155,13 +155,13 @@ namespace Belrenix.Windows.Forms
 								int lx = st[0].Length;
 								if (lx >= 1)
 								{
-									detin.SubItems.Add(st[0][0]);
+									item.SubItems.Add(st[0][0]);
 									if (lx >= 2)
 									{
-										detin.SubItems.Add(st[0][1]);
+										item.SubItems.Add(st[0][1]);
 										if (lx >= 3)
 										{
-											detin.SubItems.Add(st[0][2]);
+											item.SubItems.Add(st[0][2]);
 											if (lx >= 4)
 											{
 												string str = "";
@@ -169,7 +169,7 @@ namespace Belrenix.Windows.Forms
 												{
 													str= str + (j > 3 ? ", " : "") + st[0][j];
 												}
-												detin.SubItems.Add(str);
+												item.SubItems.Add(str);
 											}
 										}
 									}
@@ -177,26 +177,26 @@ namespace Belrenix.Windows.Forms
 							}
 							// A fresh item is needed for the next coordinate set, because a
 							// ListViewItem cannot belong to the list twice.
-							detin = new System.Windows.Forms.ListViewItem(erin.Message);
+							item = new System.Windows.Forms.ListViewItem(detail.Message);
 						}
 					}
 					else
 					{
-						details.Items.Add(detin);			
+						details.Items.Add(item);			
 					}
 				}
-				else if (erin.IsDetailed)
+				else if (detail.IsDetailed)
 				{
-					details.Items.Add(detin);			
-					detin.Text += "  (Раздел: " + erin.Section;
-					detin.Text += "  Строка: " + erin.Row;
-					detin.Text += "  Графа: " + erin.Column;
+					details.Items.Add(item);			
+					item.Text += "  (Раздел: " + detail.Section;
+					item.Text += "  Строка: " + detail.Row;
+					item.Text += "  Графа: " + detail.Column;
 					// Index is zero-based and is shown to the user counting from 1.
-					detin.Text += "  Индекс строки: " + (erin.Index + 1) + ")";						
+					item.Text += "  Индекс строки: " + (detail.Index + 1) + ")";						
 				}
 				else
 				{
-					details.Items.Add(detin);							
+					details.Items.Add(item);							
 				}
 			}
 			details.ResumeLayout(false);
