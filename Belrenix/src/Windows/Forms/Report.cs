@@ -95,13 +95,13 @@ namespace Belrenix.Windows.Forms
             
               // After the dictionary dialog closes, the row is redrawn only if it is a Multy row.
               // A cell that is not found, or one with Row 0, is also redrawn.
-              Belrenix.MetaData.MetaCell m_cell = _form.FindCell(htmlInElement.name);
+              Belrenix.MetaData.MetaCell metaCell = _form.FindCell(htmlInElement.name);
               bool refresh=true;
               //если нашли ячейку в форме
-              if (m_cell!=null&&m_cell.Row!=0)
+              if (metaCell!=null&&metaCell.Row!=0)
               {
-                Belrenix.MetaData.MetaRow m_row = _form.Sections[m_cell.Section].Rows[m_cell.Row];
-                if (m_row.Type != Belrenix.MetaData.MetaRow.RowType.Multy)
+                Belrenix.MetaData.MetaRow metaRow = _form.Sections[metaCell.Section].Rows[metaCell.Row];
+                if (metaRow.Type != Belrenix.MetaData.MetaRow.RowType.Multy)
                 {
                   refresh = false;
                 }
@@ -325,7 +325,7 @@ namespace Belrenix.Windows.Forms
     private bool SaveReport()
     {
       System.Collections.Specialized.NameValueCollection submitParams = new System.Collections.Specialized.NameValueCollection();
-      bool isSaveAsDraft = false;
+      bool saveConfirmed = false;
       bool docFinished = false;
       if (_form.ValidationType != FormValidationType.Draft)
         submitParams.Add("check", "1");
@@ -346,9 +346,9 @@ namespace Belrenix.Windows.Forms
             if (MessageBox.Show("Данный документ не прошел все необходимые контроли. Все равно сохранить как готовый отчет?"
             , "Вопрос", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-              // In this method isSaveAsDraft just means "go on saving". docFinished is what marks
+              // In this method saveConfirmed just means "go on saving". docFinished is what marks
               // a finished report, and only a finished report can reach the signing step.
-              isSaveAsDraft = true;
+              saveConfirmed = true;
               docFinished = true;
 
               //Очистка буфера выбранных данных
@@ -360,7 +360,7 @@ namespace Belrenix.Windows.Forms
                 , "Вопрос", MessageBoxButtons.YesNo)
                 == DialogResult.Yes)
               {
-                isSaveAsDraft = true;
+                saveConfirmed = true;
               }
               else
               {
@@ -374,7 +374,7 @@ namespace Belrenix.Windows.Forms
               , "Вопрос", MessageBoxButtons.YesNo)
               == DialogResult.Yes)
             {
-              isSaveAsDraft = true;
+              saveConfirmed = true;
             }
             else
             {
@@ -390,7 +390,7 @@ namespace Belrenix.Windows.Forms
       else
       {
         // If every control passed, the report is saved as finished and the error panel is hidden.
-        isSaveAsDraft = true;
+        saveConfirmed = true;
         docFinished = true;
         //Очистка буфера выбранных данных
         userData.Clear = true;
@@ -398,7 +398,7 @@ namespace Belrenix.Windows.Forms
         MainWindow2 form = (MainWindow2)TopLevelControl;
         form.HideError();
       }
-      if (isSaveAsDraft)
+      if (saveConfirmed)
       {
         InternalXmlContext context = Context as InternalXmlContext;
         if (context != null)
