@@ -37,7 +37,7 @@ namespace Belrenix.Windows.Forms
 
         private XmlDocument _xdoc;
 
-        private string _tmpContent;
+        private string _pageHtml;
 
         private IContainer components;
 
@@ -325,10 +325,10 @@ namespace Belrenix.Windows.Forms
                     writer.WriteLine("</body>");
                     writer.WriteLine("</html>");
 
-                    _tmpContent = writer.ToString();
+                    _pageHtml = writer.ToString();
 
                     // Setting DocumentText to an empty string starts a navigation; the real page
-                    // in _tmpContent is loaded from the DocumentCompleted handler once that
+                    // in _pageHtml is loaded from the DocumentCompleted handler once that
                     // finishes.
                     webBrowser1.DocumentText = "";
                     webBrowser1.ObjectForScripting = this;
@@ -477,11 +477,11 @@ namespace Belrenix.Windows.Forms
             }
 
             // Если документ не совпадает
-            if (_tmpContent != null && _tmpContent != "" && webBrowser1.DocumentText != _tmpContent)
+            if (_pageHtml != null && _pageHtml != "" && webBrowser1.DocumentText != _pageHtml)
             {
                 // This reload fires DocumentCompleted again; it stops once DocumentText equals
-                // _tmpContent, and it is skipped while _tmpContent is null or empty.
-                webBrowser1.DocumentText = _tmpContent;
+                // _pageHtml, and it is skipped while _pageHtml is null or empty.
+                webBrowser1.DocumentText = _pageHtml;
                 // Set again after each reload so the page's script can still call showDic,
                 // showDependDic, refreshRowName and MakeAction on this control.
                 webBrowser1.ObjectForScripting = this;
