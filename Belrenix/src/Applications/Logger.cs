@@ -10,7 +10,7 @@ namespace Belrenix.Applications
     /// </summary>
     static class Logger
     {
-        private static object _synk = new object();
+        private static object _sync = new object();
         private static string _errorFile = null;
 
         public static string ErrorFile
@@ -35,12 +35,12 @@ namespace Belrenix.Applications
         /// </summary>
         public static object Sync
     	{
-    		get { return _synk; }
+    		get { return _sync; }
     	}
 
 	    public static void WriteLogLine(string message, params object[] args)
         {
-            lock (_synk)
+            lock (_sync)
             {
                 // Opened in append mode for each line, so nothing stays open between writes and
                 // earlier entries are kept.
