@@ -3,7 +3,7 @@ namespace Belrenix.Windows.Forms
     /// <summary>
     /// Raised before rendering so handlers can add template parameters.
     /// </summary>
-    public delegate void BeforeRenderEventHandler(object sneder, BeforeRenderEventArgs e);
+    public delegate void BeforeRenderEventHandler(object sender, BeforeRenderEventArgs e);
 
     /// <summary>
     /// Lets script actions return a value to the page; null means no result.
