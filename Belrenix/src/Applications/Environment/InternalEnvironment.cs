@@ -20,7 +20,7 @@ namespace Belrenix.Applications.Environment
 	class InternalEnvironment : IEnvironment, IDisposable
 	{
 		private XmlSchemaSet _xsds; 
-		private XmlNamespaceManager _nmsmngr; 
+		private XmlNamespaceManager _namespaceManager; 
 		private readonly MainFactory _factory = new MainFactory();
 		private readonly Dictionary<string, XslCompiledTransform> _xslts = new Dictionary<string, XslCompiledTransform>();
 		private Hashtable[] _dbapi;
@@ -57,14 +57,14 @@ namespace Belrenix.Applications.Environment
 				XmlTextReader reader = new XmlTextReader(stream);
 				_xsds.Add(@"urn:nipi.gks.ru/XML/XSD/DB/API.xsd", reader);
 			}
-			_nmsmngr = new XmlNamespaceManager(_xsds.NameTable);
+			_namespaceManager = new XmlNamespaceManager(_xsds.NameTable);
 
-			_nmsmngr.AddNamespace("sql", "urn:nipi.gks.ru/XML/XSD/DB/API.xsd");
+			_namespaceManager.AddNamespace("sql", "urn:nipi.gks.ru/XML/XSD/DB/API.xsd");
 		}
 
 		public XmlNamespaceManager NamespaceManager
 		{
-			get { return _nmsmngr; }
+			get { return _namespaceManager; }
 		}
 
 		public DatabaseType GetConnectionType(System.Data.IDbConnection con)
@@ -104,9 +104,9 @@ namespace Belrenix.Applications.Environment
 							}
 						}
 
-						foreach (Attribute ati in attr)
+						foreach (Attribute attribute in attr)
 						{
-							APIAttribute APIattr = (APIAttribute)ati;
+							APIAttribute APIattr = (APIAttribute)attribute;
 							if (APIattr.Type == type)
 							{
 								object[] pars = new object[] { this };
