@@ -33,7 +33,7 @@ namespace Belrenix.Applications.Environment
             }
         }
 
-        #region Enviroment
+        #region Environment
 
         private NameValueCollection _params = new NameValueCollection();
 
@@ -235,7 +235,7 @@ namespace Belrenix.Applications.Environment
             {
                 UserData data = Data;
 
-                string p = "";
+                string suffix = "";
                 if (data.Footer != null)
                 {
                     // SortedDictionary orders the footer keys, so the name suffix is the same
@@ -259,7 +259,7 @@ namespace Belrenix.Applications.Environment
                                 default:
                                     s = dict[key];
                                     if (!string.IsNullOrEmpty(s))
-                                        p += "_" + s.Replace('_', '-').Replace('.', '-');
+                                        suffix += "_" + s.Replace('_', '-').Replace('.', '-');
                                     break;
 
                             }
@@ -271,7 +271,7 @@ namespace Belrenix.Applications.Environment
 
                 // Pattern: OKUD_Idf_IDP_Obj_Year_Period followed by the footer suffix, then .xml.
                 return string.Format("{0}_{1}_{2}_{3}_{4}_{5}{6}.xml", metaForm.OKUD, metaForm.Idf, 
-                    metaForm.IDP, data.Obj, data.Year, data.Period, p);
+                    metaForm.IDP, data.Obj, data.Year, data.Period, suffix);
             }
         }
 
