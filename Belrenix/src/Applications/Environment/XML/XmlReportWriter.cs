@@ -26,7 +26,6 @@ namespace Belrenix.Applications.Environment.XML
             UserData userData = (UserData)context.Session["UserData"];
             if (context.ShadowCopy)
             {
-                var dataForm = userData.Form;
                 // The report folder is appended directly to the local folder, so the local folder
                 // value must end with a separator.
                 string folder = InternalEnvironment.LocalApplicationFolder + userData.ReportFolder;
@@ -69,7 +68,7 @@ namespace Belrenix.Applications.Environment.XML
         }
         #endregion
 
-        #region Overrided methods from XmlWriter
+        #region Overridden methods from XmlWriter
 
         /// <summary>
         /// The main writer closes first; if it throws, the store writer stays open.
