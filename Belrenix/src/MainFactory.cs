@@ -25,8 +25,7 @@ public class MainFactory : AbstractFactory,
 
         if (xcontext != null)
         {
-            XmlReportStorage storage = new XmlReportStorage(xcontext);
-            return storage;
+            return new XmlReportStorage(xcontext);
         }
         // Only an IXmlContext can back the XML report storage; any other context throws.
         throw new Exception("Must be IXmlContext");
