@@ -58,9 +58,7 @@ namespace Belrenix.Applications.Environment
 
         public XmlWriter GetWriter(string fileName)
         {
-            XmlTextWriter writer = new XmlTextWriter(fileName, Encoding.UTF8);
-
-            return writer;
+            return new XmlTextWriter(fileName, Encoding.UTF8);
         }
 
         public XmlReader DefaultReader
