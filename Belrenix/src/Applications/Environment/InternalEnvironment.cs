@@ -11,8 +11,6 @@ using System.Collections.Generic;
 using Belrenix.Common;
 using Belrenix.Common.DB;
 using Belrenix.Common.DB.API;
-using Belrenix.Common.Security;
-using Belrenix.Common.Security.SECURITY;
 using Belrenix.Applications.Environment.XML;
 
 namespace Belrenix.Applications.Environment

@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using Belrenix.Environment.Certificates;
 
-using Belrenix.Environment.Exceptions;
 using Belrenix.Common;
 using Belrenix.Common.Xml;
-using Belrenix.Common.Logger;
-using Belrenix.Common.Helpers;
-using Belrenix.Common.Request;
 using Belrenix.MetaData;
-using Belrenix.Applications.Environment.Certificates;
 using St.Signature;
 using Belrenix.Applications.Environment;
 

@@ -6,7 +6,6 @@ using Belrenix.Common;
 using Belrenix.Common.Xml;
 using Belrenix.Windows.Forms;
 
-using Belrenix.Windows.Forms.MS;
 
 namespace Belrenix.Windows.Forms
 {
