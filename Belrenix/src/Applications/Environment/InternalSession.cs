@@ -105,7 +105,7 @@ namespace Belrenix.Applications.Environment
             }
             if (_context != null)
             {
-                ((IDisposable)_context).Dispose();
+                _context.Dispose();
             }
             if (_file != null)
             {

@@ -218,12 +218,12 @@ namespace Belrenix.Applications.Environment
 
 		public void Init()
 		{
-			string appPath = System.Windows.Forms.Application.StartupPath + "\\Addins";
+			string addinsPath = System.Windows.Forms.Application.StartupPath + "\\Addins";
 			string[] files = null;
 
 			try
 			{
-				files = System.IO.Directory.GetFiles(appPath, "*.dll");
+				files = System.IO.Directory.GetFiles(addinsPath, "*.dll");
 			}
 			catch (System.IO.DirectoryNotFoundException)
 			{

@@ -190,27 +190,27 @@ namespace Belrenix.Windows.Forms
           doc.LoadXml(sb.ToString());
           XmlNode errorsNode = doc.SelectSingleNode("row-name/errors");
         
-          System.Collections.Specialized.NameValueCollection input_classes = new System.Collections.Specialized.NameValueCollection();
+          System.Collections.Specialized.NameValueCollection inputClasses = new System.Collections.Specialized.NameValueCollection();
 
           //первоначально убираем все стили
           foreach (HTMLInputElement input in cells)
           {
-            input_classes[input.name] = "input-cell";
+            inputClasses[input.name] = "input-cell";
           }
 
           if (errorsNode != null)
           {
             foreach (XmlNode errorNode in errorsNode.ChildNodes)
             {
-              input_classes[errorNode.InnerText] = "error-input";
+              inputClasses[errorNode.InnerText] = "error-input";
             }
           }
 
           foreach (HTMLInputElement input in cells)
           {
-            if (input.className != input_classes[input.name])
+            if (input.className != inputClasses[input.name])
             {
-              input.className = input_classes[input.name];
+              input.className = inputClasses[input.name];
             }
           }
 
@@ -411,8 +411,8 @@ namespace Belrenix.Windows.Forms
           {
             using (SignForm sign = new SignForm(context))
             {
-              DialogResult sign_result = sign.ShowDialog();
-              if (sign_result == DialogResult.Yes)
+              DialogResult signResult = sign.ShowDialog();
+              if (signResult == DialogResult.Yes)
               {
                 if (userData == null) 
                     return false;
@@ -427,7 +427,7 @@ namespace Belrenix.Windows.Forms
                 }
                 return true;
               }
-              if (sign_result == DialogResult.Cancel)
+              if (signResult == DialogResult.Cancel)
                 return false;
             }
           }
