@@ -6,7 +6,7 @@ namespace Belrenix.MetaData.DBXML.API
 	/// Storage APIs of the stored form and report descriptions.
 	/// </summary>
 	[API(typeof(DBXmlFormDescription))]
-	public interface IDBXmlFormDecriptionAPI : IDBListAPI<DBXmlFormDescription>
+	public interface IDBXmlFormDescriptionAPI : IDBListAPI<DBXmlFormDescription>
 	{
 	}
 

@@ -13,7 +13,7 @@ namespace Belrenix.MetaData.DBXML.API.MSSQL
     /// SQL Server access for DBXmlFormDescription; commands come from the queries in the embedded
     /// MSSQLAPI.xml resource.
     /// </summary>
-    class DBXmlFormDescriptionAPIMSSQL : MSSQLHelper, IDBXmlFormDecriptionAPI
+    class DBXmlFormDescriptionAPIMSSQL : MSSQLHelper, IDBXmlFormDescriptionAPI
     {
         public DBXmlFormDescriptionAPIMSSQL(IEnvironment env)
             : base(env, System.Reflection.Assembly.GetExecutingAssembly(), "Belrenix.MetaData.Resources.MSSQLAPI.xml")
