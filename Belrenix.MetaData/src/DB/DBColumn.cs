@@ -32,7 +32,7 @@ namespace Belrenix.MetaData.DB {
 		public DBColumn(IContext context) : base(context) {
 		}
 
-		public DBColumn(IContext context, IDataRecord recorod) : base(context, recorod) {
+		public DBColumn(IContext context, IDataRecord record) : base(context, record) {
 		}
 
 		public long SectionCode {

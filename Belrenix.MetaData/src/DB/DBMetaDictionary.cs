@@ -288,12 +288,12 @@ namespace Belrenix.MetaData.DB
             {
                 return null;
             }
-            SqlParameter[] clonned = new SqlParameter[param.Length];
+            SqlParameter[] cloned = new SqlParameter[param.Length];
             for(int i=param.Length, x=0;x<i;x++)
             {
-                clonned[x] = (SqlParameter)((ICloneable)param[x]).Clone();
+                cloned[x] = (SqlParameter)((ICloneable)param[x]).Clone();
             }
-            return clonned;
+            return cloned;
         }
         #region IMetaControl Members
 

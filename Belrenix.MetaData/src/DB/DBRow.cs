@@ -34,8 +34,8 @@ namespace Belrenix.MetaData.DB
 		{
 		}
 
-		public DBRow(IContext context, IDataRecord recorod)
-			: base(context, recorod)
+		public DBRow(IContext context, IDataRecord record)
+			: base(context, record)
 		{
 		}
 

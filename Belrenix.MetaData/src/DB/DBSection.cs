@@ -43,8 +43,8 @@ namespace Belrenix.MetaData.DB
         {
         }
 
-        public DBSection(Common.IContext context, IDataRecord recorod)
-            : base(context, recorod)
+        public DBSection(Common.IContext context, IDataRecord record)
+            : base(context, record)
         {
         }
 

@@ -24,7 +24,7 @@ namespace Belrenix.MetaData.XML
         WrongFormatRowCode,
         NoRow,
         SingleRowHasSpecifics,
-        MultipfyRowHasNoSpecifics,
+        MultyRowHasNoSpecifics,
         WrongCountSpecifics,
         ConstRowHasData,
         NoColumnCode,

@@ -226,7 +226,7 @@ namespace Belrenix.MetaData.XML
                     else if (locSectionRow.Type == MetaRow.RowType.Optimize)
                     {
                         if (mKey == null)
-                            throw new XmlUserDataException(XmlLoadErrorType.MultipfyRowHasNoSpecifics, "Несоответствие очета структуре формы. Множественной строки не указаны специфики");
+                            throw new XmlUserDataException(XmlLoadErrorType.MultyRowHasNoSpecifics, "Несоответствие очета структуре формы. Множественной строки не указаны специфики");
                         else if (mKey.Length != locSectionRow.Grv.Length)
                             throw new XmlUserDataException(XmlLoadErrorType.WrongCountSpecifics, "Несоответствие очета структуре формы. Для множественной строки указано неверное число специфик");
                     }

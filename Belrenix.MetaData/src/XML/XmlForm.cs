@@ -172,10 +172,10 @@ namespace Belrenix.MetaData.XML
             _controls = new XmlControlCollection(form.Controls);
             _version = form.Version;
             _formatVersion = form.FormatVersion;
-            var dicCahe = form as IDicCache;
-            if (dicCahe != null)
+            var dicCache = form as IDicCache;
+            if (dicCache != null)
             {
-                _dics = new XmlMetaDictionaryCollection(dicCahe.Dics);
+                _dics = new XmlMetaDictionaryCollection(dicCache.Dics);
             }
         }
 

@@ -172,7 +172,7 @@ namespace Belrenix.MetaData.XML
 
         /// <summary>
         /// Builds a read-only view over another dictionary. If the dictionary has no extra fields,
-        /// or none is named like expression.DicField, the filter index stays -1 and FilterAppy
+        /// or none is named like expression.DicField, the filter index stays -1 and FilterApply
         /// rejects every row.
         /// </summary>
         public XmlMetaDictionary(IMetaDictionary dictionary, MetaDicExpression expression, string expressionValue)
@@ -339,7 +339,7 @@ namespace Belrenix.MetaData.XML
         /// A row passes when no expression is set; otherwise its extra field at the filter index
         /// must equal the expression value exactly, and a missing field or index fails.
         /// </summary>
-        private bool FilterAppy(MetaDictionaryRow row)
+        private bool FilterApply(MetaDictionaryRow row)
         {
             if (_expr == null)
                 return true;
@@ -604,7 +604,7 @@ namespace Belrenix.MetaData.XML
 
             // with filter
 
-            return FilterAppy(item.Value);
+            return FilterApply(item.Value);
         }
 
         public void CopyTo(KeyValuePair<string, MetaDictionaryRow>[] array, int arrayIndex)
@@ -756,7 +756,7 @@ namespace Belrenix.MetaData.XML
                 while (enumerator.MoveNext())
                 {
                     var item = enumerator.Current;
-                    if (!FilterAppy(item.Value))
+                    if (!FilterApply(item.Value))
                     {
                         continue;
                     }
