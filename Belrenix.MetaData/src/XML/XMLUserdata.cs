@@ -70,21 +70,21 @@ namespace Belrenix.MetaData.XML
             if (year == null)
                 throw new XmlUserDataException(XmlLoadErrorType.NoYear, "Не найден идентификатор года отчета");
 
-            int _year;
+            int yearValue;
             // The year is required and must be an invariant-culture integer, so "2023" is accepted
             // and " 2023x" throws.
-            if (!(int.TryParse(year.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out _year)))
+            if (!(int.TryParse(year.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out yearValue)))
                 throw new XmlUserDataException(XmlLoadErrorType.WrongFormatYear, "Неправильно усиановлен год отчетности");
 
-            Year = _year;
+            Year = yearValue;
 
             XmlAttribute period = report.Attributes["period"];
 
             // The period is optional: when it is missing or not an integer, Period keeps its
             // previous value and no error is raised.
-            int _period;
-            if (period != null && int.TryParse(period.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out _period))
-                Period = _period;
+            int periodValue;
+            if (period != null && int.TryParse(period.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out periodValue))
+                Period = periodValue;
 
             // The form has to be set before the title and sections are read, because Form supplies
             // the layout every later check uses.
@@ -101,17 +101,17 @@ namespace Belrenix.MetaData.XML
             {
                 foreach (XmlNode item in items)
                 {
-                    XmlAttribute n = item.Attributes["name"];
-                    if (n == null)
+                    XmlAttribute nameAttribute = item.Attributes["name"];
+                    if (nameAttribute == null)
                         throw new XmlUserDataException(XmlLoadErrorType.NoAttrName, "Не найден атрибут name у элемента title/item");
 
-                    string name = n.Value;
+                    string name = nameAttribute.Value;
 
-                    XmlAttribute v = item.Attributes["value"];
-                    if (v == null)
+                    XmlAttribute valueAttribute = item.Attributes["value"];
+                    if (valueAttribute == null)
                         throw new XmlUserDataException(XmlLoadErrorType.NoAttrValue, "Не найден атрибут value у элемента title/item");
 
-                    string value = v.Value;
+                    string value = valueAttribute.Value;
 
                     // A title item whose name repeats an earlier one fails here when Footer
                     // rejects duplicate keys as a dictionary does.
@@ -138,11 +138,11 @@ namespace Belrenix.MetaData.XML
                 if (kod == null)
                     throw new XmlUserDataException(XmlLoadErrorType.NoSectionCode, "Не найден атрибут code у элемента section");
 
-                int _kod;
-                if (!int.TryParse(kod.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out _kod))
+                int sectionCode;
+                if (!int.TryParse(kod.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out sectionCode))
                     throw new XmlUserDataException(XmlLoadErrorType.WrongFormatSectionCode, "Атрибут code у элемента section содержит данные в неправильном формате");
 
-                MetaSection locSection = Form.Sections[_kod];
+                MetaSection locSection = Form.Sections[sectionCode];
                 if (locSection == null)
                     throw new XmlUserDataException(XmlLoadErrorType.NoSection, "Не найдена указанная секция");
 
@@ -158,11 +158,11 @@ namespace Belrenix.MetaData.XML
                     if (kod == null)
                         throw new XmlUserDataException(XmlLoadErrorType.NoRowCode, "Не найден атрибут code у элемента row");
 
-                    int _kod1;
-                    if (!int.TryParse(kod.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out _kod1))
+                    int rowCode;
+                    if (!int.TryParse(kod.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out rowCode))
                         throw new XmlUserDataException(XmlLoadErrorType.WrongFormatRowCode, "Атрибут code у элемента row содержит данные в неправильном формате");
 
-                    MetaRow locSectionRow = locSection.Rows[_kod1];
+                    MetaRow locSectionRow = locSection.Rows[rowCode];
                     if (locSectionRow == null)
                         throw new XmlUserDataException(XmlLoadErrorType.NoRow, "Несоответствие очета структуре формы. Указана несуществующая строка");
 
@@ -243,11 +243,11 @@ namespace Belrenix.MetaData.XML
                             if (kod == null)
                                 throw new XmlUserDataException(XmlLoadErrorType.NoColumnCode, "Не найден атрибут code у элемента col");
 
-                            int _kod2;
-                            if (!int.TryParse(kod.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out _kod2))
+                            int columnCode;
+                            if (!int.TryParse(kod.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out columnCode))
                                 throw new XmlUserDataException(XmlLoadErrorType.WrongFormatColumnCode, "Атрибут code у элемента col содержит данные в неправильном формате");
 
-                            MetaColumn locSectionRowCol = locSection.Columns[_kod2.ToString()];
+                            MetaColumn locSectionRowCol = locSection.Columns[columnCode.ToString()];
                             if (locSectionRowCol == null)
                                 throw new XmlUserDataException(XmlLoadErrorType.NoColumn, "Указана несуществущая графа");
 
@@ -260,12 +260,12 @@ namespace Belrenix.MetaData.XML
                                 // All breakdown combinations of an Optimize cell share one
                                 // MultyValue, created when the cell is first seen and extended on
                                 // each later row element.
-                                data = Get(_kod, _kod1, _kod2);
+                                data = Get(sectionCode, rowCode, columnCode);
 
                                 if (data == null)
                                 {
                                     data = new MultyValue(locSectionRow);
-                                    this.Add(_kod, _kod1, _kod2, data);
+                                    this.Add(sectionCode, rowCode, columnCode, data);
                                 }
 
                                 ((MultyValue)data).Add(mKey, sectionRowCol.InnerText, this);
@@ -276,7 +276,7 @@ namespace Belrenix.MetaData.XML
                                 // element goes through Add again instead of merging.
                                 data = new SimplyValue();
                                 (data as SimplyValue).Value = sectionRowCol.InnerText;
-                                this.Add(_kod, _kod1, _kod2, data);
+                                this.Add(sectionCode, rowCode, columnCode, data);
                             }
                         }
                     }
@@ -327,15 +327,15 @@ namespace Belrenix.MetaData.XML
         /// </summary>
         public override void SaveData(IContext context, XmlDocument xdoc)
         {
-            XmlDocument xdoc2;
+            XmlDocument document;
             if (xdoc != null)
             {
-                xdoc2 = xdoc;
+                document = xdoc;
             }
             else
             {
-                xdoc2 = new XmlDocument();
-                GetXML(xdoc2,false);
+                document = new XmlDocument();
+                GetXML(document,false);
             }
 
             IXmlContext ctx = context as IXmlContext;
@@ -344,7 +344,7 @@ namespace Belrenix.MetaData.XML
             
             using (XmlWriter writer = ctx.DefaultWriter)
             {
-                xdoc2.Save(writer);
+                document.Save(writer);
 
                 // The save time is recorded while the writer is still open, before it is disposed.
                 _savedTime = DateTime.Now;
