@@ -120,19 +120,19 @@ namespace Belrenix.MetaData.DB.API.MSSQL
         /// <summary>
         /// Explicit interface members forward to the helper's own binding lookups.
         /// </summary>
-        string IDBObjectAPI.GetBindField(string i)
+        string IDBObjectAPI.GetBindField(string member)
         {
-            return GetBindField(i);
+            return GetBindField(member);
         }
 
-        string IDBObjectAPI.GetBindMember(string i)
+        string IDBObjectAPI.GetBindMember(string field)
         {
-            return GetBindMember(i);
+            return GetBindMember(field);
         }
 
-        object IDBObjectAPI.GetKey(IContext i,DBObject x)
+        object IDBObjectAPI.GetKey(IContext context,DBObject obj)
         {
-        return GetKey (i, x);
+        return GetKey (context, obj);
         }
 
         #endregion

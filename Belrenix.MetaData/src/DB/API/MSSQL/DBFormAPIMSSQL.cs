@@ -82,7 +82,7 @@ namespace Belrenix.MetaData.DB.API.MSSQL
 
 		public DBObject GetItem(IContext context, IDataRecord row)
 		{
-			return new DBForm(context, (IDataRecord)row);
+			return new DBForm(context, row);
 		}
 
 		public void Create(IContext context, DBObject obj)
@@ -103,14 +103,14 @@ namespace Belrenix.MetaData.DB.API.MSSQL
 		#endregion
 		#region IDBObjectAPI Members
 
-		string IDBObjectAPI.GetBindField(string args)
+		string IDBObjectAPI.GetBindField(string member)
 		{
-			return GetBindField(args);
+			return GetBindField(member);
 		}
 
-		string IDBObjectAPI.GetBindMember(string args)
+		string IDBObjectAPI.GetBindMember(string field)
 		{
-			return GetBindMember(args);
+			return GetBindMember(field);
 		}
 
 		object IDBObjectAPI.GetKey(IContext context, DBObject obj)

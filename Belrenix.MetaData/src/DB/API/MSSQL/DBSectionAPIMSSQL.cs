@@ -21,55 +21,55 @@ namespace Belrenix.MetaData.DB.API.MSSQL
 		public int GetCount(IContext context, DBList<DBSection> list)
 		{
 			int result;
-			using (IDbCommand resolver = GetCommand(context,
+			using (IDbCommand command = GetCommand(context,
 					QueryType.GetCount,
 					list)
 					)
 			{
 				// The cast expects the count query to return a SQL int; another type would throw
 				// InvalidCastException.
-				result = (int)resolver.ExecuteScalar();
+				result = (int)command.ExecuteScalar();
 			}
 			return result;
 		}
 
 		public IDataReader GetDataReader(IContext context, DBList<DBSection> list)
 		{
-			using (IDbCommand resolver = GetCommand(context,
+			using (IDbCommand command = GetCommand(context,
 					QueryType.GetList,
 					list)
 					)
 			{
 				// The reader is returned as the command is disposed, so the caller owns it and
 				// must close it.
-				return resolver.ExecuteReader();
+				return command.ExecuteReader();
 			}
 		}
 
 		public void DeleteAll(IContext context, DBList<DBSection> list)
 		{
-			using (IDbCommand resolver = GetCommand(context,
+			using (IDbCommand command = GetCommand(context,
 					QueryType.DeleteList,
 					list)
 					)
 			{
-				resolver.ExecuteNonQuery();
+				command.ExecuteNonQuery();
 			}
 		}
 
 		public void Lock(IContext context, DBObject obj)
 		{
-			using (IDbCommand resolver = GetCommand(context, QueryType.LockItem, obj))
+			using (IDbCommand command = GetCommand(context, QueryType.LockItem, obj))
 			{
-				resolver.ExecuteNonQuery();
+				command.ExecuteNonQuery();
 			}
 		}
 
 		public void Update(IContext context, DBObject obj)
 		{
-			using (IDbCommand resolver = GetCommand(context, QueryType.UpdateItem, obj))
+			using (IDbCommand command = GetCommand(context, QueryType.UpdateItem, obj))
 			{
-				resolver.ExecuteNonQuery();
+				command.ExecuteNonQuery();
 			}
 		}
 
@@ -88,25 +88,25 @@ namespace Belrenix.MetaData.DB.API.MSSQL
 
 		public void Create(IContext context, DBObject obj)
 		{
-			using (IDbCommand resolver = GetCommand(context, QueryType.InsertItem, obj))
+			using (IDbCommand command = GetCommand(context, QueryType.InsertItem, obj))
 			{
-				resolver.ExecuteNonQuery();
+				command.ExecuteNonQuery();
 			}
 		}
 
 		public void Delete(IContext context, DBObject obj)
 		{
-			using (IDbCommand resolver = GetCommand(context, QueryType.DeleteItem, obj))
+			using (IDbCommand command = GetCommand(context, QueryType.DeleteItem, obj))
 			{
-				resolver.ExecuteNonQuery();
+				command.ExecuteNonQuery();
 			}
 		}
 
 		#region IDBObjectAPI Members
-		string IDBObjectAPI.GetBindField(string i) { return GetBindField(i); }
-		string IDBObjectAPI.GetBindMember(string i) { return GetBindMember(i); }
+		string IDBObjectAPI.GetBindField(string member) { return GetBindField(member); }
+		string IDBObjectAPI.GetBindMember(string field) { return GetBindMember(field); }
 
-		object IDBObjectAPI.GetKey(IContext i, DBObject x) { return GetKey(i, x); }
+		object IDBObjectAPI.GetKey(IContext context, DBObject obj) { return GetKey(context, obj); }
 		#endregion
 	}
 }

@@ -92,14 +92,14 @@ namespace Belrenix.MetaData.DBXML.API.MSSQL
 		/// Explicit interface members forward to the helper base so the interface and the base
 		/// share one implementation.
 		/// </summary>
-		string IDBObjectAPI.GetBindField(string prop)
+		string IDBObjectAPI.GetBindField(string member)
 		{
-			return base.GetBindField(prop);
+			return base.GetBindField(member);
 		}
 
-		string IDBObjectAPI.GetBindMember(string prop)
+		string IDBObjectAPI.GetBindMember(string field)
 		{
-			return base.GetBindMember(prop);
+			return base.GetBindMember(field);
 		}
 
 		object IDBObjectAPI.GetKey(IContext context, DBObject obj)
