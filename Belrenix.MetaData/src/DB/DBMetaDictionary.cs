@@ -75,7 +75,7 @@ namespace Belrenix.MetaData.DB
                 command.Parameters.AddWithValue("@TBL", _id);
                 // The same command is reused for each extra field by changing only @FLD, so one
                 // prepared text checks every column name.
-                SqlParameter fldp = command.Parameters.AddWithValue("@FLD", "ord");
+                SqlParameter fieldParameter = command.Parameters.AddWithValue("@FLD", "ord");
                 int count = (int)command.ExecuteScalar();
                 // Rows are ordered by the "ord" column only when the metadata lists it for this
                 // table; otherwise the key column sets the order.
@@ -90,7 +90,7 @@ namespace Belrenix.MetaData.DB
                     List<string> lst = new List<string>();
                     foreach (string s in _addFields)
                     {
-                        fldp.Value = s;
+                        fieldParameter.Value = s;
                         count = (int)command.ExecuteScalar();
                         if (count > 0)
                         {
@@ -420,14 +420,14 @@ namespace Belrenix.MetaData.DB
         /// </summary>
         private IEnumerable<KeyValuePair<string, MetaDictionaryRow>> RunSql(string sql, SqlParameter[] parameters)
         {
-            using (SqlCommand com = new SqlCommand())
+            using (SqlCommand command = new SqlCommand())
             {
-                com.Connection = _context.Connection;
-                com.CommandText = sql;
-                com.Parameters.AddRange(parameters);
-                using (SqlDataReader read = com.ExecuteReader())
+                command.Connection = _context.Connection;
+                command.CommandText = sql;
+                command.Parameters.AddRange(parameters);
+                using (SqlDataReader reader = command.ExecuteReader())
                 {
-                    while (read.Read())
+                    while (reader.Read())
                     {
                         string[] addValues = null;
                         if (_addFields != null)
@@ -438,10 +438,10 @@ namespace Belrenix.MetaData.DB
                             {
                                 // Extra values start at column 3, after id, name and ord. Each is
                                 // already cast and wrapped in isnull, so the string cast holds.
-                                addValues[i] = (string)read[i + 3];
+                                addValues[i] = (string)reader[i + 3];
                             }
                         }
-                        MetaDictionaryRow row = new MetaDictionaryRow((string)read[0], (string)read[1],addValues);
+                        MetaDictionaryRow row = new MetaDictionaryRow((string)reader[0], (string)reader[1],addValues);
                         yield return new KeyValuePair<string, MetaDictionaryRow>(row.Key, row);
                     }
                 }   
@@ -471,14 +471,14 @@ namespace Belrenix.MetaData.DB
                     }
                     count = totalCount - start;
                 }
-                int totalC = count + start;
+                int topCount = count + start;
                 sb.Append("select * from (");
                 sb.Append("select top ");
                 sb.Append(count);
                 sb.Append(" * ");
                 sb.Append(" from (");
                 sb.Append(" select top ");
-                sb.Append(totalC);
+                sb.Append(topCount);
                 sb.Append(" * from (");
                 sb.Append(sql);
                 sb.Append(") t ");

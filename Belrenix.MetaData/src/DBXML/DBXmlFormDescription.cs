@@ -95,26 +95,26 @@ namespace Belrenix.MetaData.DBXML
                     lock (this)
                     {
                         if (m_form != null) return m_form;
-                        XmlForm xformI;
+                        XmlForm xmlForm;
                         // The stream is opened with the stored pointer, compression flag and
                         // length, and reads through the context's current SqlConnection.
                         using (DBFileStream fs = new DBFileStream((SqlConnection)((IDBContext)Context).Connection, null,
                             FileAccess.Read, _compression, "s_form", "content", _pointer, _fileLength))
-                        using (XmlTextReader xr = new XmlTextReader(fs))
+                        using (XmlTextReader reader = new XmlTextReader(fs))
                         {
-                            if (xr.ReadToFollowing("metaForm"))
+                            if (reader.ReadToFollowing("metaForm"))
                             {
-                                xformI = new XmlForm(xr,_dt);
+                                xmlForm = new XmlForm(reader,_dt);
                             }
                             else
                             {
-                                xformI = null;
+                                xmlForm = null;
                             }
                         }
-                        if (xformI != null)
+                        if (xmlForm != null)
                         {
                             MetaForm form = new MetaForm();
-                            form.ReadData(xformI);
+                            form.ReadData(xmlForm);
                             m_form = form;
                         }
                         // The pointer is dropped after the read, so once the form is built the

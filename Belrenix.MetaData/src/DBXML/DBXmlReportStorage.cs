@@ -80,13 +80,13 @@ namespace Belrenix.MetaData.DBXML
                     return ud;
                 }
             }
-            DBXmlUserData ndata = new DBXmlUserData(_context.Session, true);
-            ndata.Obj = _obj;
-            ndata.SetForm(MetaDataEngine.GetFormCode(_context, form.ToString()));
-            ndata.Year = year;
-            ndata.Period = period;
-            ndata.ReadData(_context);
-            return ndata;
+            DBXmlUserData newData = new DBXmlUserData(_context.Session, true);
+            newData.Obj = _obj;
+            newData.SetForm(MetaDataEngine.GetFormCode(_context, form.ToString()));
+            newData.Year = year;
+            newData.Period = period;
+            newData.ReadData(_context);
+            return newData;
         }
 
         public UserData GetPreviousReport()
@@ -102,15 +102,15 @@ namespace Belrenix.MetaData.DBXML
             GetPreviousPeriod(ref god, ref mes, dic.GetCodes());
             // The year and period are cast to short, which is the type LoadData takes.
             var ud = LoadData((short)god, (short)mes, data.Form.Kod);
-            var du = ud as DBXmlUserData;
-            if (du != null)
+            var dbData = ud as DBXmlUserData;
+            if (dbData != null)
             {
                 // A previous-period report that was never saved counts as not found.
-                if (!du.IsSaved)
+                if (!dbData.IsSaved)
                 {
                     return null;
                 }
-                return du;
+                return dbData;
             }
             else
             {
@@ -134,21 +134,21 @@ namespace Belrenix.MetaData.DBXML
             {
                 sform = _form.ToString();
 
-                bool b = true;
+                bool showReports = true;
 				if (!MetaDataEngine.Forms.ContainsKey(sform, context))
 				{
                     // The report list is written only for a form that is registered and, when a
                     // FormChecker is in the session, accepted by it; otherwise the reports element
                     // stays empty.
-                    b = false;
+                    showReports = false;
                 }
-                IFormChecker fc = context.Session["FormChecker"] as IFormChecker;
-                if (fc != null)
+                IFormChecker formChecker = context.Session["FormChecker"] as IFormChecker;
+                if (formChecker != null)
                 {
-                    if (!fc.CheckForm(_form))
-                        b = false;
+                    if (!formChecker.CheckForm(_form))
+                        showReports = false;
                 }
-                if (b)
+                if (showReports)
                 {
                     writer.WriteAttributeString("obj", context.Session["UserCode"].ToString());
                     writer.WriteAttributeString("name", context.Session["UserName"].ToString());
@@ -204,10 +204,10 @@ namespace Belrenix.MetaData.DBXML
 			{
                 return false;
             }
-            IFormChecker fc = context.Session["FormChecker"] as IFormChecker;
-            if (fc != null)
+            IFormChecker formChecker = context.Session["FormChecker"] as IFormChecker;
+            if (formChecker != null)
             {
-                if (!fc.CheckForm(_form))
+                if (!formChecker.CheckForm(_form))
                     return false;
             }
             // A non-empty "create" field starts a new report; otherwise the year and period must

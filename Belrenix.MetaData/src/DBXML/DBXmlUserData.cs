@@ -176,8 +176,8 @@ namespace Belrenix.MetaData.DBXML
                     
                 }
 
-                short new_god = (short)Year;
-                short new_mes = (short)Period;
+                short newGod = (short)Year;
+                short newMes = (short)Period;
 
                 byte status = (xdoc != null) ? (byte)1 : (byte)0;
 
@@ -209,8 +209,8 @@ namespace Belrenix.MetaData.DBXML
 
                         command.Parameters.AddWithValue("@FORM", FormCode);
                         command.Parameters.AddWithValue("@OKPO", Obj);
-                        command.Parameters.AddWithValue("@GOD", new_god);
-                        command.Parameters.AddWithValue("@MES", new_mes);
+                        command.Parameters.AddWithValue("@GOD", newGod);
+                        command.Parameters.AddWithValue("@MES", newMes);
                         command.Parameters.AddWithValue("@COMPRESSION", findCompression);
                         command.Parameters.AddWithValue("@STATUS", status);
 
@@ -260,8 +260,8 @@ namespace Belrenix.MetaData.DBXML
                         command.Parameters.AddWithValue("@STATUS", status);
                         command.Parameters.AddWithValue("@MES", mes);
                         command.Parameters.AddWithValue("@GOD", god);
-                        command.Parameters.AddWithValue("@NEWGOD", new_god);
-                        command.Parameters.AddWithValue("@NEWMES", new_mes);
+                        command.Parameters.AddWithValue("@NEWGOD", newGod);
+                        command.Parameters.AddWithValue("@NEWMES", newMes);
                         command.Parameters.AddWithValue("@FORM", FormCode);
                         command.Parameters.AddWithValue("@OKPO", Obj);
                         SqlParameter pDtm = command.Parameters.Add("@DTM", SqlDbType.DateTime);
