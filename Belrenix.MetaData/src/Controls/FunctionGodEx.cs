@@ -20,15 +20,15 @@ namespace Belrenix.MetaData.Controls
 		/// by the int cast, so 3.9 becomes 3.
 		/// </summary>
 		public double? Invoke(params double?[] arguments) {
-			double q = 0;
+			double offset = 0;
 			if (arguments != null && arguments.Length > 1) {
-				double? kv = arguments[1];
-				if (kv.HasValue) {
-					q = kv.Value;
+				double? argument = arguments[1];
+				if (argument.HasValue) {
+					offset = argument.Value;
 				}
 			}
 
-			return (double?)_god.Calc((int)q);
+			return _god.Calc((int)offset);
 		}
 
 		public bool IsAggregate {

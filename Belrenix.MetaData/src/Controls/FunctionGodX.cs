@@ -27,16 +27,16 @@ namespace Belrenix.MetaData.Controls {
 			}
 
 			IMetaDictionary dic = _context.Data.Form.GetDictionary(_context.Context, _context.Data.Form.MesCell, null);
-			int countm = Tools.GetMaxDictionaryKey(dic);
+			int monthCount = Tools.GetMaxDictionaryKey(dic);
 			// Whole periods are added first; the remainder then moves the month, and can carry at
-			// most one year either way since it is smaller than countm.
-			year += (offset / countm);
+			// most one year either way since it is smaller than monthCount.
+			year += (offset / monthCount);
 			int mes = _mes.Calc(0);
-			mes += (offset % countm);
+			mes += (offset % monthCount);
 			if (mes < 1) {
 				year--;
 			}
-			else if (mes > countm) {
+			else if (mes > monthCount) {
 				year++;
 			}
 			return year;

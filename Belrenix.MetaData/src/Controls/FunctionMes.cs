@@ -15,7 +15,7 @@ namespace Belrenix.MetaData.Controls
 		#region IFunctionDescription Members
 
 		public double? Invoke(params double?[] arguments) {
-			return (double?)_context.Data.Period;
+			return _context.Data.Period;
 		}
 
 		public bool IsAggregate {

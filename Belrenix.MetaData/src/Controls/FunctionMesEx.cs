@@ -24,10 +24,10 @@ namespace Belrenix.MetaData.Controls
 		{
 			// Only the second argument is used, truncated to int; when it is missing or null, 0 is
 			// passed.
-			double d = 0;
+			double offset = 0;
 			if (arguments != null && arguments.Length > 1 && arguments[1].HasValue)
-				d = arguments[1].Value;
-			return _mes.Calc((int)d);
+				offset = arguments[1].Value;
+			return _mes.Calc((int)offset);
 		}
 
 		public bool IsAggregate

@@ -21,10 +21,10 @@ namespace Belrenix.MetaData.Controls
 			
 			if (offset == 0) return period;
 			
-			IMetaDictionary md = _context.Data.Form.GetDictionary(_context.Context,
+			IMetaDictionary dic = _context.Data.Form.GetDictionary(_context.Context,
 				_context.Data.Form.MesCell,null);
 			// A dictionary whose largest key is 0 makes the modulo divide by zero.
-			int keyCount = Tools.GetMaxDictionaryKey(md); 
+			int keyCount = Tools.GetMaxDictionaryKey(dic); 
 			
 			period += offset % keyCount;
 			if (period < 1)
@@ -38,17 +38,17 @@ namespace Belrenix.MetaData.Controls
 
 		public double? Invoke(params double?[] arguments)
 		{
-			double param1 = 0;
+			double offset = 0;
 			if (arguments != null && arguments.Length > 0)
 			{
-				double? tmp = arguments[0];
-				if (tmp.HasValue)
-					param1 = tmp.Value;
+				double? argument = arguments[0];
+				if (argument.HasValue)
+					offset = argument.Value;
 			}
 
 			// A missing or null argument counts as offset 0, which returns the current period.
 			// Fractions are cut toward zero.
-			return Calc((int)param1);
+			return Calc((int)offset);
 		}
 
 		public bool IsAggregate

@@ -33,7 +33,7 @@ namespace Belrenix.MetaData.Controls
             }
         }
 
-        static int[] nullArray = new int[] { };
+        static int[] emptyArray = new int[] { };
 
         /// <summary>
         /// Yields one item per non-empty numeric value in the fixed columns of Fix and Optimize
@@ -75,7 +75,7 @@ namespace Belrenix.MetaData.Controls
                     }
                     else
                     {
-                        specColumnMap = nullArray;
+                        specColumnMap = emptyArray;
                     }
                     
                     foreach (MetaColumn column in sectionObj.Columns)

@@ -9,17 +9,17 @@ namespace Belrenix.MetaData.Controls
         /// </summary>
         public static int GetMaxDictionaryKey(IMetaDictionary dic)
         {
-            int res = int.MinValue;
-            int tmp;
+            int max = int.MinValue;
+            int value;
             foreach (string key in dic.Keys)
             {
-                if (int.TryParse(key, NumberStyles.Integer, CultureInfo.InvariantCulture, out tmp)
-                        && tmp > res)
+                if (int.TryParse(key, NumberStyles.Integer, CultureInfo.InvariantCulture, out value)
+                        && value > max)
                 {
-                    res = tmp;
+                    max = value;
                 }
             }
-            return res;
+            return max;
         }
         
     }
