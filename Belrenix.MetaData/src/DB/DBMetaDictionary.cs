@@ -386,26 +386,26 @@ namespace Belrenix.MetaData.DB
             {
                 sb.Append(" where ");
             }
-            bool flag=false;
+            bool hasCondition=false;
             if(!string.IsNullOrEmpty(_exprClause))
             {
                 sb.Append(_exprClause);
                 parameters.AddRange(CloneParameters(_params.ToArray()));
-                flag = true;
+                hasCondition = true;
             }
             if(!string.IsNullOrEmpty(codeFilter))
             {
-                if(flag)
+                if(hasCondition)
                 {
                     sb.Append(" AND ");
                 }
                 sb.Append(_filterByKey);
                 parameters.Add(new SqlParameter("@CODE_FILTER", codeFilter));
-                flag = true;
+                hasCondition = true;
             }
             if (!string.IsNullOrEmpty(textFilter))
             {
-                if (flag)
+                if (hasCondition)
                 {
                     sb.Append(" AND ");
                 }

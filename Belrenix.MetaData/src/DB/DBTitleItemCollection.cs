@@ -65,7 +65,7 @@ namespace Belrenix.MetaData.DB
 
 		#endregion
 
-		#region IEnumerable<ITitelItem> Members
+		#region IEnumerable<ITitleItem> Members
 
 		IEnumerator<ITitleItem> IEnumerable<ITitleItem>.GetEnumerator()
 		{

@@ -184,9 +184,9 @@ namespace Belrenix.MetaData.XML
             _readOnly = true;
 
             _expr = expression;
-            var ldic = dictionary as IMetaLinkDictionary;
-            if (ldic != null)
-                _addFields = ldic.AddField;
+            var linkDictionary = dictionary as IMetaLinkDictionary;
+            if (linkDictionary != null)
+                _addFields = linkDictionary.AddField;
             else
                 _addFields = null;
             _expressionVal = expressionValue;
@@ -362,7 +362,7 @@ namespace Belrenix.MetaData.XML
         }
         #endregion
 
-        #region IXMLLinkDictionary Members
+        #region IMetaLinkDictionary Members
 
         public string[] AddField
         {
@@ -559,7 +559,7 @@ namespace Belrenix.MetaData.XML
 
         #endregion
 
-        #region ICollection<KeyValPair<string,MetaDictionaryRow>> Members
+        #region ICollection<KeyValuePair<string,MetaDictionaryRow>> Members
 
         public void Add(KeyValuePair<string, MetaDictionaryRow> item)
         {
@@ -679,14 +679,14 @@ namespace Belrenix.MetaData.XML
             if (string.IsNullOrEmpty(codeFilter) && string.IsNullOrEmpty(textFilter))
                 return Count;
 
-            int cc = 0;
+            int matchCount = 0;
 
             foreach (var item in GetRange(0, -1, codeFilter, textFilter))
             {
-                cc++;
+                matchCount++;
             }
 
-            return cc;
+            return matchCount;
         }
 
 
@@ -786,15 +786,15 @@ namespace Belrenix.MetaData.XML
         /// </summary>
         bool LocalFilter(MetaDictionaryRow row, string codeFilter, string textFilter)
         {
-            bool res1 = true;
+            bool keyMatches = true;
             if (!string.IsNullOrEmpty(codeFilter))
-                res1 = row.Key.ToLower().Contains(codeFilter);
+                keyMatches = row.Key.ToLower().Contains(codeFilter);
 
-            bool res2 = true;
+            bool textMatches = true;
             if (!string.IsNullOrEmpty(textFilter))
-                res2 = row.Value.ToLower().Contains(textFilter);
+                textMatches = row.Value.ToLower().Contains(textFilter);
 
-            return res1 && res2;
+            return keyMatches && textMatches;
         }
 
         public IEnumerator<KeyValuePair<string, MetaDictionaryRow>> GetEnumerator()

@@ -372,23 +372,23 @@ namespace Belrenix.MetaData.XML
             /// </summary>
             public int Compare(string x, string y)
 	        {
-                string _x = x.Substring(1);
-                string _y = y.Substring(1);
+                string xSuffix = x.Substring(1);
+                string ySuffix = y.Substring(1);
 
-                int num_x, num_y;
-                bool is_num_x = int.TryParse(_x, NumberStyles.Integer, CultureInfo.InvariantCulture, out num_x);
-                bool is_num_y = int.TryParse(_y, NumberStyles.Integer, CultureInfo.InvariantCulture, out num_y);
+                int xNumber, yNumber;
+                bool xIsNumber = int.TryParse(xSuffix, NumberStyles.Integer, CultureInfo.InvariantCulture, out xNumber);
+                bool yIsNumber = int.TryParse(ySuffix, NumberStyles.Integer, CultureInfo.InvariantCulture, out yNumber);
 
-                if (!is_num_x && !is_num_y)
+                if (!xIsNumber && !yIsNumber)
                     return 0;
-                else if (is_num_x && !is_num_y)
+                else if (xIsNumber && !yIsNumber)
                     return 1;
-                else if (!is_num_x && is_num_y)
+                else if (!xIsNumber && yIsNumber)
                     return -1;
 
-                if (num_x > num_y)
+                if (xNumber > yNumber)
                     return 1;
-                else if (num_x < num_y)
+                else if (xNumber < yNumber)
                     return -1;
                 else
                     return 0;
