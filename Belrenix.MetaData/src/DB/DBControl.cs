@@ -56,7 +56,7 @@ namespace Belrenix.MetaData.DB {
 
 		public string Period {
 			get {
-				return this._period ?? null;
+				return this._period;
 			}
 		}
 

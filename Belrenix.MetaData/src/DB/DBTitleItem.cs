@@ -6,7 +6,7 @@ using Belrenix.Common.DB;
 namespace Belrenix.MetaData.DB
 {
     /// <summary>
-    /// Описывает запись об одной динамической книге
+    /// Описывает одно поле титула формы
     /// </summary>
     internal class DBTitleItem : DBObject, ITitleItem
     {

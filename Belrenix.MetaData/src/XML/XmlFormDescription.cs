@@ -26,7 +26,7 @@ namespace Belrenix.MetaData.XML
 			try
 			{
 				_formCode = Int64.Parse(_file.Attributes["code"]);
-				_name = (string)file.Attributes["name"];
+				_name = file.Attributes["name"];
 			}
 			catch (ArgumentNullException)
 			{
