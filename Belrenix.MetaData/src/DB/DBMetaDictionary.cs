@@ -269,12 +269,12 @@ namespace Belrenix.MetaData.DB
         }
         public string[] GetCodes()
         {
-            List<string> res = new List<string>();
+            List<string> codes = new List<string>();
             foreach (KeyValuePair<string, MetaDictionaryRow> kvp in this)
             {
-                res.Add(kvp.Key);
+                codes.Add(kvp.Key);
             }
-            return res.ToArray();
+            return codes.ToArray();
         }
 
         #endregion

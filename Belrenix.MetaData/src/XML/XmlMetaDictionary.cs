@@ -598,9 +598,9 @@ namespace Belrenix.MetaData.XML
                 return _sourceLink.Contains(item.Value);
             }
 
-            var res = _source.Contains(item);
-            if (!res || _expr == null)
-                return res;
+            var found = _source.Contains(item);
+            if (!found || _expr == null)
+                return found;
 
             // with filter
 
