@@ -75,7 +75,7 @@ namespace Belrenix.MetaData.DB
                 command.Parameters.AddWithValue("@TBL", _id);
                 // The same command is reused for each extra field by changing only @FLD, so one
                 // prepared text checks every column name.
-                SqlParameter fldp = command.Parameters.AddWithValue("@FLD", "ord");
+                SqlParameter fieldParameter = command.Parameters.AddWithValue("@FLD", "ord");
                 int count = (int)command.ExecuteScalar();
                 // Rows are ordered by the "ord" column only when the metadata lists it for this
                 // table; otherwise the key column sets the order.
@@ -90,7 +90,7 @@ namespace Belrenix.MetaData.DB
                     List<string> lst = new List<string>();
                     foreach (string s in _addFields)
                     {
-                        fldp.Value = s;
+                        fieldParameter.Value = s;
                         count = (int)command.ExecuteScalar();
                         if (count > 0)
                         {
@@ -269,12 +269,12 @@ namespace Belrenix.MetaData.DB
         }
         public string[] GetCodes()
         {
-            List<string> res = new List<string>();
+            List<string> codes = new List<string>();
             foreach (KeyValuePair<string, MetaDictionaryRow> kvp in this)
             {
-                res.Add(kvp.Key);
+                codes.Add(kvp.Key);
             }
-            return res.ToArray();
+            return codes.ToArray();
         }
 
         #endregion
@@ -288,12 +288,12 @@ namespace Belrenix.MetaData.DB
             {
                 return null;
             }
-            SqlParameter[] clonned = new SqlParameter[param.Length];
+            SqlParameter[] cloned = new SqlParameter[param.Length];
             for(int i=param.Length, x=0;x<i;x++)
             {
-                clonned[x] = (SqlParameter)((ICloneable)param[x]).Clone();
+                cloned[x] = (SqlParameter)((ICloneable)param[x]).Clone();
             }
-            return clonned;
+            return cloned;
         }
         #region IMetaControl Members
 
@@ -386,26 +386,26 @@ namespace Belrenix.MetaData.DB
             {
                 sb.Append(" where ");
             }
-            bool flag=false;
+            bool hasCondition=false;
             if(!string.IsNullOrEmpty(_exprClause))
             {
                 sb.Append(_exprClause);
                 parameters.AddRange(CloneParameters(_params.ToArray()));
-                flag = true;
+                hasCondition = true;
             }
             if(!string.IsNullOrEmpty(codeFilter))
             {
-                if(flag)
+                if(hasCondition)
                 {
                     sb.Append(" AND ");
                 }
                 sb.Append(_filterByKey);
                 parameters.Add(new SqlParameter("@CODE_FILTER", codeFilter));
-                flag = true;
+                hasCondition = true;
             }
             if (!string.IsNullOrEmpty(textFilter))
             {
-                if (flag)
+                if (hasCondition)
                 {
                     sb.Append(" AND ");
                 }
@@ -420,14 +420,14 @@ namespace Belrenix.MetaData.DB
         /// </summary>
         private IEnumerable<KeyValuePair<string, MetaDictionaryRow>> RunSql(string sql, SqlParameter[] parameters)
         {
-            using (SqlCommand com = new SqlCommand())
+            using (SqlCommand command = new SqlCommand())
             {
-                com.Connection = _context.Connection;
-                com.CommandText = sql;
-                com.Parameters.AddRange(parameters);
-                using (SqlDataReader read = com.ExecuteReader())
+                command.Connection = _context.Connection;
+                command.CommandText = sql;
+                command.Parameters.AddRange(parameters);
+                using (SqlDataReader reader = command.ExecuteReader())
                 {
-                    while (read.Read())
+                    while (reader.Read())
                     {
                         string[] addValues = null;
                         if (_addFields != null)
@@ -438,10 +438,10 @@ namespace Belrenix.MetaData.DB
                             {
                                 // Extra values start at column 3, after id, name and ord. Each is
                                 // already cast and wrapped in isnull, so the string cast holds.
-                                addValues[i] = (string)read[i + 3];
+                                addValues[i] = (string)reader[i + 3];
                             }
                         }
-                        MetaDictionaryRow row = new MetaDictionaryRow((string)read[0], (string)read[1],addValues);
+                        MetaDictionaryRow row = new MetaDictionaryRow((string)reader[0], (string)reader[1],addValues);
                         yield return new KeyValuePair<string, MetaDictionaryRow>(row.Key, row);
                     }
                 }   
@@ -471,14 +471,14 @@ namespace Belrenix.MetaData.DB
                     }
                     count = totalCount - start;
                 }
-                int totalC = count + start;
+                int topCount = count + start;
                 sb.Append("select * from (");
                 sb.Append("select top ");
                 sb.Append(count);
                 sb.Append(" * ");
                 sb.Append(" from (");
                 sb.Append(" select top ");
-                sb.Append(totalC);
+                sb.Append(topCount);
                 sb.Append(" * from (");
                 sb.Append(sql);
                 sb.Append(") t ");

@@ -172,7 +172,7 @@ namespace Belrenix.MetaData.XML
 
         /// <summary>
         /// Builds a read-only view over another dictionary. If the dictionary has no extra fields,
-        /// or none is named like expression.DicField, the filter index stays -1 and FilterAppy
+        /// or none is named like expression.DicField, the filter index stays -1 and FilterApply
         /// rejects every row.
         /// </summary>
         public XmlMetaDictionary(IMetaDictionary dictionary, MetaDicExpression expression, string expressionValue)
@@ -184,9 +184,9 @@ namespace Belrenix.MetaData.XML
             _readOnly = true;
 
             _expr = expression;
-            var ldic = dictionary as IMetaLinkDictionary;
-            if (ldic != null)
-                _addFields = ldic.AddField;
+            var linkDictionary = dictionary as IMetaLinkDictionary;
+            if (linkDictionary != null)
+                _addFields = linkDictionary.AddField;
             else
                 _addFields = null;
             _expressionVal = expressionValue;
@@ -339,7 +339,7 @@ namespace Belrenix.MetaData.XML
         /// A row passes when no expression is set; otherwise its extra field at the filter index
         /// must equal the expression value exactly, and a missing field or index fails.
         /// </summary>
-        private bool FilterAppy(MetaDictionaryRow row)
+        private bool FilterApply(MetaDictionaryRow row)
         {
             if (_expr == null)
                 return true;
@@ -362,7 +362,7 @@ namespace Belrenix.MetaData.XML
         }
         #endregion
 
-        #region IXMLLinkDictionary Members
+        #region IMetaLinkDictionary Members
 
         public string[] AddField
         {
@@ -559,7 +559,7 @@ namespace Belrenix.MetaData.XML
 
         #endregion
 
-        #region ICollection<KeyValPair<string,MetaDictionaryRow>> Members
+        #region ICollection<KeyValuePair<string,MetaDictionaryRow>> Members
 
         public void Add(KeyValuePair<string, MetaDictionaryRow> item)
         {
@@ -598,13 +598,13 @@ namespace Belrenix.MetaData.XML
                 return _sourceLink.Contains(item.Value);
             }
 
-            var res = _source.Contains(item);
-            if (!res || _expr == null)
-                return res;
+            var found = _source.Contains(item);
+            if (!found || _expr == null)
+                return found;
 
             // with filter
 
-            return FilterAppy(item.Value);
+            return FilterApply(item.Value);
         }
 
         public void CopyTo(KeyValuePair<string, MetaDictionaryRow>[] array, int arrayIndex)
@@ -679,14 +679,14 @@ namespace Belrenix.MetaData.XML
             if (string.IsNullOrEmpty(codeFilter) && string.IsNullOrEmpty(textFilter))
                 return Count;
 
-            int cc = 0;
+            int matchCount = 0;
 
             foreach (var item in GetRange(0, -1, codeFilter, textFilter))
             {
-                cc++;
+                matchCount++;
             }
 
-            return cc;
+            return matchCount;
         }
 
 
@@ -756,7 +756,7 @@ namespace Belrenix.MetaData.XML
                 while (enumerator.MoveNext())
                 {
                     var item = enumerator.Current;
-                    if (!FilterAppy(item.Value))
+                    if (!FilterApply(item.Value))
                     {
                         continue;
                     }
@@ -786,15 +786,15 @@ namespace Belrenix.MetaData.XML
         /// </summary>
         bool LocalFilter(MetaDictionaryRow row, string codeFilter, string textFilter)
         {
-            bool res1 = true;
+            bool keyMatches = true;
             if (!string.IsNullOrEmpty(codeFilter))
-                res1 = row.Key.ToLower().Contains(codeFilter);
+                keyMatches = row.Key.ToLower().Contains(codeFilter);
 
-            bool res2 = true;
+            bool textMatches = true;
             if (!string.IsNullOrEmpty(textFilter))
-                res2 = row.Value.ToLower().Contains(textFilter);
+                textMatches = row.Value.ToLower().Contains(textFilter);
 
-            return res1 && res2;
+            return keyMatches && textMatches;
         }
 
         public IEnumerator<KeyValuePair<string, MetaDictionaryRow>> GetEnumerator()
