@@ -36,7 +36,7 @@ namespace Belrenix.MetaData.Controls
         static int[] emptyArray = new int[] { };
 
         /// <summary>
-        /// Yields one item per non-empty numeric value in the fixed columns of Fix and Optimize
+        /// Yields one item per non-empty numeric value in the fixed columns of Fix and Multy
         /// rows. The spec array is shared and reused across items, so a caller that keeps an item
         /// has to copy its Specifics.
         /// </summary>

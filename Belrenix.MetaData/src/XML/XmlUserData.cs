@@ -257,7 +257,7 @@ namespace Belrenix.MetaData.XML
 
                             if (locSectionRow.Type == MetaRow.RowType.Multy)
                             {
-                                // All breakdown combinations of an Optimize cell share one
+                                // All breakdown combinations of a Multy cell share one
                                 // MultyValue, created when the cell is first seen and extended on
                                 // each later row element.
                                 data = Get(sectionCode, rowCode, columnCode);

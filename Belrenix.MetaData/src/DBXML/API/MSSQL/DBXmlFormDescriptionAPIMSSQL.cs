@@ -88,9 +88,9 @@ namespace Belrenix.MetaData.DBXML.API.MSSQL
 
         #region IDBObjectAPI Members
 
-        string IDBObjectAPI.GetBindField(string fieldName)
+        string IDBObjectAPI.GetBindField(string member)
         {
-            return base.GetBindField(fieldName);
+            return base.GetBindField(member);
         }
 
         string IDBObjectAPI.GetBindMember(string memberName)
